@@ -1,9 +1,11 @@
 using BriveRa.RES;
 using System;
 using System.Collections.Concurrent;
+using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.IO.Pipes;
+using System.Reflection;
 using System.Threading;
 using System.Web;
 using System.Windows.Forms;

@@ -13,7 +13,6 @@ using FastColoredTextBoxNS;
 using System.Drawing.Drawing2D;
 
 using BriveRa.BASE;
-using BriveRa.BASE.CMD;
 using BriveRa.SETS;
 using BriveRa.CMP;
 using BriveRa.CANL;
@@ -66,13 +65,13 @@ namespace BriveRa
             smiDevelopmentFile = (ToolStripMenuItem)fileItem;
 
             // File -> New
-            ToolStripItem fileItemNew = new ToolStripMenuItem("&New", null, new System.EventHandler(_smiDevelopmentFileNew_Click), "smiDevelopmentFileNew");
+            ToolStripMenuItem fileItemNew = new ToolStripMenuItem("&New", null, new System.EventHandler(_smiDevelopmentFileNew_Click), "smiDevelopmentFileNew");
             fileItemNew.ShortcutKeys = ((Keys)((Keys.Control | Keys.N)));
             fileItem.DropDownItems.Add(fileItemNew);
             smiDevelopmentFileNew = (ToolStripMenuItem)fileItemNew;
 
             // File -> Open
-            ToolStripItem fileItemOpen = new ToolStripMenuItem("&Open...", null, new System.EventHandler(_smiDevelopmentFileOpen_Click), "smiDevelopmentFileOpen");
+            ToolStripMenuItem fileItemOpen = new ToolStripMenuItem("&Open...", null, new System.EventHandler(_smiDevelopmentFileOpen_Click), "smiDevelopmentFileOpen");
             fileItemOpen.ShortcutKeys = ((Keys)((Keys.Control | Keys.O)));
             fileItem.DropDownItems.Add(fileItemOpen);
             smiDevelopmentFileOpen = (ToolStripMenuItem)fileItemOpen;
@@ -82,13 +81,13 @@ namespace BriveRa
             fileItem.DropDownItems.Add(fileSep1);
 
             // File -> Save
-            ToolStripItem fileItemSave = new ToolStripMenuItem("&Save", null, new System.EventHandler(_smiDevelopmentFileSave_Click), "smiDevelopmentFileSave");
+            ToolStripMenuItem fileItemSave = new ToolStripMenuItem("&Save", null, new System.EventHandler(_smiDevelopmentFileSave_Click), "smiDevelopmentFileSave");
             fileItemSave.ShortcutKeys = ((Keys)((Keys.Control | Keys.S)));
             fileItem.DropDownItems.Add(fileItemSave);
             smiDevelopmentFileSave = (ToolStripMenuItem)fileItemSave;
 
             // File -> Save As
-            ToolStripItem fileItemSaveAs = new ToolStripMenuItem("Save &As...", null, new System.EventHandler(_smiDevelopmentFileSaveAs_Click), "smiDevelopmentFileSaveAs");
+            ToolStripMenuItem fileItemSaveAs = new ToolStripMenuItem("Save &As...", null, new System.EventHandler(_smiDevelopmentFileSaveAs_Click), "smiDevelopmentFileSaveAs");
             fileItemSaveAs.ShortcutKeys = ((Keys)(((Keys.Control | Keys.Shift) | Keys.S)));
             fileItem.DropDownItems.Add(fileItemSaveAs);
             smiDevelopmentFileSaveAs = (ToolStripMenuItem)fileItemSaveAs;
@@ -98,13 +97,13 @@ namespace BriveRa
             fileItem.DropDownItems.Add(fileSep2);
 
             // File -> Close
-            ToolStripItem fileItemClose = new ToolStripMenuItem("&Close", null, new System.EventHandler(_smiDevelopmentFileClose_Click), "smiDevelopmentFileClose");
+            ToolStripMenuItem fileItemClose = new ToolStripMenuItem("&Close", null, new System.EventHandler(_smiDevelopmentFileClose_Click), "smiDevelopmentFileClose");
             fileItemClose.ShortcutKeys = ((Keys)((Keys.Control | Keys.W)));
             fileItem.DropDownItems.Add(fileItemClose);
             smiDevelopmentFileClose = (ToolStripMenuItem)fileItemClose;
 
             // File -> CloseAll
-            ToolStripItem fileItemCloseAll = new ToolStripMenuItem("C&lose All", null, new System.EventHandler(_smiDevelopmentFileCloseAll_Click), "smiDevelopmentFileCloseAll");
+            ToolStripMenuItem fileItemCloseAll = new ToolStripMenuItem("C&lose All", null, new System.EventHandler(_smiDevelopmentFileCloseAll_Click), "smiDevelopmentFileCloseAll");
             fileItemCloseAll.ShortcutKeys = ((Keys)(((Keys.Control | Keys.Shift) | Keys.W)));
             fileItem.DropDownItems.Add(fileItemCloseAll);
             smiDevelopmentFileCloseAll = (ToolStripMenuItem)fileItemCloseAll;
@@ -115,13 +114,13 @@ namespace BriveRa
             smiDevelopmentEdit = (ToolStripMenuItem)editItem;
 
             // Edit -> Find...
-            ToolStripItem editItemFind = new ToolStripMenuItem("&Find...", null, new System.EventHandler(_smiDevelopmentEditFind_Click), "smiDevelopmentEditFind");
+            ToolStripMenuItem editItemFind = new ToolStripMenuItem("&Find...", null, new System.EventHandler(_smiDevelopmentEditFind_Click), "smiDevelopmentEditFind");
             editItemFind.ShortcutKeys = ((Keys)((Keys.Control | Keys.F)));
             editItem.DropDownItems.Add(editItemFind);
             smiDevelopmentEditFind = (ToolStripMenuItem)editItemFind;
 
             // Edit -> Replace...
-            ToolStripItem editItemReplace = new ToolStripMenuItem("&Replace...", null, new System.EventHandler(_smiDevelopmentEditReplace_Click), "smiDevelopmentEditReplace");
+            ToolStripMenuItem editItemReplace = new ToolStripMenuItem("&Replace...", null, new System.EventHandler(_smiDevelopmentEditReplace_Click), "smiDevelopmentEditReplace");
             editItemReplace.ShortcutKeys = ((Keys)((Keys.Control | Keys.H)));
             editItem.DropDownItems.Add(editItemReplace);
             smiDevelopmentEditReplace = (ToolStripMenuItem)editItemReplace;
@@ -131,13 +130,13 @@ namespace BriveRa
             editItem.DropDownItems.Add(editSep1);
 
             // Edit -> Undo
-            ToolStripItem editItemUndo = new ToolStripMenuItem("&Undo", null, new System.EventHandler(_smiDevelopmentEditUndo_Click), "smiDevelopmentEditUndo");
+            ToolStripMenuItem editItemUndo = new ToolStripMenuItem("&Undo", null, new System.EventHandler(_smiDevelopmentEditUndo_Click), "smiDevelopmentEditUndo");
             editItemUndo.ShortcutKeys = ((Keys)((Keys.Control | Keys.Z)));
             editItem.DropDownItems.Add(editItemUndo);
             smiDevelopmentEditUndo = (ToolStripMenuItem)editItemUndo;
 
             // Edit -> Redo
-            ToolStripItem editItemRedo = new ToolStripMenuItem("&Redo", null, new System.EventHandler(_smiDevelopmentEditRedo_Click), "smiDevelopmentEditRedo");
+            ToolStripMenuItem editItemRedo = new ToolStripMenuItem("&Redo", null, new System.EventHandler(_smiDevelopmentEditRedo_Click), "smiDevelopmentEditRedo");
             editItemRedo.ShortcutKeys = ((Keys)((Keys.Control | Keys.Y)));
             editItem.DropDownItems.Add(editItemRedo);
             smiDevelopmentEditRedo = (ToolStripMenuItem)editItemRedo;
@@ -147,7 +146,7 @@ namespace BriveRa
             editItem.DropDownItems.Add(editSep2);
 
             // Edit -> Insert/Replace Mode
-            ToolStripItem editItemInsertReplaceMode = new ToolStripMenuItem("Insert/Replace &Mode", null, new System.EventHandler(_smiDevelopmentEditToggleInsertReplaceMode_Click), "smiDevelopmentEditToggleInsertReplaceMode");
+            ToolStripMenuItem editItemInsertReplaceMode = new ToolStripMenuItem("Insert/Replace &Mode", null, new System.EventHandler(_smiDevelopmentEditToggleInsertReplaceMode_Click), "smiDevelopmentEditToggleInsertReplaceMode");
             // Insert on its own, with no modifier, is the shortcut, so pressing Insert anywhere
             // the menu strip receives keys goes through this item.
             editItemInsertReplaceMode.ShortcutKeys = (Keys.Insert);
@@ -159,7 +158,7 @@ namespace BriveRa
             editItem.DropDownItems.Add(editSep3);
 
             // Edit -> Backspace
-            ToolStripItem editItemBackspace = new ToolStripMenuItem("&Backspace", null, new System.EventHandler(_smiDevelopmentEditBackspace_Click), "smiDevelopmentEditBackspace");
+            ToolStripMenuItem editItemBackspace = new ToolStripMenuItem("&Backspace", null, new System.EventHandler(_smiDevelopmentEditBackspace_Click), "smiDevelopmentEditBackspace");
             // Only a display string is set and ShortcutKeys is left empty, so Backspace still
             // reaches the editor directly. The menu only shows the key and does not intercept it.
             editItemBackspace.ShortcutKeyDisplayString = "Backspace";
@@ -167,25 +166,25 @@ namespace BriveRa
             smiDevelopmentEditBackspace = (ToolStripMenuItem)editItemBackspace;
 
             // Edit -> Delete
-            ToolStripItem editItemDelete = new ToolStripMenuItem("&Delete", null, new System.EventHandler(_smiDevelopmentEditDelete_Click), "smiDevelopmentEditDelete");
+            ToolStripMenuItem editItemDelete = new ToolStripMenuItem("&Delete", null, new System.EventHandler(_smiDevelopmentEditDelete_Click), "smiDevelopmentEditDelete");
             editItemDelete.ShortcutKeys = (Keys.Delete);
             editItem.DropDownItems.Add(editItemDelete);
             smiDevelopmentEditDelete = (ToolStripMenuItem)editItemDelete;
 
             // Edit -> Cut
-            ToolStripItem editItemCut = new ToolStripMenuItem("Cu&t", null, new System.EventHandler(_smiDevelopmentEditCut_Click), "smiDevelopmentEditCut");
+            ToolStripMenuItem editItemCut = new ToolStripMenuItem("Cu&t", null, new System.EventHandler(_smiDevelopmentEditCut_Click), "smiDevelopmentEditCut");
             editItemCut.ShortcutKeys = ((Keys)((Keys.Control | Keys.X)));
             editItem.DropDownItems.Add(editItemCut);
             smiDevelopmentEditCut = (ToolStripMenuItem)editItemCut;
 
             // Edit -> Copy
-            ToolStripItem editItemCopy = new ToolStripMenuItem("&Copy", null, new System.EventHandler(_smiDevelopmentEditCopy_Click), "smiDevelopmentEditCopy");
+            ToolStripMenuItem editItemCopy = new ToolStripMenuItem("&Copy", null, new System.EventHandler(_smiDevelopmentEditCopy_Click), "smiDevelopmentEditCopy");
             editItemCopy.ShortcutKeys = ((Keys)((Keys.Control | Keys.C)));
             editItem.DropDownItems.Add(editItemCopy);
             smiDevelopmentEditCopy = (ToolStripMenuItem)editItemCopy;
 
             // Edit -> Paste
-            ToolStripItem editItemPaste = new ToolStripMenuItem("&Paste", null, new System.EventHandler(_smiDevelopmentEditPaste_Click), "smiDevelopmentEditPaste");
+            ToolStripMenuItem editItemPaste = new ToolStripMenuItem("&Paste", null, new System.EventHandler(_smiDevelopmentEditPaste_Click), "smiDevelopmentEditPaste");
             editItemPaste.ShortcutKeys = ((Keys)((Keys.Control | Keys.V)));
             editItem.DropDownItems.Add(editItemPaste);
             smiDevelopmentEditPaste = (ToolStripMenuItem)editItemPaste;
@@ -195,13 +194,13 @@ namespace BriveRa
             editItem.DropDownItems.Add(editSep4);
 
             // Edit -> Comment
-            ToolStripItem editItemComment = new ToolStripMenuItem("Co&mment", null, new System.EventHandler(_smiDevelopmentEditComment_Click), "smiDevelopmentEditComment");
+            ToolStripMenuItem editItemComment = new ToolStripMenuItem("Co&mment", null, new System.EventHandler(_smiDevelopmentEditComment_Click), "smiDevelopmentEditComment");
             editItemComment.ShortcutKeys = ((Keys)((Keys.Control | Keys.K)));
             editItem.DropDownItems.Add(editItemComment);
             smiDevelopmentEditComment = (ToolStripMenuItem)editItemComment;
 
             // Edit -> Uncomment
-            ToolStripItem editItemUncomment = new ToolStripMenuItem("Uncomme&nt", null, new System.EventHandler(_smiDevelopmentEditUncomment_Click), "smiDevelopmentEditUncomment");
+            ToolStripMenuItem editItemUncomment = new ToolStripMenuItem("Uncomme&nt", null, new System.EventHandler(_smiDevelopmentEditUncomment_Click), "smiDevelopmentEditUncomment");
             editItemUncomment.ShortcutKeys = ((Keys)(((Keys.Control | Keys.Shift) | Keys.K)));
             editItem.DropDownItems.Add(editItemUncomment);
             smiDevelopmentEditUncomment = (ToolStripMenuItem)editItemUncomment;
@@ -211,7 +210,7 @@ namespace BriveRa
             editItem.DropDownItems.Add(editSep5);
 
             // Edit -> Increase Indent
-            ToolStripItem editItemIncreaseIndent = new ToolStripMenuItem("&Increase Indent", null, new System.EventHandler(_smiDevelopmentEditIncreaseIndent_Click), "smiDevelopmentEditIncreaseIndent");
+            ToolStripMenuItem editItemIncreaseIndent = new ToolStripMenuItem("&Increase Indent", null, new System.EventHandler(_smiDevelopmentEditIncreaseIndent_Click), "smiDevelopmentEditIncreaseIndent");
             // Ctrl+Tab is taken by this item and so does not reach other Ctrl+Tab handling on the
             // form, such as tab switching.
             editItemIncreaseIndent.ShortcutKeys = ((Keys)((Keys.Tab | Keys.Control)));
@@ -219,7 +218,7 @@ namespace BriveRa
             smiDevelopmentEditIncreaseIndent = (ToolStripMenuItem)editItemIncreaseIndent;
 
             // Edit -> Decrease Indent
-            ToolStripItem editItemDecreaseIndent = new ToolStripMenuItem("&Decrease Indent", null, new System.EventHandler(_smiDevelopmentEditDecreaseIndent_Click), "smiDevelopmentEditDecreaseIndent");
+            ToolStripMenuItem editItemDecreaseIndent = new ToolStripMenuItem("&Decrease Indent", null, new System.EventHandler(_smiDevelopmentEditDecreaseIndent_Click), "smiDevelopmentEditDecreaseIndent");
             // As with Backspace, Shift+Tab is shown but not registered as a shortcut, so the
             // editor keeps handling the key itself.
             editItemDecreaseIndent.ShortcutKeyDisplayString = "Shift+Tab";
@@ -231,7 +230,7 @@ namespace BriveRa
             editItem.DropDownItems.Add(editSep6);
 
             // Edit -> Select All
-            ToolStripItem editItemSelectAll = new ToolStripMenuItem("&Select All", null, new System.EventHandler(_smiDevelopmentEditSelectAll_Click), "smiDevelopmentEditSelectAll");
+            ToolStripMenuItem editItemSelectAll = new ToolStripMenuItem("&Select All", null, new System.EventHandler(_smiDevelopmentEditSelectAll_Click), "smiDevelopmentEditSelectAll");
             editItemSelectAll.ShortcutKeys = ((Keys)((Keys.Control | Keys.A)));
             editItem.DropDownItems.Add(editItemSelectAll);
             smiDevelopmentEditSelectAll = (ToolStripMenuItem)editItemSelectAll;
@@ -242,7 +241,7 @@ namespace BriveRa
             smiDevelopmentView = (ToolStripMenuItem)editItemSelectAll;
 
             // View -> Increase Zoom
-            ToolStripItem viewItemIncreaseZoom = new ToolStripMenuItem("&Increase Zoom", null, new System.EventHandler(_smiDevelopmentViewIncreaseZoom_Click), "smiDevelopmentViewIncreaseZoom");
+            ToolStripMenuItem viewItemIncreaseZoom = new ToolStripMenuItem("&Increase Zoom", null, new System.EventHandler(_smiDevelopmentViewIncreaseZoom_Click), "smiDevelopmentViewIncreaseZoom");
             // Keys.Add, Keys.Subtract and Keys.Divide are the numeric keypad keys, and the
             // main-keyboard plus, minus and slash do not trigger these items. The display string
             // is set so the menu names the keypad key.
@@ -252,14 +251,14 @@ namespace BriveRa
             smiDevelopmentViewIncreaseZoom = (ToolStripMenuItem)viewItemIncreaseZoom;
 
             // View -> Decrease Zoom
-            ToolStripItem viewItemDecreaseZoom = new ToolStripMenuItem("&Decrease Zoom", null, new System.EventHandler(_smiDevelopmentViewDecreaseZoom_Click), "smiDevelopmentViewDecreaseZoom");
+            ToolStripMenuItem viewItemDecreaseZoom = new ToolStripMenuItem("&Decrease Zoom", null, new System.EventHandler(_smiDevelopmentViewDecreaseZoom_Click), "smiDevelopmentViewDecreaseZoom");
             viewItemDecreaseZoom.ShortcutKeys = ((Keys)((Keys.Subtract | Keys.Control)));
             viewItemDecreaseZoom.ShortcutKeyDisplayString = "Ctrl+Num -";
             viewItem.DropDownItems.Add(viewItemDecreaseZoom);
             smiDevelopmentViewDecreaseZoom = (ToolStripMenuItem)viewItemDecreaseZoom;
 
             // View -> Default Zoom
-            ToolStripItem viewItemDefaultZoom = new ToolStripMenuItem("Default &Zoom", null, new System.EventHandler(_smiDevelopmentViewDefaultZoom_Click), "smiDevelopmentViewDefaultZoom");
+            ToolStripMenuItem viewItemDefaultZoom = new ToolStripMenuItem("Default &Zoom", null, new System.EventHandler(_smiDevelopmentViewDefaultZoom_Click), "smiDevelopmentViewDefaultZoom");
             viewItemDefaultZoom.ShortcutKeys = ((Keys)((Keys.Divide | Keys.Control)));
             viewItemDefaultZoom.ShortcutKeyDisplayString = "Ctrl+Num /";
             viewItem.DropDownItems.Add(viewItemDefaultZoom);
@@ -270,7 +269,7 @@ namespace BriveRa
             viewItem.DropDownItems.Add(viewSep1);
 
             // View -> Goto Line
-            ToolStripItem viewItemGoToLine = new ToolStripMenuItem("&Go To Line...", null, new System.EventHandler(_smiDevelopmentViewGoToLine_Click), "smiDevelopmentViewDefaultZoom");
+            ToolStripMenuItem viewItemGoToLine = new ToolStripMenuItem("&Go To Line...", null, new System.EventHandler(_smiDevelopmentViewGoToLine_Click), "smiDevelopmentViewDefaultZoom");
             viewItemGoToLine.ShortcutKeys = ((Keys)((Keys.G | Keys.Control)));
             viewItem.DropDownItems.Add(viewItemGoToLine);
             smiDevelopmentViewGoToLine = (ToolStripMenuItem)viewItemGoToLine;
@@ -280,31 +279,31 @@ namespace BriveRa
             viewItem.DropDownItems.Add(viewSep2);
 
             // View -> Set Bookmark
-            ToolStripItem viewItemSetBookmark = new ToolStripMenuItem("&Set Bookmark", null, new System.EventHandler(_smiDevelopmentViewSetBookmark_Click), "smiDevelopmentViewSetBookmark");
+            ToolStripMenuItem viewItemSetBookmark = new ToolStripMenuItem("&Set Bookmark", null, new System.EventHandler(_smiDevelopmentViewSetBookmark_Click), "smiDevelopmentViewSetBookmark");
             viewItemSetBookmark.ShortcutKeys = ((Keys)((Keys.B | Keys.Control)));
             viewItem.DropDownItems.Add(viewItemSetBookmark);
             smiDevelopmentViewSetBookmark = (ToolStripMenuItem)viewItemSetBookmark;
 
             // View -> Remove Bookmark
-            ToolStripItem viewItemRemoveBookmark = new ToolStripMenuItem("&Remove Bookmark", null, new System.EventHandler(_smiDevelopmentViewRemoveBookmark_Click), "smiDevelopmentViewRemoveBookmark");
+            ToolStripMenuItem viewItemRemoveBookmark = new ToolStripMenuItem("&Remove Bookmark", null, new System.EventHandler(_smiDevelopmentViewRemoveBookmark_Click), "smiDevelopmentViewRemoveBookmark");
             viewItemRemoveBookmark.ShortcutKeys = ((Keys)(((Keys.B | Keys.Shift) | Keys.Control)));
             viewItem.DropDownItems.Add(viewItemRemoveBookmark);
             smiDevelopmentViewRemoveBookmark = (ToolStripMenuItem)viewItemRemoveBookmark;
 
             // View -> Next Bookmark
-            ToolStripItem viewItemNextBookmark = new ToolStripMenuItem("&Next Bookmark", null, new System.EventHandler(_smiDevelopmentViewNextBookmark_Click), "smiDevelopmentViewNextBookmark");
+            ToolStripMenuItem viewItemNextBookmark = new ToolStripMenuItem("&Next Bookmark", null, new System.EventHandler(_smiDevelopmentViewNextBookmark_Click), "smiDevelopmentViewNextBookmark");
             viewItemNextBookmark.ShortcutKeys = ((Keys)(((Keys.N | Keys.Control) | Keys.Alt)));
             viewItem.DropDownItems.Add(viewItemNextBookmark);
             smiDevelopmentViewNextBookmark = (ToolStripMenuItem)viewItemNextBookmark;
 
             // View -> Previous Bookmark
-            ToolStripItem viewItemPreviousBookmark = new ToolStripMenuItem("&Previous Bookmark", null, new System.EventHandler(_smiDevelopmentViewPreviousBookmark_Click), "smiDevelopmentViewPreviousBookmark");
+            ToolStripMenuItem viewItemPreviousBookmark = new ToolStripMenuItem("&Previous Bookmark", null, new System.EventHandler(_smiDevelopmentViewPreviousBookmark_Click), "smiDevelopmentViewPreviousBookmark");
             viewItemPreviousBookmark.ShortcutKeys = ((Keys)(((Keys.P | Keys.Control) | Keys.Alt)));
             viewItem.DropDownItems.Add(viewItemPreviousBookmark);
             smiDevelopmentViewPreviousBookmark = (ToolStripMenuItem)viewItemPreviousBookmark;
 
             // View -> Clear All Bookmark
-            ToolStripItem viewItemClearAllBookmarks = new ToolStripMenuItem("&Clear All Bookmarks...", null, new System.EventHandler(_smiDevelopmentViewClearAllBookmarks_Click), "smiDevelopmentViewClearAllBookmarks");
+            ToolStripMenuItem viewItemClearAllBookmarks = new ToolStripMenuItem("&Clear All Bookmarks...", null, new System.EventHandler(_smiDevelopmentViewClearAllBookmarks_Click), "smiDevelopmentViewClearAllBookmarks");
             viewItemClearAllBookmarks.ShortcutKeys = ((Keys)(((Keys.B | Keys.Control) | Keys.Alt)));
             viewItem.DropDownItems.Add(viewItemClearAllBookmarks);
             smiDevelopmentViewClearAllBookmarks = (ToolStripMenuItem)viewItemClearAllBookmarks;
@@ -321,14 +320,14 @@ namespace BriveRa
             ToolStripMenuItem fileItemNewDashboardProjectUDSDC = new ToolStripMenuItem("&New Dashboard Project", null, null, "smiDashboardConfiguratorFileNewDashboardProject");
             smiDashboardConfiguratorFileNewDashboardProject = (ToolStripMenuItem)fileItemNewDashboardProjectUDSDC;
 
-			ToolStripItem fileItemNewDashboardProjectUDSDC1 = new ToolStripMenuItem("&UDS", null, new System.EventHandler(_smiDashboardConfiguratorFileNewDashboardProjectUDS_Click), "smiDashboardConfiguratorFileNewDashboardProjectUDS");
+			ToolStripMenuItem fileItemNewDashboardProjectUDSDC1 = new ToolStripMenuItem("&UDS", null, new System.EventHandler(_smiDashboardConfiguratorFileNewDashboardProjectUDS_Click), "smiDashboardConfiguratorFileNewDashboardProjectUDS");
             // "Ctrl+N+U" is display text only, because no ShortcutKeys are assigned to this item.
             // Any chord handling has to happen outside the menu.
             fileItemNewDashboardProjectUDSDC1.ShortcutKeyDisplayString = "Ctrl+N+U";
             fileItemNewDashboardProjectUDSDC.DropDownItems.Add(fileItemNewDashboardProjectUDSDC1);
             smiDashboardConfiguratorFileNewDashboardProjectUDS = (ToolStripMenuItem)fileItemNewDashboardProjectUDSDC;
 
-			ToolStripItem fileItemNewDashboardProjectJ1939DC = new ToolStripMenuItem("&J1939", null, new System.EventHandler(_smiDashboardConfiguratorFileNewDashboardProjectJ1939_Click), "smiDashboardConfiguratorFileNewDashboardProjectJ1939");
+			ToolStripMenuItem fileItemNewDashboardProjectJ1939DC = new ToolStripMenuItem("&J1939", null, new System.EventHandler(_smiDashboardConfiguratorFileNewDashboardProjectJ1939_Click), "smiDashboardConfiguratorFileNewDashboardProjectJ1939");
             fileItemNewDashboardProjectJ1939DC.ShortcutKeyDisplayString = "Ctrl+N+J";
             fileItemNewDashboardProjectUDSDC.DropDownItems.Add(fileItemNewDashboardProjectJ1939DC);
             smiDashboardConfiguratorFileNewDashboardProjectJ1939 = (ToolStripMenuItem)fileItemNewDashboardProjectUDSDC;
@@ -339,14 +338,14 @@ namespace BriveRa
 			ToolStripMenuItem fileItemOpenDashboardProjectUDSDC = new ToolStripMenuItem("&Open Dashboard Project", null, null, "smiDashboardConfiguratorFileOpenDashboardProject");
 			smiDashboardConfiguratorFileOpenDashboardProject = (ToolStripMenuItem)fileItemOpenDashboardProjectUDSDC;
 
-            ToolStripItem fileItemOpenDashboardProjectUDSDC1 = new ToolStripMenuItem("&UDS...", null, new System.EventHandler(_smiDashboardConfiguratorFileOpenDashboardProjectUDS_Click), "smiDashboardConfiguratorFileOpenDashboardProjectUDS");
+            ToolStripMenuItem fileItemOpenDashboardProjectUDSDC1 = new ToolStripMenuItem("&UDS...", null, new System.EventHandler(_smiDashboardConfiguratorFileOpenDashboardProjectUDS_Click), "smiDashboardConfiguratorFileOpenDashboardProjectUDS");
             // The same rule applies to every "Ctrl+…+U/J" text in this menu: it is a label, not a
             // registered shortcut.
             fileItemOpenDashboardProjectUDSDC1.ShortcutKeyDisplayString = "Ctrl+O+U";
 			fileItemOpenDashboardProjectUDSDC.DropDownItems.Add(fileItemOpenDashboardProjectUDSDC1);
             smiDashboardConfiguratorFileOpenDashboardProjectUDS = (ToolStripMenuItem)fileItemOpenDashboardProjectUDSDC;
 
-            ToolStripItem fileItemOpenDashboardProjectJ1939DC = new ToolStripMenuItem("&J1939...", null, new System.EventHandler(_smiDashboardConfiguratorFileOpenDashboardProjectJ1939_Click), "smiDashboardConfiguratorFileOpenDashboardProjectJ1939");
+            ToolStripMenuItem fileItemOpenDashboardProjectJ1939DC = new ToolStripMenuItem("&J1939...", null, new System.EventHandler(_smiDashboardConfiguratorFileOpenDashboardProjectJ1939_Click), "smiDashboardConfiguratorFileOpenDashboardProjectJ1939");
             fileItemOpenDashboardProjectJ1939DC.ShortcutKeyDisplayString = "Ctrl+O+J";
             fileItemOpenDashboardProjectUDSDC.DropDownItems.Add(fileItemOpenDashboardProjectJ1939DC);
             smiDashboardConfiguratorFileOpenDashboardProjectJ1939 = (ToolStripMenuItem)fileItemOpenDashboardProjectUDSDC;
@@ -361,12 +360,12 @@ namespace BriveRa
             ToolStripMenuItem fileItemNewPIDsLibraryUDSDC = new ToolStripMenuItem("&New PIDs Library", null, null, "smiDashboardConfiguratorFileNewPIDsLibrary");
             smiDashboardConfiguratorFileNewPIDsLibrary = (ToolStripMenuItem)fileItemNewPIDsLibraryUDSDC;
 
-            ToolStripItem fileItemNewPIDsLibraryUDSDC1 = new ToolStripMenuItem("&UDS", null, new System.EventHandler(_smiDashboardConfiguratorFileNewPIDsLibraryUDS_Click), "smiDashboardConfiguratorFileNewPIDsLibraryUDS");
+            ToolStripMenuItem fileItemNewPIDsLibraryUDSDC1 = new ToolStripMenuItem("&UDS", null, new System.EventHandler(_smiDashboardConfiguratorFileNewPIDsLibraryUDS_Click), "smiDashboardConfiguratorFileNewPIDsLibraryUDS");
             fileItemNewPIDsLibraryUDSDC1.ShortcutKeyDisplayString = "Ctrl+Shift+N+U";
             fileItemNewPIDsLibraryUDSDC.DropDownItems.Add(fileItemNewPIDsLibraryUDSDC1);
             smiDashboardConfiguratorFileNewPIDsLibraryUDS = (ToolStripMenuItem)fileItemNewPIDsLibraryUDSDC;
 
-            ToolStripItem fileItemNewPIDsLibraryJ1939DC = new ToolStripMenuItem("&J1939", null, new System.EventHandler(_smiDashboardConfiguratorFileNewPIDsLibraryJ1939_Click), "smiDashboardConfiguratorFileNewPIDsLibraryJ1939");
+            ToolStripMenuItem fileItemNewPIDsLibraryJ1939DC = new ToolStripMenuItem("&J1939", null, new System.EventHandler(_smiDashboardConfiguratorFileNewPIDsLibraryJ1939_Click), "smiDashboardConfiguratorFileNewPIDsLibraryJ1939");
             fileItemNewPIDsLibraryJ1939DC.ShortcutKeyDisplayString = "Ctrl+Shift+N+J";
             fileItemNewPIDsLibraryUDSDC.DropDownItems.Add(fileItemNewPIDsLibraryJ1939DC);
             smiDashboardConfiguratorFileNewPIDsLibraryJ1939 = (ToolStripMenuItem)fileItemNewPIDsLibraryUDSDC;
@@ -377,12 +376,12 @@ namespace BriveRa
 			ToolStripMenuItem fileItemOpenPIDsLibraryUDSDC = new ToolStripMenuItem("&Open PIDs Library", null, null, "smiDashboardConfiguratorFileOpenPIDsLibrary");
             smiDashboardConfiguratorFileOpenPIDsLibrary = (ToolStripMenuItem)fileItemOpenPIDsLibraryUDSDC;
 
-            ToolStripItem fileItemOpenPIDsLibraryUDSDC1 = new ToolStripMenuItem("&UDS...", null, new System.EventHandler(_smiDashboardConfiguratorFileOpenPIDsLibraryUDS_Click), "smiDashboardConfiguratorFileOpenPIDsLibraryUDS");
+            ToolStripMenuItem fileItemOpenPIDsLibraryUDSDC1 = new ToolStripMenuItem("&UDS...", null, new System.EventHandler(_smiDashboardConfiguratorFileOpenPIDsLibraryUDS_Click), "smiDashboardConfiguratorFileOpenPIDsLibraryUDS");
             fileItemOpenPIDsLibraryUDSDC1.ShortcutKeyDisplayString = "Ctrl+Shift+O+U";
             fileItemOpenPIDsLibraryUDSDC.DropDownItems.Add(fileItemOpenPIDsLibraryUDSDC1);
             smiDashboardConfiguratorFileOpenPIDsLibraryUDS = (ToolStripMenuItem)fileItemOpenPIDsLibraryUDSDC;
 
-            ToolStripItem fileItemOpenPIDsLibraryJ1939DC = new ToolStripMenuItem("&J1939...", null, new System.EventHandler(_smiDashboardConfiguratorFileOpenPIDsLibraryJ1939_Click), "smiDashboardConfiguratorFileOpenPIDsLibraryJ1939");
+            ToolStripMenuItem fileItemOpenPIDsLibraryJ1939DC = new ToolStripMenuItem("&J1939...", null, new System.EventHandler(_smiDashboardConfiguratorFileOpenPIDsLibraryJ1939_Click), "smiDashboardConfiguratorFileOpenPIDsLibraryJ1939");
             fileItemOpenPIDsLibraryJ1939DC.ShortcutKeyDisplayString = "Ctrl+Shift+O+J";
             fileItemOpenPIDsLibraryUDSDC.DropDownItems.Add(fileItemOpenPIDsLibraryJ1939DC);
             smiDashboardConfiguratorFileOpenPIDsLibraryJ1939 = (ToolStripMenuItem)fileItemOpenPIDsLibraryUDSDC;
@@ -390,7 +389,7 @@ namespace BriveRa
 			fileItemDCTop.DropDownItems.Add(fileItemOpenPIDsLibraryUDSDC);
 
             // File -> New Gauges Library XML File...
-            ToolStripItem fileItemNewGaugesLibraryDC = new ToolStripMenuItem("&New Gauges Library", null, new System.EventHandler(_smiDashboardConfiguratorFileNewGaugesLibrary_Click), "smiDashboardConfiguratorFileNewGaugesLibrary");
+            ToolStripMenuItem fileItemNewGaugesLibraryDC = new ToolStripMenuItem("&New Gauges Library", null, new System.EventHandler(_smiDashboardConfiguratorFileNewGaugesLibrary_Click), "smiDashboardConfiguratorFileNewGaugesLibrary");
             // Ctrl+Alt+N and Ctrl+Alt+O are the only real shortcuts in the New/Open group. The
             // combinations without Alt are left as display-only chords on the UDS and J1939
             // subitems.
@@ -399,7 +398,7 @@ namespace BriveRa
             smiDashboardConfiguratorFileNewGaugesLibrary = (ToolStripMenuItem)fileItemNewGaugesLibraryDC;
 
             // File -> Open Gauges Library XML File...
-            ToolStripItem fileItemOpenGaugesLibraryDC = new ToolStripMenuItem("&Open Gauges Library...", null, new System.EventHandler(_smiDashboardConfiguratorFileOpenGaugesLibraryClick), "smiDashboardConfiguratorFileOpenGaugesLibrary");
+            ToolStripMenuItem fileItemOpenGaugesLibraryDC = new ToolStripMenuItem("&Open Gauges Library...", null, new System.EventHandler(_smiDashboardConfiguratorFileOpenGaugesLibraryClick), "smiDashboardConfiguratorFileOpenGaugesLibrary");
             fileItemOpenGaugesLibraryDC.ShortcutKeys = ((Keys)(((Keys.O | Keys.Control) | Keys.Alt)));
             fileItemDCTop.DropDownItems.Add(fileItemOpenGaugesLibraryDC);
             smiDashboardConfiguratorFileOpenGaugesLibrary = (ToolStripMenuItem)fileItemOpenGaugesLibraryDC;
@@ -409,7 +408,7 @@ namespace BriveRa
             fileItemDCTop.DropDownItems.Add(fileDCSep2);
 
             // File -> Save
-            ToolStripItem fileItemSaveDC = new ToolStripMenuItem("&Save", null, new System.EventHandler(_smiDashboardConfiguratorFileSave_Click), "smiDashboardConfiguratorFileSave");
+            ToolStripMenuItem fileItemSaveDC = new ToolStripMenuItem("&Save", null, new System.EventHandler(_smiDashboardConfiguratorFileSave_Click), "smiDashboardConfiguratorFileSave");
             // Ctrl+S, Ctrl+Shift+S, Ctrl+W, Ctrl+Shift+W and the common Edit keys are assigned
             // again here with the same keys as on the Development menu strip. Each menu strip
             // carries its own copy of these shortcuts.
@@ -418,7 +417,7 @@ namespace BriveRa
             smiDashboardConfiguratorFileSave = (ToolStripMenuItem)fileItemSaveDC;
 
             // File -> Save As
-            ToolStripItem fileItemSaveAsDC = new ToolStripMenuItem("Save &As...", null, new System.EventHandler(_smiDashboardConfiguratorFileSaveAs_Click), "smiDashboardConfiguratorFileSaveAs");
+            ToolStripMenuItem fileItemSaveAsDC = new ToolStripMenuItem("Save &As...", null, new System.EventHandler(_smiDashboardConfiguratorFileSaveAs_Click), "smiDashboardConfiguratorFileSaveAs");
             fileItemSaveAsDC.ShortcutKeys = ((Keys)(((Keys.Control | Keys.Shift) | Keys.S)));
             fileItemDCTop.DropDownItems.Add(fileItemSaveAsDC);
             smiDashboardConfiguratorFileSaveAs = (ToolStripMenuItem)fileItemSaveAsDC;
@@ -428,7 +427,7 @@ namespace BriveRa
             fileItemDCTop.DropDownItems.Add(fileDCSep3);
 
             // File -> Export Dashboard Project...
-            ToolStripItem fileItemExportDashboardProjectDC = new ToolStripMenuItem("&Export Dashboard Project...", null, new System.EventHandler(_smiDashboardConfiguratorFileExportDashboardProject_Click), "smiDashboardConfiguratorFileExportDashboardProject");
+            ToolStripMenuItem fileItemExportDashboardProjectDC = new ToolStripMenuItem("&Export Dashboard Project...", null, new System.EventHandler(_smiDashboardConfiguratorFileExportDashboardProject_Click), "smiDashboardConfiguratorFileExportDashboardProject");
             fileItemExportDashboardProjectDC.ShortcutKeys = ((Keys)((Keys.Control | Keys.E)));
             fileItemDCTop.DropDownItems.Add(fileItemExportDashboardProjectDC);
             smiDashboardConfiguratorFileExportDashboardProject = (ToolStripMenuItem)fileItemExportDashboardProjectDC;
@@ -438,13 +437,13 @@ namespace BriveRa
             fileItemDCTop.DropDownItems.Add(fileDCSep4);
 
             // File -> Close
-            ToolStripItem fileItemCloseDC = new ToolStripMenuItem("&Close", null, new System.EventHandler(_smiDashboardConfiguratorFileClose_Click), "smiDashboardConfiguratorFileClose");
+            ToolStripMenuItem fileItemCloseDC = new ToolStripMenuItem("&Close", null, new System.EventHandler(_smiDashboardConfiguratorFileClose_Click), "smiDashboardConfiguratorFileClose");
             fileItemCloseDC.ShortcutKeys = ((Keys)((Keys.Control | Keys.W)));
             fileItemDCTop.DropDownItems.Add(fileItemCloseDC);
             smiDashboardConfiguratorFileClose = (ToolStripMenuItem)fileItemCloseDC;
 
             // File -> CloseAll
-            ToolStripItem fileItemCloseAllDC = new ToolStripMenuItem("C&lose All", null, new System.EventHandler(_smiDashboardConfiguratorFileCloseAll_Click), "smiDashboardConfiguratorFileCloseAll");
+            ToolStripMenuItem fileItemCloseAllDC = new ToolStripMenuItem("C&lose All", null, new System.EventHandler(_smiDashboardConfiguratorFileCloseAll_Click), "smiDashboardConfiguratorFileCloseAll");
             fileItemCloseAllDC.ShortcutKeys = ((Keys)(((Keys.Control | Keys.Shift) | Keys.W)));
             fileItemDCTop.DropDownItems.Add(fileItemCloseAllDC);
             smiDashboardConfiguratorFileCloseAll = (ToolStripMenuItem)fileItemCloseAllDC;
@@ -454,13 +453,13 @@ namespace BriveRa
             ToolStripMenuItem editItemDCTop = new ToolStripMenuItem("&Edit", null, new System.EventHandler(smiDashboardConfiguratorEdit_Click), "smiDashboardConfiguratorEdit");
 
             // Edit -> Find...
-            ToolStripItem editItemFindDC = new ToolStripMenuItem("&Find...", null, new System.EventHandler(_smiDashboardConfiguratorEditFind_Click), "smiDashboardConfiguratorEditFind");
+            ToolStripMenuItem editItemFindDC = new ToolStripMenuItem("&Find...", null, new System.EventHandler(_smiDashboardConfiguratorEditFind_Click), "smiDashboardConfiguratorEditFind");
             editItemFindDC.ShortcutKeys = ((Keys)((Keys.Control | Keys.F)));
             editItemDCTop.DropDownItems.Add(editItemFindDC);
             smiDashboardConfiguratorEditFind = (ToolStripMenuItem)editItemFindDC;
 
             // Edit -> Replace...
-            ToolStripItem editItemReplaceDC = new ToolStripMenuItem("&Replace...", null, new System.EventHandler(_smiDashboardConfiguratorEditReplace_Click), "smiDashboardConfiguratorEditReplace");
+            ToolStripMenuItem editItemReplaceDC = new ToolStripMenuItem("&Replace...", null, new System.EventHandler(_smiDashboardConfiguratorEditReplace_Click), "smiDashboardConfiguratorEditReplace");
             editItemReplaceDC.ShortcutKeys = ((Keys)((Keys.Control | Keys.H)));
             editItemDCTop.DropDownItems.Add(editItemReplaceDC);
             smiDashboardConfiguratorEditReplace = (ToolStripMenuItem)editItemReplaceDC;
@@ -470,13 +469,13 @@ namespace BriveRa
             editItemDCTop.DropDownItems.Add(editDCSep1);
 
             // Edit -> Find References
-            ToolStripItem editItemFindReferencesDC = new ToolStripMenuItem("Find &References", null, new System.EventHandler(_smiDashboardConfiguratorEditFindReferences_Click), "smiDashboardConfiguratorEditFindReferences");
+            ToolStripMenuItem editItemFindReferencesDC = new ToolStripMenuItem("Find &References", null, new System.EventHandler(_smiDashboardConfiguratorEditFindReferences_Click), "smiDashboardConfiguratorEditFindReferences");
             editItemFindReferencesDC.ShortcutKeys = ((Keys)((Keys.Control | Keys.R)));
             editItemDCTop.DropDownItems.Add(editItemFindReferencesDC);
             smiDashboardConfiguratorEditFindReferences = (ToolStripMenuItem)editItemFindReferencesDC;
 
             // Edit -> Find References and Uses
-            ToolStripItem editItemFindReferencesAndUsesDC = new ToolStripMenuItem("Find References and &Uses", null, new System.EventHandler(_smiDashboardConfiguratorEditFindReferencesAndUses_Click), "smiDashboardConfiguratorEditFindReferencesAndUses");
+            ToolStripMenuItem editItemFindReferencesAndUsesDC = new ToolStripMenuItem("Find References and &Uses", null, new System.EventHandler(_smiDashboardConfiguratorEditFindReferencesAndUses_Click), "smiDashboardConfiguratorEditFindReferencesAndUses");
             editItemFindReferencesAndUsesDC.ShortcutKeys = ((Keys)((Keys.Control | Keys.U)));
             editItemDCTop.DropDownItems.Add(editItemFindReferencesAndUsesDC);
             smiDashboardConfiguratorEditFindReferencesAndUses = (ToolStripMenuItem)editItemFindReferencesAndUsesDC;
@@ -489,13 +488,13 @@ namespace BriveRa
             smiDashboardConfiguratorEditSeparatorPreUndoRedo = editDCSep2;
 
             // Edit -> Undo
-            ToolStripItem editItemUndoDC = new ToolStripMenuItem("&Undo", null, new System.EventHandler(_smiDashboardConfiguratorEditUndo_Click), "smiDashboardConfiguratorEditUndo");
+            ToolStripMenuItem editItemUndoDC = new ToolStripMenuItem("&Undo", null, new System.EventHandler(_smiDashboardConfiguratorEditUndo_Click), "smiDashboardConfiguratorEditUndo");
             editItemUndoDC.ShortcutKeys = ((Keys)((Keys.Control | Keys.Z)));
             editItemDCTop.DropDownItems.Add(editItemUndoDC);
             smiDashboardConfiguratorEditUndo = (ToolStripMenuItem)editItemUndoDC;
 
             // Edit -> Redo
-            ToolStripItem editItemRedoDC = new ToolStripMenuItem("&Redo", null, new System.EventHandler(_smiDashboardConfiguratorEditRedo_Click), "smiDashboardConfiguratorEditRedo");
+            ToolStripMenuItem editItemRedoDC = new ToolStripMenuItem("&Redo", null, new System.EventHandler(_smiDashboardConfiguratorEditRedo_Click), "smiDashboardConfiguratorEditRedo");
             editItemRedoDC.ShortcutKeys = ((Keys)((Keys.Control | Keys.Y)));
             editItemDCTop.DropDownItems.Add(editItemRedoDC);
             smiDashboardConfiguratorEditRedo = (ToolStripMenuItem)editItemRedoDC;
@@ -505,25 +504,25 @@ namespace BriveRa
             editItemDCTop.DropDownItems.Add(editDCSep3);
 
             // Edit -> Delete
-            ToolStripItem editItemDeleteDC = new ToolStripMenuItem("&Delete", null, new System.EventHandler(_smiDashboardConfiguratorEditDelete_Click), "smiDashboardConfiguratorEditDelete");
+            ToolStripMenuItem editItemDeleteDC = new ToolStripMenuItem("&Delete", null, new System.EventHandler(_smiDashboardConfiguratorEditDelete_Click), "smiDashboardConfiguratorEditDelete");
             editItemDeleteDC.ShortcutKeys = (Keys.Delete);
             editItemDCTop.DropDownItems.Add(editItemDeleteDC);
             smiDashboardConfiguratorEditDelete = (ToolStripMenuItem)editItemDeleteDC;
 
             // Edit -> Cut
-            ToolStripItem editItemCutDC = new ToolStripMenuItem("Cu&t", null, new System.EventHandler(_smiDashboardConfiguratorEditCut_Click), "smiDashboardConfiguratorEditCut");
+            ToolStripMenuItem editItemCutDC = new ToolStripMenuItem("Cu&t", null, new System.EventHandler(_smiDashboardConfiguratorEditCut_Click), "smiDashboardConfiguratorEditCut");
             editItemCutDC.ShortcutKeys = ((Keys)((Keys.Control | Keys.X)));
             editItemDCTop.DropDownItems.Add(editItemCutDC);
             smiDashboardConfiguratorEditCut = (ToolStripMenuItem)editItemCutDC;
 
             // Edit -> Copy
-            ToolStripItem editItemCopyDC = new ToolStripMenuItem("&Copy", null, new System.EventHandler(_smiDashboardConfiguratorEditCopy_Click), "smiDashboardConfiguratorEditCopy");
+            ToolStripMenuItem editItemCopyDC = new ToolStripMenuItem("&Copy", null, new System.EventHandler(_smiDashboardConfiguratorEditCopy_Click), "smiDashboardConfiguratorEditCopy");
             editItemCopyDC.ShortcutKeys = ((Keys)((Keys.Control | Keys.C)));
             editItemDCTop.DropDownItems.Add(editItemCopyDC);
             smiDashboardConfiguratorEditCopy = (ToolStripMenuItem)editItemCopyDC;
 
             // Edit -> Paste
-            ToolStripItem editItemPasteDC = new ToolStripMenuItem("&Paste", null, new System.EventHandler(_smiDashboardConfiguratorEditPaste_Click), "smiDashboardConfiguratorEditPaste");
+            ToolStripMenuItem editItemPasteDC = new ToolStripMenuItem("&Paste", null, new System.EventHandler(_smiDashboardConfiguratorEditPaste_Click), "smiDashboardConfiguratorEditPaste");
             editItemPasteDC.ShortcutKeys = ((Keys)((Keys.Control | Keys.V)));
             editItemDCTop.DropDownItems.Add(editItemPasteDC);
             smiDashboardConfiguratorEditPaste = (ToolStripMenuItem)editItemPasteDC;
@@ -533,7 +532,7 @@ namespace BriveRa
             editItemDCTop.DropDownItems.Add(editDCSep4);
 
             // Edit -> Select All
-            ToolStripItem editItemSelectAllDC = new ToolStripMenuItem("&Select All", null, new System.EventHandler(_smiDashboardConfiguratorEditSelectAll_Click), "smiDashboardConfiguratorEditSelectAll");
+            ToolStripMenuItem editItemSelectAllDC = new ToolStripMenuItem("&Select All", null, new System.EventHandler(_smiDashboardConfiguratorEditSelectAll_Click), "smiDashboardConfiguratorEditSelectAll");
             editItemSelectAllDC.ShortcutKeys = ((Keys)((Keys.Control | Keys.A)));
             editItemDCTop.DropDownItems.Add(editItemSelectAllDC);
             smiDashboardConfiguratorEditSelectAll = (ToolStripMenuItem)editItemSelectAllDC;
@@ -543,7 +542,7 @@ namespace BriveRa
             editItemDCTop.DropDownItems.Add(editDCSep5);
 
             // Edit -> Send To...
-            ToolStripItem editItemSendToDC = new ToolStripMenuItem("Send &To...", null, new System.EventHandler(_smiDashboardConfiguratorEditSendTo_Click), "smiDashboardConfiguratorEditSendTo");
+            ToolStripMenuItem editItemSendToDC = new ToolStripMenuItem("Send &To...", null, new System.EventHandler(_smiDashboardConfiguratorEditSendTo_Click), "smiDashboardConfiguratorEditSendTo");
             editItemSendToDC.ShortcutKeys = ((Keys)((Keys.Control | Keys.T)));
             editItemDCTop.DropDownItems.Add(editItemSendToDC);
             smiDashboardConfiguratorEditSendTo = (ToolStripMenuItem)editItemSendToDC;

@@ -7,11 +7,8 @@ using System.Windows.Forms;
 using System.Collections.Concurrent;
 using System.IO;
 
-using BriveRa.COMPILER;
-using BriveRa.DASHBOARD;
 using BriveRa.DEV;
 using BriveRa.PID;
-using BriveRa.J2534DLL;
 using BriveRa.CTRL;
 using BriveRa.DIALOG;
 using System.Text.Json;

@@ -6,12 +6,9 @@ using System.Security.AccessControl;
 using System.Text.Json;
 using System.Windows.Forms;
 
-using FCTB;
 
 using BriveRa.CTRL;
-using BriveRa.Extension;
 using BriveRa.Properties;
-using BriveRa.SerialDevice;
 
 namespace BriveRa
 {
@@ -1111,5 +1108,76 @@ namespace BriveRa
             this.ResumeLayout(false);
 
         }
+
+        private System.ComponentModel.IContainer components = null;
+        private System.Windows.Forms.DataGridViewComboBoxColumn sensorIDDataGridViewTextBoxColumn;
+        private System.Windows.Forms.DataGridViewTextBoxColumn remoteIDDataGridViewTextBoxColumn;
+        private System.Windows.Forms.DataGridViewTextBoxColumn localIDDataGridViewTextBoxColumn;
+        private System.Windows.Forms.DataGridViewTextBoxColumn sIDDataGridViewTextBoxColumn;
+        private System.Windows.Forms.DataGridViewTextBoxColumn dIDDataGridViewTextBoxColumn;
+        private System.Windows.Forms.DataGridViewTextBoxColumn startDataGridViewTextBoxColumn;
+        private System.Windows.Forms.DataGridViewTextBoxColumn lengthDataGridViewTextBoxColumn;
+        private System.Windows.Forms.DataGridViewTextBoxColumn offsetDataGridViewTextBoxColumn;
+        private System.Windows.Forms.DataGridViewTextBoxColumn scaleDataGridViewTextBoxColumn;
+        private System.Windows.Forms.TableLayoutPanel tlpMain;
+        private System.Windows.Forms.StatusStrip stsStatus;
+        private BriveRa.CTRL.TabControlBase tabMain;
+        private BriveRa.CTRL.TabPageBase tpgHelp;
+        private System.Windows.Forms.TableLayoutPanel tlpHelpMain;
+        private System.Windows.Forms.TableLayoutPanel tlpMainLeft;
+        private System.Windows.Forms.TableLayoutPanel tlpProductAndComponents;
+        private System.Windows.Forms.TableLayoutPanel tlpProductInfo;
+        private System.Windows.Forms.Label lblProductName;
+        private System.Windows.Forms.Label lblProductDescription;
+        private System.Windows.Forms.Label lblProductCopyright;
+        private System.Windows.Forms.Label lblProductVersion;
+        private System.Windows.Forms.LinkLabel llbLicenseBriveRa;
+        private System.Windows.Forms.LinkLabel llbBriveRaSite;
+        private System.Windows.Forms.TableLayoutPanel tlpLUAInfo;
+        private System.Windows.Forms.LinkLabel llbLUALicense;
+        private System.Windows.Forms.Label lblLUA;
+        private System.Windows.Forms.LinkLabel llbLUASite;
+        private System.Windows.Forms.Label lblLUAVersion;
+        private System.Windows.Forms.TableLayoutPanel tlpDevelopmentTextBoxInfo;
+        private System.Windows.Forms.Label lblDevelopmentTextBoxVersion;
+        private System.Windows.Forms.LinkLabel lblDevelopmentTextBoxLicense;
+        private System.Windows.Forms.Label lblDevelopmentTextBox;
+        private System.Windows.Forms.LinkLabel lblDevelopmentTextBoxSite;
+        private System.Windows.Forms.TableLayoutPanel tlpOtherInfo;
+        private System.Windows.Forms.Label lblOther;
+        private System.Windows.Forms.LinkLabel lblOtherLicense;
+        private System.Windows.Forms.LinkLabel lblOtherSite;
+        private System.Windows.Forms.PictureBox pbxApplicationLogo;
+        private System.Windows.Forms.PictureBox pbxOther;
+        private System.Windows.Forms.PictureBox pbxLUA;
+        private System.Windows.Forms.PictureBox pbxDevelopmentTextBox;
+        private System.Windows.Forms.GroupBox gbxSeparator1;
+        private System.Windows.Forms.GroupBox gbxSeparator2;
+        private System.Windows.Forms.GroupBox gbxSeparator3;
+        private System.Windows.Forms.TextBox txtDisclaimerOrLicense;
+        private System.Windows.Forms.TableLayoutPanel tlpMainRight;
+        private System.Windows.Forms.LinkLabel llbGuide;
+        private System.Windows.Forms.LinkLabel llbSupport;
+        private System.Windows.Forms.LinkLabel llbDevelopmentGuide;
+        private System.Windows.Forms.LinkLabel llbDashboardConfiguratorGuide;
+        private System.Windows.Forms.LinkLabel llbCompilerGuide;
+        private System.Windows.Forms.LinkLabel llbCANLogParserGuide;
+        private System.Windows.Forms.LinkLabel llbElroLinDeviceGuide;
+        private System.Windows.Forms.LinkLabel llbElroLinDeveloperGuide;
+        private System.Windows.Forms.PictureBox pbxElroLinDeviceLogo;
+        private System.Windows.Forms.LinkLabel llbLuaReferenceManual;
+        private System.Windows.Forms.LinkLabel llbDisclaimer;
+        private BriveRa.CTRL.TabPageBase tpgDevelopment;
+        private BriveRa.CTRL.TabFileControl tfcDevelopment;
+        private System.Windows.Forms.MenuStrip mstDevelopment;
+        private BriveRa.CTRL.TabPageBase tpgDashboardConfigurator;
+        private BriveRa.CTRL.TabFileControl tfcDashboardConfigurator;
+        private System.Windows.Forms.MenuStrip mstDashboardConfigurator;
+        private BriveRa.CTRL.TabPageBase tpgCompiler;
+        private BriveRa.CTRL.FileProcessPanel fppCompiler;
+        private BriveRa.CTRL.TabPageBase tpgCANLogParser;
+        private BriveRa.CTRL.FileProcessPanel fppCANLogParser;
+        private BriveRa.CTRL.TabPageBase tpgSettings;
+        private BriveRa.CTRL.SettingsPanel setBriveRaSettings;
     }
 }

@@ -7,7 +7,6 @@ using System.Text.Json;
 using BriveRa.SETS;
 using BriveRa.PID;
 using BriveRa.CTRL;
-using BriveRa.SP;
 using BriveRa.DIALOG;
 
 namespace BriveRa
@@ -493,7 +492,7 @@ namespace BriveRa
             var type = _activeTextContainer.GetType();
             if (type == typeof(DevelopmentPanel))
             {
-                _frmFindReplace = new frmFindReplace(_settings.DevelopmentSettings.FindAndReplaceSettings, enableReplace, owner: this);
+                _frmFindReplace = new frmFindReplace(_settings.DevelopmentSettings.FindAndReplaceSettings, enableReplace, parentForm: this);
                 findReplaceSettings = _settings.DevelopmentSettings.FindAndReplaceSettings;
                 isDashboard = false;
                 DevelopmentPanel dp = (DevelopmentPanel)textContainer;
@@ -501,7 +500,7 @@ namespace BriveRa
             }
             else if (type == typeof(DashboardConfiguratorPanel))
             {
-                _frmFindReplace = new frmFindReplace(_settings.DashboardConfiguratorSettings.FindAndReplaceSettings, enableReplace, owner: this);
+                _frmFindReplace = new frmFindReplace(_settings.DashboardConfiguratorSettings.FindAndReplaceSettings, enableReplace, parentForm: this);
                 var dcp = (DashboardConfiguratorPanel)textContainer;
                 // Ends any open cell edit before the current cell value is read as the search
                 // text.

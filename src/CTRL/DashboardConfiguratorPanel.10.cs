@@ -44,10 +44,10 @@ namespace BriveRa.CTRL
                     // PID request, composite and dashboard rows need a target of the same J1939
                     // setting, while gauges do not. Only dashboard documents accept dashboard
                     // rows.
-                    if ((_activeDataGridView.Name == nameof(dgvPIDRequests) && (panel.PanelStyle == DashboardDocumentTypeEnum.PIDsDashboard || panel.PanelStyle == DashboardDocumentTypeEnum.PIDsLibrary) && IsJ1939 == panel.IsJ1939) ||
-                         (_activeDataGridView.Name == nameof(dgvCompositePIDs) && (panel.PanelStyle == DashboardDocumentTypeEnum.PIDsDashboard || panel.PanelStyle == DashboardDocumentTypeEnum.PIDsLibrary) && panel.IsJ1939 == IsJ1939) ||
-                         (_activeDataGridView.Name == nameof(dgvGauges) && (panel.PanelStyle == DashboardDocumentTypeEnum.PIDsDashboard || panel.PanelStyle == DashboardDocumentTypeEnum.GaugeLibrary)) ||
-                         (_activeDataGridView.Name == nameof(dgvDashboard) && panel.PanelStyle == DashboardDocumentTypeEnum.PIDsDashboard && panel.IsJ1939 == IsJ1939))
+                    if ((_activeDataGridView.Name == nameof(dgvPIDRequests) && (panel.PanelStyle == DashboardDocumentTypeEnum.DashboardConfigurator || panel.PanelStyle == DashboardDocumentTypeEnum.PIDsLibrary) && IsJ1939 == panel.IsJ1939) ||
+                         (_activeDataGridView.Name == nameof(dgvCompositePIDs) && (panel.PanelStyle == DashboardDocumentTypeEnum.DashboardConfigurator || panel.PanelStyle == DashboardDocumentTypeEnum.PIDsLibrary) && panel.IsJ1939 == IsJ1939) ||
+                         (_activeDataGridView.Name == nameof(dgvGauges) && (panel.PanelStyle == DashboardDocumentTypeEnum.DashboardConfigurator || panel.PanelStyle == DashboardDocumentTypeEnum.GaugeLibrary)) ||
+                         (_activeDataGridView.Name == nameof(dgvDashboard) && panel.PanelStyle == DashboardDocumentTypeEnum.DashboardConfigurator && panel.IsJ1939 == IsJ1939))
                     {
                         targetIndexes[index, 0] = tabFilePage;
                         targetIndexes[index, 1] = panel.FullFileName;
@@ -75,7 +75,7 @@ namespace BriveRa.CTRL
 
             // These are the tables the send must cover, which may include tables the active one
             // references as well as the active table.
-            var references = _FindReferencesAtAnotherTablesFromActiveTable();
+            var references = _FindReferencesAtAnotherTablesFromActiveTable(false);
             ((frmMain)ParentForm).ApplicationBusy(false);
 
             int selectedIndex;

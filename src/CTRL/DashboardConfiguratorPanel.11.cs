@@ -1,11 +1,8 @@
-using SDS_Base;
-using BriveRa.BGF;
 using BriveRa.PID;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
-using System.Global;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -18,7 +15,7 @@ namespace BriveRa.CTRL
 
         public bool SelectOnlyDashboardConfigurationRows()
         {
-            if (PanelStyle == PID_DashboardConfigurator.DashboardDocumentTypeEnum.Panel)
+            if (PanelStyle == PID_DashboardConfigurator.DashboardDocumentTypeEnum.DashboardConfigurator)
             {
                 // RowCount includes the new-row placeholder, so more than 1 means at least one
                 // real row. The placeholder itself is never selected.
@@ -67,7 +64,7 @@ namespace BriveRa.CTRL
 
         public void ClearAllSelections()
         {
-            if (PanelStyle == PID_DashboardConfigurator.DashboardDocumentTypeEnum.Panel)
+            if (PanelStyle == PID_DashboardConfigurator.DashboardDocumentTypeEnum.DashboardConfigurator)
             {
                 // Validation is detached while selections are cleared. Setting CurrentCell to null
                 // raises CellValidating, which would otherwise check or record the pending cell.

@@ -2,18 +2,14 @@
 
 using FastColoredTextBoxNS;
 using Microsoft.CSharp;
-using BriveRa.ELM327Cmmns;
-using BriveRa.UC;
 using System.CodeDom.Compiler;
 using System.IO.Ports;
 using System.Security.Cryptography;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using System.Web.Profile;
-using System.Web.Script.Serialization;
 using System.Web.UI.WebControls;
 using System.Windows.Forms;
-using static BriveRa.CTRL.OBDSuitePluginPanel;
 
 namespace BriveRa.CTRL
 {

@@ -1,18 +1,28 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Drawing;
 using System.Globalization;
 using System.Reflection;
 using System.Windows.Forms;
 using BriveRa.PID;
-using BriveRa.Utils;
-using Workarounds;
 
 
 namespace BriveRa.CTRL {
     public partial class DashboardConfiguratorPanel : UserControl {
         BCK_DocumentChangesHandler _changesHandler = new BCK_DocumentChangesHandler();
         int _onlyCurrentRow = -1;
+
+        private static readonly Color _Color_WorkspaceBackgroundColorEnable = SystemColors.AppWorkspace;
+        private static readonly Color _Color_WorkspaceBackgroundColorDisable = SystemColors.ButtonFace;
+        private static readonly Color _Color_CellBackColorEnable = SystemColors.Window;
+        private static readonly Color _Color_CellForeColorEnable = SystemColors.ControlText;
+        private static readonly Color _Color_CellBackColorDisable = SystemColors.ButtonFace;
+        private static readonly Color _Color_CellForeColorDisable = SystemColors.GrayText;
+        private static readonly Color _Color_ReadOnlyCellBackColorEnable = SystemColors.InactiveCaption;
+        private static readonly Color _Color_ReadOnlyCellForeColorEnable = SystemColors.ControlText;
+        private static readonly Color _Color_ReadOnlyCellBackColorDisable = SystemColors.ButtonFace;
+        private static readonly Color _Color_ReadOnlyCellForeColorDisable = SystemColors.GrayText;
 
         #region DataGridView cell style
 

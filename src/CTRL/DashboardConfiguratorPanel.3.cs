@@ -1,7 +1,4 @@
-using BriveRa.CTRL.CTRL_DocumentChangesHandler;
 using BriveRa.DIALOG;
-using BriveRa.INIF;
-using BriveRa.LIB;
 using BriveRa.PID;
 using BriveRa.SETS;
 using System;

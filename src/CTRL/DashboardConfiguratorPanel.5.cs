@@ -8,8 +8,6 @@ using System.Security.Cryptography;
 using Microsoft.CSharp.RuntimeBinder;
 using Binder = Microsoft.CSharp.RuntimeBinder.Binder;
 using System.Windows.Forms.VisualStyles;
-using BriveRa.CLS;
-using Utils = BriveRa.CLS.Utils;
 using System.Web.Configuration;
 using FastColoredTextBoxNS;
 

@@ -6,26 +6,15 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Threading;
 using System.Windows.Forms.VisualStyles;
-using static BriveRa.UTIL.SD_GeneralClass;
 
-using RV = BriveRa.RuleValidation;
-using SCA = BriveRa.UTIL.SD_Control_ExtensionAttribute;
-using static BriveRa.UTIL.SD_GeneralClass.SD_Control_Extension;
 
-using MM = BriveRa.SDControls.CustomMessageBox;
 using System.Linq.Expressions;
-using BriveRa.SDControls;
-using static BriveRa.UTIL.SD_GeneralClass.SD_Control_Extension.AdvRichTextBox;
 using System.Security.Authentication.ExtendedProtection.Configuration;
 using System.Web.UI.WebControls;
-using BriveRa.DataProvider;
-using static BriveRa.SDControls.CustomMessageBox;
 using BindingSource = System.Windows.Forms.BindingSource;
 using CheckBox = System.Windows.Forms.CheckBox;
 using ColumnHeader = System.Windows.Forms.ColumnHeader;
-using DGS = BriveRa.DataProvider.DashboardConfiguratorService;
 using Timer = System.Windows.Forms.Timer;
-using TB = BriveRa.SDControls.ElroLinToolBox;
 using TextBox = System.Windows.Forms.TextBox;
 
 namespace BriveRa.CTRL {

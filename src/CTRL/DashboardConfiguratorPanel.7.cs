@@ -1,4 +1,3 @@
-using BriveRa.EQUIP;
 using System.Windows.Forms;
 
 namespace BriveRa.CTRL

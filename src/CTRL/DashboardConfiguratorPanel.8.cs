@@ -10,7 +10,6 @@ namespace BriveRa.CTRL
     using System.Collections.Generic;
     using System.Windows.Forms;
     using System.Xml.Serialization;
-    using static BriveRa.Common;
     #endregion using
 
     public partial class DashboardConfiguratorPanel : UserControl

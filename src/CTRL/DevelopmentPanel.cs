@@ -8,9 +8,6 @@ using System.Windows.Forms;
 using FastColoredTextBoxNS;
 using BriveRa.DEV;
 using BriveRa.DIALOG;
-using BriveRa.FORMS;
-using BriveRa.HELPER;
-using BriveRa.PATTERN;
 
 namespace BriveRa.CTRL {
 

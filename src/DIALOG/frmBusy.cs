@@ -1,6 +1,4 @@
-using BriveRa.MAIN;
 using BriveRa.SETS;
-using BriveRa.UTIL;
 using System;
 using System.ComponentModel;
 using System.Drawing;

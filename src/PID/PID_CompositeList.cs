@@ -7,7 +7,6 @@ using Array = System.Array;
 using Enum = System.Enum;
 using BriveRa.EXC;
 using Event = System.Windows.Forms.DataGridViewCellEventArgs;
-using static BriveRa.LOG.Log;
 using System.Collections.Generic;
 
 namespace BriveRa.PID

@@ -5,7 +5,6 @@ using System.Text.Json;
 using System.Text.Json.Serialization;
 
 using BriveRa.BASE;
-using BriveRa.DBC;
 using BriveRa.EXC;
 
 
@@ -768,6 +767,10 @@ namespace BriveRa.PID
         #endregion // Public Methods
         #region Public Constructors
 
+
+        public PID_DashboardConfigurator()
+        {
+        }
 
         // NEW constructor!
         public PID_DashboardConfigurator(

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using BriveRa.BASE;
-using BriveRa.enums;
 
 namespace BriveRa.PID
 {

@@ -563,7 +563,7 @@ namespace BriveRa.PID
 				// Rows.Count also counts the grid's new-row placeholder when one is shown, and
 				// rows already in the grid before this call, so fewer items than MaxItemsCount may
 				// be added.
-				if(dgv.Rows.Count >= PID_RequestJ1939List.MaxItemsCount)
+				if(dgv.Rows.Count >= this.MaxItemsCount)
 				{
 					break;
 				}

@@ -24,7 +24,7 @@ namespace BriveRa.PID
             foreach (PID_RequestUDS pr in this)
             {
                 // Make sure we should write this row of info.
-                if (dgv.Rows.Count >= PID_RequestBaseList.MaxItemsCount) // Done in each class, but accumulative...
+                if (dgv.Rows.Count >= this.MaxItemsCount) // Done in each class, but accumulative...
                 {
                     break;
                 }

@@ -162,11 +162,11 @@ namespace BriveRa.SETS
             // Throws InvalidCastException unless optionValue is a boxed uint; a boxed int or long
             // also fails.
             uint temp = (uint)optionValue;
-            string serialized = RES.SerializationTools.SerializeClass(temp, typeof(uint));
+            string serialized = SerializationTools.SerializeClass(temp, typeof(uint));
 
             // Round trip through text turns the number into a JsonElement that can be stored
             // beside other JSON values.
-            System.Text.Json.JsonElement deserializedUInt32 = (System.Text.Json.JsonElement)RES.SerializationTools.DeserializeClass(serialized, typeof(System.Text.Json.JsonElement));
+            System.Text.Json.JsonElement deserializedUInt32 = (System.Text.Json.JsonElement)SerializationTools.DeserializeClass(serialized, typeof(System.Text.Json.JsonElement));
 
             return deserializedUInt32;
         }
@@ -182,7 +182,7 @@ namespace BriveRa.SETS
             // plain value is put back after writing.
             string unprotectes_ControllerSN = optionsAndSettings.CompilerSettings.ControllerSN;
             optionsAndSettings.CompilerSettings.ControllerSN = SettingsCrypto.EncryptString(optionsAndSettings.CompilerSettings.ControllerSN);
-            RES.SerializationTools.SerializeClass(optionsAndSettings, typeof(BriveRaSettings), fullFileName, out serializationException);
+            SerializationTools.SerializeClass(optionsAndSettings, typeof(BriveRaSettings), fullFileName, out serializationException);
             // This restore is skipped if the serializer throws, which leaves the in-memory serial
             // encrypted.
             optionsAndSettings.CompilerSettings.ControllerSN = unprotectes_ControllerSN; // Restore.
@@ -197,7 +197,7 @@ namespace BriveRa.SETS
 
             // With deserializationException set, the result may be null and the next line then
             // throws NullReferenceException.
-            BriveRaSettings restored = (BriveRaSettings)RES.SerializationTools.DeserializeClass(fullFileName, typeof(BriveRaSettings), out deserializationException);
+            BriveRaSettings restored = (BriveRaSettings)SerializationTools.DeserializeClass(fullFileName, typeof(BriveRaSettings), out deserializationException);
             restored.CompilerSettings.ControllerSN = SettingsCrypto.DecryptString(restored.CompilerSettings.ControllerSN);
 
             return restored;

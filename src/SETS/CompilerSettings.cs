@@ -115,7 +115,7 @@ namespace BriveRa.SETS
                     // A null option, or one whose Value is null, is replaced by the first entry of
                     // a newly built option list. The previous value is not kept.
                     CMP_OptionList LIST = new CMP_OptionList();
-                    _compilerOption = LIST[0];
+                    _compilerOption = (CMP_Option)LIST[0];
 
                     return;
                 }
