@@ -669,6 +669,11 @@ namespace BriveRa
         /// <param name="e">The <see cref="EventArgs"/> instance containing the event data.</param>
         private void _frmMain_Resize(object sender, EventArgs e)
         {
+            // Resize already fires while the designer code runs, before the settings exist.
+            if (_settings == null)
+            {
+                return;
+            }
             // Size and location are recorded only in the normal state.
             if (WindowState == FormWindowState.Normal)
             {

@@ -720,6 +720,60 @@ namespace BriveRa.CTRL {
     }
     #endregion
 
+    #region Clipboard & Indent
+    /// <summary>
+    /// Runs an editing command, showing the busy state when the selection or the text pasted
+    /// is longer than the configured minimum.
+    /// </summary>
+    private void _executeVoidCommandWithPossibleAppBusy(Action act, int textLength = 0) {
+      int min = ((frmMain)ParentForm).Settings.BehaviorConstantsSettings.MINIMUM_SELECTION_LENGTH_FOR_APPBUSY.Value;
+
+      if (textLength > min || _textArea.SelectionLength > min) {
+        ((frmMain)ParentForm).ApplicationBusy(true, true);
+        act();
+        ((frmMain)ParentForm).ApplicationBusy(false, true);
+      } else {
+        act();
+      }
+    }
+
+    public bool Cut() {
+      if (_textArea.SelectionLength == 0) {
+        return false;
+      }
+      Clipboard.SetText(_textArea.SelectedText);
+      _executeVoidCommandWithPossibleAppBusy(_textArea.ClearSelected);
+      return true;
+    }
+
+    public bool Copy() {
+      if (_textArea.SelectionLength == 0) {
+        return false;
+      }
+      Clipboard.SetText(_textArea.SelectedText);
+      return true;
+    }
+
+    public bool Paste() {
+      if (!Clipboard.ContainsText()) {
+        return false;
+      }
+      string text = Clipboard.GetText();
+      _executeVoidCommandWithPossibleAppBusy(() => _textArea.SelectedText = text, text.Length);
+      return true;
+    }
+
+    public bool IncreaseIndent() {
+      _textArea.IncreaseIndent();
+      return true;
+    }
+
+    public bool DecreaseIndent() {
+      _textArea.DecreaseIndent();
+      return true;
+    }
+    #endregion
+
     #region Goto & Bookmarks
     public bool CurrentLineHasBookmark(out Int32 iLine) {
       iLine = _textArea.Selection.Start.iLine;

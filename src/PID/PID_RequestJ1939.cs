@@ -452,12 +452,12 @@ namespace BriveRa.PID
 		public PID_RequestJ1939(DataGridViewRow dgvr) : base(dgvr)
 		{
 			_source = (string)dgvr.Cells[PID_RequestJ1939.COL_NAME_SOURCE].Value;
-			_pgn = (ushort?)PID_TableRowBase.GetValue(dgvr.Cells[PID_RequestJ1939.COL_NAME_PGN].Value);
-			_rAddr = (byte?)PID_TableRowBase.GetValue(dgvr.Cells[PID_RequestJ1939.COL_NAME_RADDR].Value);
-			_length = (ushort?)PID_TableRowBase.GetValue(dgvr.Cells["Length"].Value);
-			_mask = (uint?)PID_TableRowBase.GetValue(dgvr.Cells[PID_RequestJ1939.COL_NAME_MASK].Value);
-			_validityTime = (ushort?)PID_TableRowBase.GetValue(dgvr.Cells[PID_RequestJ1939.COL_NAME_VALIDITYTIME].Value);
-			_isActive = (bool?)PID_TableRowBase.GetValue(dgvr.Cells[PID_RequestJ1939.COL_NAME_ISACTIVE].Value);
+			_pgn = (ushort?)GetValue(dgvr.Cells[PID_RequestJ1939.COL_NAME_PGN].Value);
+			_rAddr = (byte?)GetValue(dgvr.Cells[PID_RequestJ1939.COL_NAME_RADDR].Value);
+			_length = (ushort?)GetValue(dgvr.Cells["Length"].Value);
+			_mask = (uint?)GetValue(dgvr.Cells[PID_RequestJ1939.COL_NAME_MASK].Value);
+			_validityTime = (ushort?)GetValue(dgvr.Cells[PID_RequestJ1939.COL_NAME_VALIDITYTIME].Value);
+			_isActive = (bool?)GetValue(dgvr.Cells[PID_RequestJ1939.COL_NAME_ISACTIVE].Value);
 		}
 
 		[JsonConstructor]

@@ -1,0 +1,42 @@
+using System.IO;
+using System.Windows.Forms;
+using BriveRa.CTRL;
+using BriveRa.RES;
+using Xunit;
+
+namespace BriveRa.Tests
+{
+    public class StartTests
+    {
+        [Fact]
+        public void MainFormOpensWithSixTabsAndMenusAndKeepsItsSettingsAcrossStarts()
+        {
+            string settingsFile = Paths.GetOptionsAndSettingsFFNInstalled(Paths.FILENAME_SETTINGS);
+            if (File.Exists(settingsFile)) File.Delete(settingsFile);
+
+            using (var app = new App())
+            {
+                var tabs = app.Get<TabControlBase>("tabMain");
+                Assert.Equal(new[] { "Help (1)", "Development (2)", "Dashboard Configurator (3)", "Compiler (4)", "CAN Log Parser (5)", "Settings (6)" },
+                             new[] { tabs.TabPages[0].Text, tabs.TabPages[1].Text, tabs.TabPages[2].Text, tabs.TabPages[3].Text, tabs.TabPages[4].Text, tabs.TabPages[5].Text });
+                Assert.Equal(0, tabs.SelectedIndex);
+                Assert.Equal(3, app.Get<MenuStrip>("mstDevelopment").Items.Count);
+                Assert.Equal(2, app.Get<MenuStrip>("mstDashboardConfigurator").Items.Count);
+
+                // Ctrl+4 switches to the Compiler tab.
+                app.Call("_frmMain_KeyDown", app.Form, new KeyEventArgs(Keys.Control | Keys.D4));
+                Assert.Equal(3, tabs.SelectedIndex);
+
+                app.Form.Settings.DevelopmentSettings.ZoomPercentage = 150;
+            }
+            Assert.True(File.Exists(settingsFile));
+            Assert.Contains("\"ZoomPercentage\": 150", File.ReadAllText(settingsFile));
+
+            using (var app = new App())
+            {
+                Assert.True(app.Messages.Count == 0, string.Join("|", app.Messages));
+                Assert.Equal(150, app.Form.Settings.DevelopmentSettings.ZoomPercentage);
+            }
+        }
+    }
+}
