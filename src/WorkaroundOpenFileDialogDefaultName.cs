@@ -35,8 +35,9 @@ namespace BriveRa {
 
         // In the main thread before opening the OpenFileDialog
         public static void Workaround(string defaultFileName) {
-            // A blank name starts no timer, so the dialog opens untouched.
-            if(!string.IsNullOrWhiteSpace(defaultFileName)) {
+            // A blank name starts no timer, so the dialog opens untouched; so does a system
+            // without the Win32 user32 calls (Mono on Linux), whose dialog has no Edit control.
+            if(!string.IsNullOrWhiteSpace(defaultFileName) && Environment.OSVersion.Platform == PlatformID.Win32NT) {
                 int cnt = 0;
                 // A Windows Forms timer ticks on the UI thread and keeps running while the
                 // dialog's modal loop pumps messages. It ticks every 100 ms and stops after more

@@ -743,11 +743,14 @@ namespace BriveRa
         #region Compiler and CAN Log Parser
 
         private volatile bool _canLogParserAborted = false;
+        private int _canLogParserPerthousand;
 
+        /// <summary>
+        ///  Only "Controller S.N. Locked" takes a serial number; it runs before the settings are loaded.
+        /// </summary>
         private void fppCompiler_OptionChanged(object sender, OptionChangedEventArgs ea)
         {
-            var option = ea.SelectedItem as BASE.Option;
-            fppCompiler.EnabledDisabledControllerSN(option != null && Convert.ToUInt32(option.Value) == CMP.CMP_OptionList.OPTION_INDEX_LUA_CONTROLLER_SN_LOCKED);
+            fppCompiler.EnabledDisabledControllerSN((uint)((BASE.Option)ea.SelectedItem).Value == CMP.CMP_OptionList.OPTION_INDEX_LUA_CONTROLLER_SN_LOCKED);
         }
 
         private void fppCompiler_PanelError(object sender, PanelErrorEventArgs ea)
@@ -765,25 +768,23 @@ namespace BriveRa
             fppCompiler.OutputText = (firstClear ? string.Empty : fppCompiler.OutputText) + text;
         }
 
+        /// <summary>
+        ///  The option's value is the version handed to the generator: 0 copies the compiled script, 1 locks it.
+        /// </summary>
         private void fppCompiler_BeginFileExport(object sender, BeginFileExportEventArgs ea)
         {
-            string toolsDirectoryFullPath = _toolsDirectoryFullPath;
             Thread thread = new Thread(() =>
             {
-                string text;
                 try
                 {
-                    CMP.CMP_BinaryGenerator generator = new CMP.CMP_BinaryGenerator(ea.Option, toolsDirectoryFullPath, COMPILER_TOOL_FILE_NAME, ea.InputFile, ea.OutputFile,
-                                                                                    ea.Option == CMP.CMP_OptionList.OPTION_INDEX_LUA_CONTROLLER_SN_LOCKED ? ea.ControllerSN : string.Empty);
-                    CMP.GenerationError rc = generator.Generate();
-                    text = rc == CMP.GenerationError.ERR_LIBRARY_LOAD_FAILED ? Texts.MSG_TEXT_ERROR_COMPILER_LOAD_LIBRARY_FAILED : "Result: " + rc.ToString() + Texts.TXT_CR_LF;
+                    CMP.GenerationError rc = new CMP.CMP_BinaryGenerator(ea.Option, _toolsDirectoryFullPath, COMPILER_TOOL_FILE_NAME, ea.InputFile, ea.OutputFile, ea.ControllerSN).Generate();
+                    _Compiler_UpdateOutput(rc == CMP.GenerationError.ERR_LIBRARY_LOAD_FAILED ? Texts.MSG_TEXT_ERROR_COMPILER_LOAD_LIBRARY_FAILED : "Result: " + rc + Texts.TXT_CR_LF, true);
+                    fppCompiler.Invoke((MethodInvoker)fppCompiler.ReenableControls);
                 }
-                catch (Exception ex)
+                catch (InvalidOperationException)
                 {
-                    text = ex.Message + Texts.TXT_CR_LF;
+                    // The window was closed while the job ran.
                 }
-                _Compiler_UpdateOutput(text, true);
-                fppCompiler.Invoke((MethodInvoker)fppCompiler.ReenableControls);
             });
             thread.IsBackground = true;
             thread.Start();
@@ -799,14 +800,21 @@ namespace BriveRa
             fppCANLogParser.OutputText = (firstClear ? string.Empty : fppCANLogParser.OutputText) + text;
         }
 
+        /// <summary>
+        ///  The parser reports every entry; only a changed value is sent to the window.
+        /// </summary>
         private void _CANLogParser_UpdatePerthousand(int perthousand)
         {
             if (fppCANLogParser.InvokeRequired)
             {
-                fppCANLogParser.Invoke(new _CANLogParser_UpdatePerthousand_Delegate(_CANLogParser_UpdatePerthousand), perthousand);
+                if (perthousand != _canLogParserPerthousand)
+                {
+                    _canLogParserPerthousand = perthousand;
+                    fppCANLogParser.Invoke(new _CANLogParser_UpdatePerthousand_Delegate(_CANLogParser_UpdatePerthousand), perthousand);
+                }
                 return;
             }
-            fppCANLogParser.ExportProgressBar.Value = Math.Max(0, Math.Min(1000, perthousand));
+            fppCANLogParser.ExportProgressBar.Value = perthousand;
         }
 
         private bool _CANLogParser_CheckIfAborted()
@@ -817,18 +825,18 @@ namespace BriveRa
         private void fppCANLogParser_BeginFileExport(object sender, BeginFileExportEventArgs ea)
         {
             _canLogParserAborted = false;
-            fppCANLogParser.ExportProgressBar.Maximum = 1000;
+            _canLogParserPerthousand = -1;
             Thread thread = new Thread(() =>
             {
                 try
                 {
                     new CANL.CANL_LogParser(ea.InputFile).Parse(ea.OutputFile, ea.Option, _CANLogParser_UpdateOutput, _CANLogParser_UpdatePerthousand, _CANLogParser_CheckIfAborted);
+                    fppCANLogParser.Invoke((MethodInvoker)fppCANLogParser.ReenableControls);
                 }
-                catch (Exception ex)
+                catch (InvalidOperationException)
                 {
-                    _CANLogParser_UpdateOutput(ex.Message + Texts.TXT_CR_LF, false);
+                    // The window was closed while the job ran.
                 }
-                fppCANLogParser.Invoke((MethodInvoker)fppCANLogParser.ReenableControls);
             });
             thread.IsBackground = true;
             thread.Start();

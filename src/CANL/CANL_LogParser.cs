@@ -47,7 +47,7 @@ namespace BriveRa.CANL
                     float time = (float)objTimeStamp / CORE_CLOCK_FR_HZ;
                     uint canID = br.ReadUInt32();
                     uint objFlags = br.ReadUInt32();
-                    byte[] payload = null;
+                    byte[] payload = new byte[0];
 
                     // Bits 16-19 of the flags hold the data length code, giving a range of 0 to
                     // 15.
@@ -55,7 +55,7 @@ namespace BriveRa.CANL
 
                     char type = '?';
                     // When bit 30 is set the entry is a remote frame; it is given no payload and
-                    // payload stays null.
+                    // payload stays empty.
                     if ((objFlags & 0x40000000) == 0x40000000)
                     {
                         type = 'R';

@@ -246,7 +246,8 @@ namespace BriveRa.CTRL
             this.btnSelectOutputFile.Enabled = enabled;
             this.txtOutputFile.Enabled = enabled;
             this.btnExportAbort.Text = exportAbortButtonText;
-            this.btnExportAbort.Enabled = enabled;
+            // The same button exports, then aborts, so it stays enabled in both states.
+            this.btnExportAbort.Enabled = true;
         }
 
         public void ReenableControls()
@@ -344,11 +345,11 @@ namespace BriveRa.CTRL
                         line = file.ReadLine();
                         while (line != null)
                         {
-                            if (line.Contains("SN: "))
+                            if (line.StartsWith("SN: "))
                             {
-                                // The value is everything after the first four characters, so the
-                                // marker is expected at the start of the line. For example, "SN:
-                                // ABC123" gives "ABC123". Only the first matching line is used.
+                                // The value is everything after the marker at the start of the
+                                // line. For example, "SN: ABC123" gives "ABC123". Only the first
+                                // matching line is used.
                                 controllerSN = line.Substring("SN: ".Length);
                                 break;
                             }
@@ -382,7 +383,7 @@ namespace BriveRa.CTRL
                     }
                     else
                     {
-                        string errMsg = "File '<FILENAME>' is invalid!'"
+                        string errMsg = "File '<FILENAME>' is invalid!"
                             .Replace("<FILENAME>", fileName);
                         PanelError(this, new PanelErrorEventArgs(errMsg));
                     }
@@ -446,15 +447,15 @@ namespace BriveRa.CTRL
                 if (this.txtInputFile.Text == string.Empty && this.txtOutputFile.Text == string.Empty)
                     newFileName = "New ".Trim() + fileExtension;
                 else if (this.txtOutputFile.Text != string.Empty)
-                    newFileName = Path.GetFileName(this.txtOutputFile.Text);
+                    newFileName = this.txtOutputFile.Text;
                 else
-                    newFileName = Path.GetFileNameWithoutExtension(this.txtInputFile.Text) + this.OutputFileSuffix + fileExtension;
+                    newFileName = Path.ChangeExtension(this.txtInputFile.Text, null) + this.OutputFileSuffix + fileExtension;
 
                 fDialog.Title = this.AmbientTitle + " - Select Output";
                 fDialog.InitialDirectory = Path.GetDirectoryName(newFileName);
                 fDialog.Filter = OutputFileFilter;
                 fDialog.FilterIndex = OutputFileFilterDefaultIndex;
-                fDialog.FileName = newFileName;
+                fDialog.FileName = Path.GetFileName(newFileName);
                 fDialog.RestoreDirectory = true;
 
                 if (fDialog.ShowDialog() == DialogResult.OK)
