@@ -187,6 +187,21 @@ namespace BriveRa.Tests
             }
         }
 
+        [Fact]
+        public void CanLogTooShortForItsVersionIsReportedAsASourceError()
+        {
+            using (var dir = new TempDir())
+            {
+                File.WriteAllBytes(dir.File("in.log"), new byte[] { 1, 0 });
+                var messages = new List<string>();
+
+                new CANL_LogParser(dir.File("in.log")).Parse(dir.File("out.plog"), CANL_OptionList.OPTION_INDEX_TEXT, (text, clear) => messages.Add(text));
+
+                Assert.StartsWith("Source file error: ", messages.Last());
+                Assert.False(File.Exists(dir.File("out.plog")));
+            }
+        }
+
         const string Rejected = "(rejected)";
 
         static object Row(string table)

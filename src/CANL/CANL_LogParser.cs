@@ -91,15 +91,15 @@ namespace BriveRa.CANL
                 int timeStart = Environment.TickCount;
                 using (BinaryReader brSource = new BinaryReader(File.Open(_filename, FileMode.Open)))
                 {
+                    // The first uint32 is the log version. Reading it also moves the
+                    // stream past the header, so entries start at offset 4.
+                    uint version = brSource.ReadUInt32();
                     try
                     {
                         using (StreamWriter swDestination = new StreamWriter(outFFN))
                         {
                             uint nr = 0;
 
-                            // The first uint32 is the log version. Reading it also moves the
-                            // stream past the header, so entries start at offset 4.
-                            uint version = brSource.ReadUInt32();
                             if (updateOutput != null)
                                 updateOutput($"Log version: {version}\r\n", false);
 
