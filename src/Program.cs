@@ -325,6 +325,8 @@ namespace BriveRa
             // Subscribe the main exception event.
             AppDomain currentDomain = AppDomain.CurrentDomain;
             currentDomain.UnhandledException += new UnhandledExceptionEventHandler(Main_UnhandledException);
+            // Mono ignores the ThrowException mode and hands the window thread's exceptions to ThreadException.
+            Application.ThreadException += (sender, ea) => Main_UnhandledException(sender, new UnhandledExceptionEventArgs(ea.Exception, true));
 
             // Start the main form.
             _mainForm = new frmMain(args, _fifoDocumentsToOpen);

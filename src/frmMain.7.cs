@@ -93,12 +93,12 @@ namespace BriveRa
             }
             if (busy && _threadBusy == null)
             {
-                var shown = new ManualResetEventSlim(false);
-                _formBusy.Shown += (s, e) => shown.Set();
                 _threadBusy = new Thread(() => { if (!_formBusy.IsDisposed) _formBusy.ShowDialog(); });
                 _threadBusy.IsBackground = true;
                 _threadBusy.Start();
-                shown.Wait(_settings.BehaviorConstantsSettings.TIMEOUT_FOR_BUSY_THREAD_FINISHED_MS.Value);
+                // The busy form's Shown handler sets Busy and loops until Busy is set false, so the
+                // work starts once that loop runs.
+                SpinWait.SpinUntil(() => _formBusy.Busy, _settings.BehaviorConstantsSettings.TIMEOUT_FOR_BUSY_WINDOW_SHOW_MS.Value);
             }
             else if (!busy && _threadBusy != null)
             {
@@ -115,6 +115,12 @@ namespace BriveRa
                     // The busy form is only a hint; a failure to close it must not stop the work.
                 }
                 _threadBusy = null;
+                // Mono's ShowDialog disables every open form and enables them again only when the
+                // dialog closes; the busy form is only hidden.
+                foreach (Form form in Application.OpenForms)
+                {
+                    form.Enabled = true;
+                }
                 _formBusy = new frmBusy(this, "Busy", "Please wait...");
             }
         }
@@ -867,11 +873,13 @@ namespace BriveRa
             return Path.Combine(_applicationBaseDirectoryFullPath, relativePath.Replace('\\', Path.DirectorySeparatorChar));
         }
 
+        // The code names no license or site of the product itself, nor anything for the Other row
+        // (removed at load), so these links only beep.
         private void llbLicenseBriveRa_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) { _Beep(false); }
         private void llbBriveRaSite_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) { _Beep(false); }
         private void llbLUALicense_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) { _OpenLink("https://www.lua.org/license.html"); }
         private void llbLUASite_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) { _OpenLink("https://www.lua.org/"); }
-        private void lblDevelopmentTextBoxLicense_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) { _OpenLink("https://github.com/PavelTorgashov/FastColoredTextBox/blob/master/license.txt"); }
+        private void lblDevelopmentTextBoxLicense_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) { _OpenLink("https://github.com/PavelTorgashov/FastColoredTextBox"); }
         private void lblDevelopmentTextBoxSite_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) { _OpenLink("https://github.com/PavelTorgashov/FastColoredTextBox"); }
         private void lblOtherLicense_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) { _Beep(false); }
         private void lblOtherSite_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) { _Beep(false); }

@@ -183,6 +183,8 @@ namespace BriveRa.CTRL {
             dgv.SelectionMode = DataGridViewSelectionMode.RowHeaderSelect;
             dgv.ClipboardCopyMode = DataGridViewClipboardCopyMode.EnableWithoutHeaderText;
 
+            // Mono does not take a missing font from the grid, as .NET does, and fails to paint.
+            _dgvOptionsCellStyleStandard.Font = dgv.Font;
             dgv.DefaultCellStyle = _dgvOptionsCellStyleStandard;
             PID_OptionList list = _dashboardConfigurator.PIDOptionList;
             // PID-Liste speichern im Tag des DataGridView
@@ -221,6 +223,8 @@ namespace BriveRa.CTRL {
             dgv.SelectionMode = DataGridViewSelectionMode.RowHeaderSelect;
             dgv.ClipboardCopyMode = DataGridViewClipboardCopyMode.EnableWithoutHeaderText;
 
+            // Mono does not take a missing font from the grid, as .NET does, and fails to paint.
+            dgvCellStyle.Font = dgv.Font;
             dgv.DefaultCellStyle = dgvCellStyle;
             dgv.Tag = dataSource;
 
