@@ -71,7 +71,7 @@ namespace BriveRa.Tests
             }
             string saved = File.ReadAllText(SettingsFile);
             Assert.DoesNotContain(SERIAL, saved);
-            Assert.Contains("\"ControllerSN\": \"", saved);
+            Assert.Matches("\"ControllerSN\": \"[^\"]{20,}\"", saved);
 
             using (var app = new App())
             {
