@@ -309,6 +309,10 @@ namespace BriveRa
 
         private void tfcAny_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // Find/Replace works on the document it was opened for, so it is closed when another
+            // document is selected (closing the first tab keeps index 0 and closes it itself).
+            if (_frmFindReplace != null)
+                _frmFindReplace_CloseClick(null, _frmFindReplace.GetFindReplaceArguments());
             if (sender == tfcDevelopment)
             {
                 _OnOffMenuDevelopment(false);

@@ -82,7 +82,7 @@ namespace BriveRa.CTRL
                 currCell = _getNextCell(tables, startTableIndex, replCell, direction, out startTableIndex, out finished);
                 if(finished)
                 {
-                    Tables[currTableIndex].CurrentCell = null;
+                    tables[currTableIndex].CurrentCell = null;
 
                     ((frmMain)(this.ParentForm)).ApplicationBusy(false, false);
                     System.Windows.Forms.MessageBox.Show(this.ParentForm, "Search has reached the end in this direction.\r\nIt will continue from the other side of the document.",
@@ -146,7 +146,7 @@ namespace BriveRa.CTRL
                 if(onlyFirstOccurrence && finished)
                 {
 
-                    Tables[currTableIndex].CurrentCell = null;
+                    tables[currTableIndex].CurrentCell = null;
                     ((frmMain)(this.ParentForm)).ApplicationBusy(false, false);
                     System.Windows.Forms.MessageBox.Show(this.ParentForm, "Search has reached the end in this direction.\r\nIt will continue from the other side of the document.",
                                                          "Dashboard",

@@ -391,7 +391,7 @@ namespace BriveRa.CTRL {
         } else {
           // If the second pass starts from position zero the the first pass the
           // one checks on match at the current position should be avoided as the first range.
-          if (cycle == 2 && _textArea.GetLineLength(textArea.Start.iLine) - 1 > textArea.Start.iChar) {
+          if (cycle == 2 && _textArea.GetLineLength(textArea.Start.iLine) > textArea.Start.iChar) {
             textArea.Start = new Place(textArea.Start.iChar + 1, textArea.Start.iLine);
           } else {
             textArea.Start = new Place(textArea.Start.iChar, textArea.Start.iLine);
@@ -463,7 +463,13 @@ namespace BriveRa.CTRL {
       // after each one.
       textarea.BeginUpdate();
 
-      foreach (Range r in textArea.GetRanges(regExForFind, regExOptions)) {
+      // Forward matches are replaced from the last one back, so a replacement of another length
+      // does not shift the places of the matches still to be replaced.
+      List<Range> ranges = textArea.GetRanges(regExForFind, regExOptions).ToList();
+      if (!ea.FindReplaceSettings.FindBack.Value) {
+        ranges.Reverse();
+      }
+      foreach (Range r in ranges) {
         textarea.Selection = r;
         textarea.SelectedText = ea.FindReplaceSettings.ReplaceText;
         replacements += 1;
@@ -493,7 +499,11 @@ namespace BriveRa.CTRL {
       while (cycle > 0) {
         RegexOptions regExOptions;
         string regExForFind = _getRegExForFind(ea, out regExOptions);
-        Range currentWord = _textArea.Selection.GetFragment(@"\w");
+        // The words around the selection, from the one where it starts to the one where it ends,
+        // so a find text with non-word characters (selected by the click before) can match.
+        Range selection = _textArea.Selection.Clone();
+        selection.Normalize();
+        Range currentWord = new Range(_textArea, selection.GetFragment(@"\w").Start, new Range(_textArea, selection.End, selection.End).GetFragment(@"\w").End);
         string word = currentWord.Text;
         bool wordSelected;
         // A word at the caret counts as selected only if it matches the find pattern itself.
@@ -534,10 +544,13 @@ namespace BriveRa.CTRL {
 
         // Replace and return over text areas.
         Int32 iter = 0;
+        Int32 shift = 0;
         foreach (Range r in textArea.GetRanges(regExForFind, regExOptions)) {
           iter += 1;
 
-          textarea.Selection = r;
+          // The matches were found before the replacement, so a later one on the replaced line
+          // has moved by the difference in length.
+          textarea.Selection = (shift != 0 && r.Start.iLine == textarea.Selection.Start.iLine) ? new Range(textarea, r.Start.iChar + shift, r.Start.iLine, r.End.iChar + shift, r.End.iLine) : r;
           textarea.DoSelectionVisible();
 
           // When the word at the caret matches, the first match is that word and is replaced, and
@@ -546,6 +559,9 @@ namespace BriveRa.CTRL {
           // replaces it. If the replaced word was the last match in this direction, the loop ends
           // and the search wraps.
           if (wordSelected && iter == 1) {
+            if (!ea.FindReplaceSettings.FindBack.Value) {
+              shift = ea.FindReplaceSettings.ReplaceText.Length - r.Text.Length;
+            }
             textarea.SelectedText = ea.FindReplaceSettings.ReplaceText;
           } else if (!wordSelected || iter == 2) {
             return true;

@@ -158,7 +158,9 @@ namespace BriveRa.DIALOG
         public FindReplaceArgs GetFindReplaceArguments()
         {
             SETS.FindReplaceSettings.SearchArea searchArea;
-            if (this.WithOptions)
+            // The option comes from the settings, not from WithOptions: the buttons disable the
+            // form, and with it the area group, before they read the arguments.
+            if ((bool)this._settings.EnableSearchAreaOption)
             {
                 // Column is tested before table. If no radio button is checked, which happens when
                 // the stored area matches none, the result falls back to All.
@@ -173,7 +175,7 @@ namespace BriveRa.DIALOG
                 searchArea = SETS.FindReplaceSettings.SearchArea.All;
 
             FindReplaceSettings settings = new FindReplaceSettings(
-                    this.WithOptions,
+                    (bool)this._settings.EnableSearchAreaOption,
                     new DialogSettings(this.Location, this.Size, DialogSettings.DialogWindowState.Normal),
                     this.txtFind.Text, this.txtReplace.Text, this.chkFindBack.Checked, this.chkCaseSensitive.Checked, this.chkWholeWordsOnly.Checked,
                     searchArea);
