@@ -28,10 +28,6 @@ namespace BriveRa.Tests
             app.Get<TabControlBase>("tabMain").SelectedIndex = 2;
             App.FindItem(app.Get<MenuStrip>("mstDashboardConfigurator").Items, "smiDashboardConfiguratorFileNewDashboardProjectUDS").PerformClick();
             var dcp = (DashboardConfiguratorPanel)app.Get<TabFileControl>("tfcDashboardConfigurator").SelectedTab.Controls[0];
-            // Mono, unlike .NET, does not fill a grid's default cell style that has no font, and
-            // painting a cell's text would then throw.
-            foreach (DataGridView g in new[] { "dgvPIDRequests", "dgvCompositePIDs", "dgvGauges", "dgvDashboard", "dgvPIDOptions" }.Select(n => Field<DataGridView>(dcp, n)))
-                g.DefaultCellStyle.Font = g.Font;
             App.Pump();
             var gauges = Field<DataGridView>(dcp, "dgvGauges");
             gauges.Focus();
