@@ -356,6 +356,8 @@ namespace BriveRa
             // was written to disk.
             developmentPanel.Development.Code = developmentPanel.TextArea.Text;
             developmentPanel.Development.Save(fullFileName, developmentPanel.Development.Code, _fileEncoding);
+            // The text area's changed flag is mirrored into the document on the next edit.
+            developmentPanel.TextArea.IsChanged = false;
             // The panel takes the new name only after Save returns, so a failed save keeps the old
             // name.
             developmentPanel.FullFileName = fullFileName;
@@ -473,7 +475,7 @@ namespace BriveRa
                 // The default button is No, so pressing Enter keeps the modified document open.
                 doClose = MessageBox.Show(this,
                                           ("The <FILENAME> file has been modified, " +
-                                          "close it without saving the changes?").Replace("<FILENAME>", developmentPanel.FullFileName),
+                                          "close it without saving the changes?").Replace("<FILENAME>", developmentPanel.FullFileName ?? tfp.Text),
                                           "Development",
                                           MessageBoxButtons.YesNo,
                                           MessageBoxIcon.Question,

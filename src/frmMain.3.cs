@@ -238,7 +238,7 @@ namespace BriveRa
             mstDevelopment.Items.Add(editItem);
 
             ToolStripMenuItem viewItem = new ToolStripMenuItem("&View", null, new System.EventHandler(_smiDevelopmentView_Click), "smiDevelopmentView");
-            smiDevelopmentView = (ToolStripMenuItem)editItemSelectAll;
+            smiDevelopmentView = (ToolStripMenuItem)viewItem;
 
             // View -> Increase Zoom
             ToolStripMenuItem viewItemIncreaseZoom = new ToolStripMenuItem("&Increase Zoom", null, new System.EventHandler(_smiDevelopmentViewIncreaseZoom_Click), "smiDevelopmentViewIncreaseZoom");
@@ -269,7 +269,7 @@ namespace BriveRa
             viewItem.DropDownItems.Add(viewSep1);
 
             // View -> Goto Line
-            ToolStripMenuItem viewItemGoToLine = new ToolStripMenuItem("&Go To Line...", null, new System.EventHandler(_smiDevelopmentViewGoToLine_Click), "smiDevelopmentViewDefaultZoom");
+            ToolStripMenuItem viewItemGoToLine = new ToolStripMenuItem("&Go To Line...", null, new System.EventHandler(_smiDevelopmentViewGoToLine_Click), "smiDevelopmentViewGoToLine");
             viewItemGoToLine.ShortcutKeys = ((Keys)((Keys.G | Keys.Control)));
             viewItem.DropDownItems.Add(viewItemGoToLine);
             smiDevelopmentViewGoToLine = (ToolStripMenuItem)viewItemGoToLine;

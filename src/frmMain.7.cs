@@ -93,12 +93,12 @@ namespace BriveRa
             }
             if (busy && _threadBusy == null)
             {
-                var shown = new ManualResetEventSlim(false);
-                _formBusy.Shown += (s, e) => shown.Set();
                 _threadBusy = new Thread(() => { if (!_formBusy.IsDisposed) _formBusy.ShowDialog(); });
                 _threadBusy.IsBackground = true;
                 _threadBusy.Start();
-                shown.Wait(_settings.BehaviorConstantsSettings.TIMEOUT_FOR_BUSY_THREAD_FINISHED_MS.Value);
+                // The busy form's own Shown handler sets Busy and runs until Busy is set false, so
+                // Busy true means it is shown and ready to be ended.
+                SpinWait.SpinUntil(() => _formBusy.Busy, _settings.BehaviorConstantsSettings.TIMEOUT_FOR_BUSY_WINDOW_SHOW_MS.Value);
             }
             else if (!busy && _threadBusy != null)
             {
@@ -116,6 +116,12 @@ namespace BriveRa
                 }
                 _threadBusy = null;
                 _formBusy = new frmBusy(this, "Busy", "Please wait...");
+                // Mono's ShowDialog disables the other open forms until the dialog closes, and the
+                // busy form is only hidden.
+                foreach (Form form in Application.OpenForms)
+                {
+                    form.Enabled = true;
+                }
             }
         }
 
@@ -336,11 +342,9 @@ namespace BriveRa
 
         private void _OnOffMenuDevelopment(bool allOff)
         {
+            // The items stay enabled while a document is open, since their shortcuts work only
+            // through enabled items; a command with nothing to act on beeps.
             bool active = !allOff && AnDocumentIsActive(tfcDevelopment);
-            DevelopmentPanel dp = active ? (DevelopmentPanel)tfcDevelopment.SelectedTab.Controls[0] : null;
-            bool hasText = active && dp.TextArea.TextLength > 0;
-            bool hasSelection = active && dp.TextArea.SelectionLength > 0;
-            bool hasBookmarks = active && dp.TextArea.Bookmarks.Count > 0;
 
             smiDevelopmentFileSave.Enabled = active;
             smiDevelopmentFileSaveAs.Enabled = active;
@@ -348,28 +352,28 @@ namespace BriveRa
             smiDevelopmentFileCloseAll.Enabled = active;
             smiDevelopmentEditFind.Enabled = active;
             smiDevelopmentEditReplace.Enabled = active;
-            smiDevelopmentEditUndo.Enabled = active && dp.CanUndo;
-            smiDevelopmentEditRedo.Enabled = active && dp.CanRedo;
+            smiDevelopmentEditUndo.Enabled = active;
+            smiDevelopmentEditRedo.Enabled = active;
             smiDevelopmentEditToggleInsertReplaceMode.Enabled = active;
             smiDevelopmentEditBackspace.Enabled = active;
             smiDevelopmentEditDelete.Enabled = active;
-            smiDevelopmentEditCut.Enabled = hasSelection;
-            smiDevelopmentEditCopy.Enabled = hasSelection;
+            smiDevelopmentEditCut.Enabled = active;
+            smiDevelopmentEditCopy.Enabled = active;
             smiDevelopmentEditPaste.Enabled = active;
             smiDevelopmentEditComment.Enabled = active;
             smiDevelopmentEditUncomment.Enabled = active;
             smiDevelopmentEditIncreaseIndent.Enabled = active;
             smiDevelopmentEditDecreaseIndent.Enabled = active;
-            smiDevelopmentEditSelectAll.Enabled = hasText;
+            smiDevelopmentEditSelectAll.Enabled = active;
             smiDevelopmentViewIncreaseZoom.Enabled = active;
             smiDevelopmentViewDecreaseZoom.Enabled = active;
             smiDevelopmentViewDefaultZoom.Enabled = active;
             smiDevelopmentViewGoToLine.Enabled = active;
             smiDevelopmentViewSetBookmark.Enabled = active;
-            smiDevelopmentViewRemoveBookmark.Enabled = hasBookmarks;
-            smiDevelopmentViewNextBookmark.Enabled = hasBookmarks;
-            smiDevelopmentViewPreviousBookmark.Enabled = hasBookmarks;
-            smiDevelopmentViewClearAllBookmarks.Enabled = hasBookmarks;
+            smiDevelopmentViewRemoveBookmark.Enabled = active;
+            smiDevelopmentViewNextBookmark.Enabled = active;
+            smiDevelopmentViewPreviousBookmark.Enabled = active;
+            smiDevelopmentViewClearAllBookmarks.Enabled = active;
         }
 
         private void _DevelopmentPanel_CursorPositionChanged(object sender, CursorPositionChangedEventArgs ea)

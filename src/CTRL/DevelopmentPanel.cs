@@ -70,7 +70,7 @@ namespace BriveRa.CTRL {
     private readonly TextStyle TextStyle_LuaBasic      = new TextStyle(new SolidBrush(_COLOR_SINTAX_LUA_BASIC), null, FontStyle.Bold);
     private readonly TextStyle TextStyle_LuaStrTabMath = new TextStyle(new SolidBrush(_COLOR_SINTAX_LUA_STR_TAB_MAT), null, FontStyle.Bold);
     private readonly TextStyle TextStyle_LuaIoOsPackage= new TextStyle(new SolidBrush(_COLOR_SINTAX_LUA_IO_OS), null, FontStyle.Bold);
-    private readonly TextStyle TextStyle_LuaMetaMethods= new TextStyle(new SolidBrush(_COLOR_SINTAX_LUA_STR_TAB_MAT), null, FontStyle.Bold);
+    private readonly TextStyle TextStyle_LuaMetaMethods= new TextStyle(new SolidBrush(_COLOR_SINTAX_LUA_METAMETHODS), null, FontStyle.Bold);
     private readonly TextStyle TextStyle_LuaElroLin  = new TextStyle(new SolidBrush(_COLOR_SINTAX_LUA_ELROLIN), null, FontStyle.Bold);
     private readonly TextStyle TextStyle_LuaLabel      = new TextStyle(new SolidBrush(_COLOR_SINTAX_LABEL_FORE), null, FontStyle.Bold | FontStyle.Underline);
     private readonly TextStyle TextStyle_LuaComment    = new TextStyle(new SolidBrush(_COLOR_SINTAX_COMMENT_FORE), null, FontStyle.Italic);

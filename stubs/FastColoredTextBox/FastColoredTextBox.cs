@@ -174,7 +174,10 @@ namespace FastColoredTextBoxNS {
     public void SetStyle(Style style) => tb.ChangeStyle(this, tb.StyleBit(style, true), true);
     public void SetStyle(Style style, string regex) => SetStyle(style, regex, RegexOptions.None);
 
+    // The style is registered even without a match, so the order of the calls decides which
+    // text style is drawn.
     public void SetStyle(Style style, string regex, RegexOptions options) {
+      tb.AddStyle(style);
       foreach (Range r in GetRanges(regex, options)) r.SetStyle(style);
     }
 
@@ -785,6 +788,8 @@ namespace FastColoredTextBoxNS {
 
     // The form and its menu shortcuts come first, then the keys of the editor.
     protected override bool ProcessCmdKey(ref Message msg, Keys keyData) => base.ProcessCmdKey(ref msg, keyData) || HandleKey(keyData);
+    // Typed characters are text, not menu mnemonics.
+    protected override bool IsInputChar(char charCode) => true;
 
     bool HandleKey(Keys keyData) {
       Action action;
