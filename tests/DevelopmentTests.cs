@@ -21,10 +21,10 @@ namespace BriveRa.Tests
         /// <summary>Starts the program on its Development tab, whose menu takes the shortcuts.</summary>
         static App Start()
         {
-            var app = new App();
-            app.Form.Settings.DevelopmentSettings.ZoomPercentage = 100;
             // Mono's file dialogs fall back to the desktop folder when the last one used is gone.
             Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
+            var app = new App();
+            app.Form.Settings.DevelopmentSettings.ZoomPercentage = 100;
             app.Get<TabControlBase>("tabMain").SelectedIndex = 1;
             App.Pump();
             return app;
@@ -60,7 +60,7 @@ namespace BriveRa.Tests
         static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
 
         /// <summary>
-        /// Fills the file name of a file dialog and presses its button once; the press waits for
+        /// Fills the file name of a file dialog and presses its button once; the press is posted to
         /// the message loop, so a message box it opens is answered too.
         /// </summary>
         static Action<Form> FileDialog(string fileName, string button)
@@ -117,7 +117,7 @@ namespace BriveRa.Tests
                 Assert.Equal("print(1)\r\nx = 23", File.ReadAllText(file));
                 app.Click("mstDevelopment", "smiDevelopmentFileClose");
                 Assert.Empty(app.Messages);
-                Assert.Equal(0, tfc.TabPages.Count);
+                Assert.Empty(tfc.TabPages);
 
                 app.OnDialog = FileDialog(file, "Open");
                 app.Click("mstDevelopment", "smiDevelopmentFileOpen");
@@ -147,7 +147,7 @@ namespace BriveRa.Tests
                 app.Click("mstDevelopment", "smiDevelopmentFileOpen");
                 app.Click("mstDevelopment", "smiDevelopmentFileOpen");
                 Assert.Contains("already open", app.Messages.Single());
-                Assert.Equal(1, tfc.TabPages.Count);
+                Assert.Single(tfc.TabPages);
 
                 app.Click("mstDevelopment", "smiDevelopmentFileNew");
                 Type(Panel(app), "b");
@@ -170,7 +170,7 @@ namespace BriveRa.Tests
                 typeof(Control).GetMethod("OnMouseDown", Any).Invoke(tfc, new object[] { new MouseEventArgs(MouseButtons.Left, 1, tab.Right - 11, tab.Top + 10, 0) });
                 App.Pump();
                 Assert.Equal(4, app.Messages.Count);
-                Assert.Equal(0, tfc.TabPages.Count);
+                Assert.Empty(tfc.TabPages);
             }
         }
 
