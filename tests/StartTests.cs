@@ -26,6 +26,11 @@ namespace BriveRa.Tests
                 // Ctrl+4 switches to the Compiler tab.
                 app.Call("_frmMain_KeyDown", app.Form, new KeyEventArgs(Keys.Control | Keys.D4));
                 Assert.Equal(3, tabs.SelectedIndex);
+                // A click on a tab selects it.
+                var r = tabs.GetTabRect(2);
+                typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(tabs, new object[] { new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0) });
+                Assert.Equal(2, tabs.SelectedIndex);
 
                 app.Form.Settings.DevelopmentSettings.ZoomPercentage = 150;
             }

@@ -87,8 +87,8 @@ namespace BriveRa.CTRL
         public event TabClosedEvent TabClosed = (c, d) => { };
 
         /// <summary>
-        /// Close clicks are only handled when WithCloseButton is true; otherwise the base mouse
-        /// handling is not called either.
+        /// Close clicks are only handled when WithCloseButton is true; otherwise only the base mouse
+        /// handling runs, which selects the clicked tab under Mono.
         /// </summary>
         protected override void OnMouseDown(MouseEventArgs e)
         {
@@ -117,6 +117,10 @@ namespace BriveRa.CTRL
                 {
                     TabClosed(this, new TabClosedEventArgs(this.SelectedIndex));
                 }
+            }
+            else
+            {
+                base.OnMouseDown(e);
             }
         }
 
