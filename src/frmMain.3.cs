@@ -325,12 +325,12 @@ namespace BriveRa
             // Any chord handling has to happen outside the menu.
             fileItemNewDashboardProjectUDSDC1.ShortcutKeyDisplayString = "Ctrl+N+U";
             fileItemNewDashboardProjectUDSDC.DropDownItems.Add(fileItemNewDashboardProjectUDSDC1);
-            smiDashboardConfiguratorFileNewDashboardProjectUDS = (ToolStripMenuItem)fileItemNewDashboardProjectUDSDC;
+            smiDashboardConfiguratorFileNewDashboardProjectUDS = (ToolStripMenuItem)fileItemNewDashboardProjectUDSDC1;
 
 			ToolStripMenuItem fileItemNewDashboardProjectJ1939DC = new ToolStripMenuItem("&J1939", null, new System.EventHandler(_smiDashboardConfiguratorFileNewDashboardProjectJ1939_Click), "smiDashboardConfiguratorFileNewDashboardProjectJ1939");
             fileItemNewDashboardProjectJ1939DC.ShortcutKeyDisplayString = "Ctrl+N+J";
             fileItemNewDashboardProjectUDSDC.DropDownItems.Add(fileItemNewDashboardProjectJ1939DC);
-            smiDashboardConfiguratorFileNewDashboardProjectJ1939 = (ToolStripMenuItem)fileItemNewDashboardProjectUDSDC;
+            smiDashboardConfiguratorFileNewDashboardProjectJ1939 = (ToolStripMenuItem)fileItemNewDashboardProjectJ1939DC;
             
             fileItemDCTop.DropDownItems.Add(fileItemNewDashboardProjectUDSDC);
 
@@ -343,12 +343,12 @@ namespace BriveRa
             // registered shortcut.
             fileItemOpenDashboardProjectUDSDC1.ShortcutKeyDisplayString = "Ctrl+O+U";
 			fileItemOpenDashboardProjectUDSDC.DropDownItems.Add(fileItemOpenDashboardProjectUDSDC1);
-            smiDashboardConfiguratorFileOpenDashboardProjectUDS = (ToolStripMenuItem)fileItemOpenDashboardProjectUDSDC;
+            smiDashboardConfiguratorFileOpenDashboardProjectUDS = (ToolStripMenuItem)fileItemOpenDashboardProjectUDSDC1;
 
             ToolStripMenuItem fileItemOpenDashboardProjectJ1939DC = new ToolStripMenuItem("&J1939...", null, new System.EventHandler(_smiDashboardConfiguratorFileOpenDashboardProjectJ1939_Click), "smiDashboardConfiguratorFileOpenDashboardProjectJ1939");
             fileItemOpenDashboardProjectJ1939DC.ShortcutKeyDisplayString = "Ctrl+O+J";
             fileItemOpenDashboardProjectUDSDC.DropDownItems.Add(fileItemOpenDashboardProjectJ1939DC);
-            smiDashboardConfiguratorFileOpenDashboardProjectJ1939 = (ToolStripMenuItem)fileItemOpenDashboardProjectUDSDC;
+            smiDashboardConfiguratorFileOpenDashboardProjectJ1939 = (ToolStripMenuItem)fileItemOpenDashboardProjectJ1939DC;
 
             fileItemDCTop.DropDownItems.Add(fileItemOpenDashboardProjectUDSDC);
 
@@ -363,12 +363,12 @@ namespace BriveRa
             ToolStripMenuItem fileItemNewPIDsLibraryUDSDC1 = new ToolStripMenuItem("&UDS", null, new System.EventHandler(_smiDashboardConfiguratorFileNewPIDsLibraryUDS_Click), "smiDashboardConfiguratorFileNewPIDsLibraryUDS");
             fileItemNewPIDsLibraryUDSDC1.ShortcutKeyDisplayString = "Ctrl+Shift+N+U";
             fileItemNewPIDsLibraryUDSDC.DropDownItems.Add(fileItemNewPIDsLibraryUDSDC1);
-            smiDashboardConfiguratorFileNewPIDsLibraryUDS = (ToolStripMenuItem)fileItemNewPIDsLibraryUDSDC;
+            smiDashboardConfiguratorFileNewPIDsLibraryUDS = (ToolStripMenuItem)fileItemNewPIDsLibraryUDSDC1;
 
             ToolStripMenuItem fileItemNewPIDsLibraryJ1939DC = new ToolStripMenuItem("&J1939", null, new System.EventHandler(_smiDashboardConfiguratorFileNewPIDsLibraryJ1939_Click), "smiDashboardConfiguratorFileNewPIDsLibraryJ1939");
             fileItemNewPIDsLibraryJ1939DC.ShortcutKeyDisplayString = "Ctrl+Shift+N+J";
             fileItemNewPIDsLibraryUDSDC.DropDownItems.Add(fileItemNewPIDsLibraryJ1939DC);
-            smiDashboardConfiguratorFileNewPIDsLibraryJ1939 = (ToolStripMenuItem)fileItemNewPIDsLibraryUDSDC;
+            smiDashboardConfiguratorFileNewPIDsLibraryJ1939 = (ToolStripMenuItem)fileItemNewPIDsLibraryJ1939DC;
 
             fileItemDCTop.DropDownItems.Add(fileItemNewPIDsLibraryUDSDC);
 
@@ -379,12 +379,12 @@ namespace BriveRa
             ToolStripMenuItem fileItemOpenPIDsLibraryUDSDC1 = new ToolStripMenuItem("&UDS...", null, new System.EventHandler(_smiDashboardConfiguratorFileOpenPIDsLibraryUDS_Click), "smiDashboardConfiguratorFileOpenPIDsLibraryUDS");
             fileItemOpenPIDsLibraryUDSDC1.ShortcutKeyDisplayString = "Ctrl+Shift+O+U";
             fileItemOpenPIDsLibraryUDSDC.DropDownItems.Add(fileItemOpenPIDsLibraryUDSDC1);
-            smiDashboardConfiguratorFileOpenPIDsLibraryUDS = (ToolStripMenuItem)fileItemOpenPIDsLibraryUDSDC;
+            smiDashboardConfiguratorFileOpenPIDsLibraryUDS = (ToolStripMenuItem)fileItemOpenPIDsLibraryUDSDC1;
 
             ToolStripMenuItem fileItemOpenPIDsLibraryJ1939DC = new ToolStripMenuItem("&J1939...", null, new System.EventHandler(_smiDashboardConfiguratorFileOpenPIDsLibraryJ1939_Click), "smiDashboardConfiguratorFileOpenPIDsLibraryJ1939");
             fileItemOpenPIDsLibraryJ1939DC.ShortcutKeyDisplayString = "Ctrl+Shift+O+J";
             fileItemOpenPIDsLibraryUDSDC.DropDownItems.Add(fileItemOpenPIDsLibraryJ1939DC);
-            smiDashboardConfiguratorFileOpenPIDsLibraryJ1939 = (ToolStripMenuItem)fileItemOpenPIDsLibraryUDSDC;
+            smiDashboardConfiguratorFileOpenPIDsLibraryJ1939 = (ToolStripMenuItem)fileItemOpenPIDsLibraryJ1939DC;
 
 			fileItemDCTop.DropDownItems.Add(fileItemOpenPIDsLibraryUDSDC);
 
@@ -451,6 +451,7 @@ namespace BriveRa
             mstDashboardConfigurator.Items.Add(fileItemDCTop);
 
             ToolStripMenuItem editItemDCTop = new ToolStripMenuItem("&Edit", null, new System.EventHandler(smiDashboardConfiguratorEdit_Click), "smiDashboardConfiguratorEdit");
+            smiDashboardConfiguratorEdit = (ToolStripMenuItem)editItemDCTop;
 
             // Edit -> Find...
             ToolStripMenuItem editItemFindDC = new ToolStripMenuItem("&Find...", null, new System.EventHandler(_smiDashboardConfiguratorEditFind_Click), "smiDashboardConfiguratorEditFind");

@@ -63,6 +63,7 @@ namespace BriveRa
         private frmFindReplace _frmFindReplace = null;
         private bool _chordWaitingForSecondKey = false;
         private Keys _chordFirstPartOfCommandModifierCodes = Keys.None;
+        private DashboardConfiguratorFileCommandEnum _chordFirstPartOfCommand;
         private int _develpment_WithoutNameDocumentNumber = 0;
         private int _dashboardConfigurator_WithoutNameDocumentNumber = 0;
 
@@ -133,7 +134,8 @@ namespace BriveRa
 
         private bool AnDocumentIsActive(TabFileControl tabFileControl)
         {
-            return tabFileControl.TabPages.Count > 0 && tabFileControl.SelectedIndex >= 0;
+            // While a tab is being removed, the selected index can still name the page that has gone.
+            return tabFileControl.SelectedIndex >= 0 && tabFileControl.SelectedIndex < tabFileControl.TabPages.Count;
         }
 
         private void _UpdateMainFormTitle()
@@ -471,6 +473,11 @@ namespace BriveRa
             {
                 throw new IOException(Texts.MSG_TEXT_ERROR_DESERIALIZATION_FILE.Replace(Texts.PLACEHOLDER_FILENAME, fullFileName).Replace(Texts.PLACEHOLDER_EXCEPTION, string.Empty));
             }
+            // The menu or the extension tells which kind is wanted; a file of another kind is not opened.
+            if (documentType != null && document.DocumentType != documentType)
+            {
+                throw new IOException("The file holds a <FOUND> document, not a <WANTED> one!".Replace("<FOUND>", document.DocumentType.ToString()).Replace("<WANTED>", documentType.ToString()));
+            }
 
             _DashboardConfiguratorFileNewOrOpen(sender, ea, document, null, fullFileName);
 
@@ -518,6 +525,81 @@ namespace BriveRa
         private void _DashboardConfiguratorPanel_OperationWithoutConsequences()
         {
             _Beep(false);
+        }
+
+        /// <summary>
+        ///  Takes the Dashboard Configurator's two-step file shortcuts before the menu shortcuts: the
+        ///  second key Ctrl+U is also Find References and Uses, and a focused grid passes no key on
+        ///  to _frmMain_KeyDown.
+        /// </summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (tabMain.SelectedIndex == (int)TabPageString.DashboardConfigurator && _chordDashboardConfiguratorFile(keyData))
+            {
+                return true;
+            }
+            return base.ProcessCmdKey(ref msg, keyData);
+        }
+
+        /// <summary>
+        ///  Ctrl+N or Ctrl+O (with Shift for a PIDs library) starts a chord, then U or J with the same
+        ///  modifiers runs the command; frmMain_KeyUp ends the chord when Ctrl is released. Returns
+        ///  true for a key used by the chord.
+        /// </summary>
+        private bool _chordDashboardConfiguratorFile(Keys keyData)
+        {
+            if (!_chordWaitingForSecondKey)
+            {
+                switch (keyData)
+                {
+                    case MenuTexts.CHORD_DASHCFG_MENU_FILE_NEW_DOC_L1:
+                        _chordFirstPartOfCommand = DashboardConfiguratorFileCommandEnum.NewDocumentUDS;
+                        break;
+                    case MenuTexts.CHORD_DASHCFG_MENU_FILE_OPEN_DOC_L1:
+                        _chordFirstPartOfCommand = DashboardConfiguratorFileCommandEnum.OpenDocumentUDS;
+                        break;
+                    case MenuTexts.CHORD_DASHCFG_MENU_FILE_NEW_LIB_L1:
+                        _chordFirstPartOfCommand = DashboardConfiguratorFileCommandEnum.NewLibraryUDS;
+                        break;
+                    case MenuTexts.CHORD_DASHCFG_MENU_FILE_OPEN_LIB_L1:
+                        _chordFirstPartOfCommand = DashboardConfiguratorFileCommandEnum.OpenLibraryUDS;
+                        break;
+                    default:
+                        return false;
+                }
+                bool library = _chordFirstPartOfCommand == DashboardConfiguratorFileCommandEnum.NewLibraryUDS || _chordFirstPartOfCommand == DashboardConfiguratorFileCommandEnum.OpenLibraryUDS;
+                _chordFirstPartOfCommandModifierCodes = library ? MenuTexts.CHORD_DASHCFG_MENU_FILE_LIB_MODIFIER_KEYCODE : MenuTexts.CHORD_DASHCFG_MENU_FILE_DOC_MODIFIER_KEYCODE;
+                _chordWaitingForSecondKey = true;
+                return true;
+            }
+
+            // The modifiers held through the chord repeat or join it without ending it.
+            Keys keyCode = keyData & Keys.KeyCode;
+            if (keyCode == Keys.ControlKey || keyCode == Keys.ShiftKey)
+            {
+                return false;
+            }
+
+            DashboardConfiguratorFileCommandEnum command = _chordFirstPartOfCommand;
+            bool isLibrary = command == DashboardConfiguratorFileCommandEnum.NewLibraryUDS || command == DashboardConfiguratorFileCommandEnum.OpenLibraryUDS;
+            _chordReset();
+            if (keyData == (isLibrary ? MenuTexts.CHORD_DASHCFG_MENU_FILE_LIB_J1939_L2 : MenuTexts.CHORD_DASHCFG_MENU_FILE_DOC_J1939_L2))
+            {
+                // The J1939 commands follow the UDS ones in the same order.
+                command += (int)DashboardConfiguratorFileCommandEnum.NewDocumentJ1939;
+            }
+            else if (keyData != (isLibrary ? MenuTexts.CHORD_DASHCFG_MENU_FILE_LIB_UDS_L2 : MenuTexts.CHORD_DASHCFG_MENU_FILE_DOC_UDS_L2))
+            {
+                return false;
+            }
+
+            // The menu items in the order of DashboardConfiguratorFileCommandEnum.
+            ToolStripMenuItem[] items = { smiDashboardConfiguratorFileNewDashboardProjectUDS, smiDashboardConfiguratorFileOpenDashboardProjectUDS,
+                                          smiDashboardConfiguratorFileNewPIDsLibraryUDS, smiDashboardConfiguratorFileOpenPIDsLibraryUDS,
+                                          smiDashboardConfiguratorFileNewDashboardProjectJ1939, smiDashboardConfiguratorFileOpenDashboardProjectJ1939,
+                                          smiDashboardConfiguratorFileNewPIDsLibraryJ1939, smiDashboardConfiguratorFileOpenPIDsLibraryJ1939 };
+            items[(int)command].PerformClick();
+            return true;
         }
 
         private void _smiDashboardConfiguratorFileNewDashboardProjectUDS_Click(object sender, EventArgs e)

@@ -183,6 +183,11 @@ namespace BriveRa.CTRL {
             dgv.SelectionMode = DataGridViewSelectionMode.RowHeaderSelect;
             dgv.ClipboardCopyMode = DataGridViewClipboardCopyMode.EnableWithoutHeaderText;
 
+            // Mono fills in nothing a default cell style leaves unset, so the designer's font and
+            // colours are kept under the style's own values.
+            DataGridViewCellStyle designerCellStyle = new DataGridViewCellStyle(dgv.DefaultCellStyle);
+            designerCellStyle.ApplyStyle(_dgvOptionsCellStyleStandard);
+            _dgvOptionsCellStyleStandard.ApplyStyle(designerCellStyle);
             dgv.DefaultCellStyle = _dgvOptionsCellStyleStandard;
             PID_OptionList list = _dashboardConfigurator.PIDOptionList;
             // PID-Liste speichern im Tag des DataGridView
@@ -221,6 +226,9 @@ namespace BriveRa.CTRL {
             dgv.SelectionMode = DataGridViewSelectionMode.RowHeaderSelect;
             dgv.ClipboardCopyMode = DataGridViewClipboardCopyMode.EnableWithoutHeaderText;
 
+            DataGridViewCellStyle designerCellStyle = new DataGridViewCellStyle(dgv.DefaultCellStyle);
+            designerCellStyle.ApplyStyle(dgvCellStyle);
+            dgvCellStyle.ApplyStyle(designerCellStyle);
             dgv.DefaultCellStyle = dgvCellStyle;
             dgv.Tag = dataSource;
 

@@ -436,7 +436,6 @@ namespace BriveRa.PID
                         string convertedHex = string.Empty;
                         for (int i = 0; i < iHex.Length; i = i + 2)
                             convertedHex += @"\x" + iHex.Substring(i, 2);
-                        convertedHex = convertedHex.Substring(0, convertedHex.Length - @"\".Length);
                         pidOptions += "'" + convertedHex + "', ";
                         notesOptions += _GetAnyString(pidOption.Notes) + " | ";
                         pidOptionsAreJ1939 = true;
