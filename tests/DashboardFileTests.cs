@@ -35,21 +35,20 @@ namespace BriveRa.Tests
             DataGridView dgv = Grid(app, grid);
             int r = dgv.Rows.Add();
             foreach (string cell in cells)
-            {
-                string[] nv = cell.Split(new[] { '=' }, 2);
-                DataGridViewColumn column = dgv.Columns[nv[0]];
-                object value = nv[1];
-                if (column.Tag is PID_TableRowBase.CheckValueDelegate check)
-                {
-                    string error = check(nv[1], (column as DataGridViewComboBoxColumn)?.DataSource, out value, null);
-                    Assert.True(error == "", cell + ": " + error);
-                }
-                dgv[column.Index, r].Value = value;
-            }
+                Cell(dgv, r, cell);
             // As a row typed in the grid's new row, the key goes into the list the other tables pick from.
             if (dgv.Tag.GetType().GetProperty("Keys").GetValue(dgv.Tag) is List<string> keys)
                 keys.Add(dgv[0, r].Value.ToString());
             App.Pump();
+        }
+
+        static void Cell(DataGridView dgv, int r, string cell)
+        {
+            string[] nv = cell.Split(new[] { '=' }, 2);
+            DataGridViewColumn column = dgv.Columns[nv[0]];
+            string error = ((PID_TableRowBase.CheckValueDelegate)column.Tag)(nv[1], (column as DataGridViewComboBoxColumn)?.DataSource, out object value, dgv[0, r].Value?.ToString());
+            Assert.True(error == "", cell + ": " + error);
+            dgv[column.Index, r].Value = value;
         }
 
         static string Rows(App app, string grid)
@@ -117,6 +116,130 @@ namespace BriveRa.Tests
                 }
                 Assert.Equal(3, app.Get<List<PID_DashboardConfigurator>>("_dashboardConfiguratorDocumentList").Count);
                 Assert.Equal(dir.File("g.glib"), app.Form.Settings.DashboardConfiguratorSettings.LastGaugesLibraryPath);
+            }
+        }
+    
+        [Fact]
+        public void ProjectIsExportedToAnElroLinScriptHoldingItsRows()
+        {
+            using (var dir = new TempDir())
+            using (var app = Start())
+            {
+                File(app, "smiDashboardConfiguratorFileNewDashboardProjectJ1939");
+                Project(app);
+                Row(app, "dgvDashboard", "Key=1", "GaugeConfigurationKey=GC_0001", "PIDCompositeKey=PC_0001");
+                Cell(Grid(app, "dgvPIDOptions"), 0, "Value=0x21");
+
+                FileName(app, dir.File("p.sds"));
+                File(app, "smiDashboardConfiguratorFileExportDashboardProject");
+                App.Pump(200);
+
+                Assert.Contains("Dashboard Script export Successful.", Assert.Single(app.Messages));
+                string text = System.IO.File.ReadAllText(dir.File("p.sds"));
+                Assert.Contains("j1939.setAddressAndName(0x21, '\\xFF\\xFF\\xFF\\xFF\\xFF\\xFF\\xFF\\xFF')", text);
+                Assert.Contains("PR_0001 = 2.5", text);
+                Assert.Contains("PC_0001 = pid.pidBegin(PR_0001)", text);
+                Assert.Contains("\t\tDesc = \"Speed\",", text);
+                Assert.Contains("{GaugeID = 1, gConf = GC_0001, pConf = PC_0001}", text);
+                Assert.Equal(dir.File("p.sds"), app.Form.Settings.DashboardConfiguratorSettings.LastDashboardProjectExportPath);
+            }
+        }
+
+        [Fact]
+        public void ExportOfAProjectWithoutDashboardRowsSaysThereIsNothingToExport()
+        {
+            using (var dir = new TempDir())
+            using (var app = Start())
+            {
+                File(app, "smiDashboardConfiguratorFileNewDashboardProjectUDS");
+                Project(app);
+                FileName(app, dir.File("p.sds"));
+                File(app, "smiDashboardConfiguratorFileExportDashboardProject");
+
+                Assert.Contains("Nothing to export!", Assert.Single(app.Messages));
+                Assert.Empty(Directory.GetFiles(dir.Path));
+            }
+        }
+
+        [Fact]
+        public void OpenRefusesAFileOfAnotherKindThanTheMenuAsksFor()
+        {
+            using (var dir = new TempDir())
+            using (var app = Start())
+            {
+                File(app, "smiDashboardConfiguratorFileNewGaugesLibrary");
+                app.Call("_Action_DashboardConfiguratorFileSaveAs", Tab(app), dir.File("g.glib"));
+                File(app, "smiDashboardConfiguratorFileClose");
+
+                FileName(app, dir.File("g.glib"));
+                File(app, "smiDashboardConfiguratorFileOpenDashboardProjectUDS");
+
+                Assert.Empty(app.Get<TabFileControl>("tfcDashboardConfigurator").TabPages);
+                Assert.Contains("The file holds a GaugeLibrary document, not a DashboardConfigurator one!", Assert.Single(app.Messages));
+            }
+        }
+
+        [Fact]
+        public void CloseAsksForAModifiedDocumentAndCloseAllClosesTheRest()
+        {
+            using (var app = Start())
+            {
+                File(app, "smiDashboardConfiguratorFileNewGaugesLibrary");
+                File(app, "smiDashboardConfiguratorFileNewPIDsLibraryUDS");
+                Row(app, "dgvPIDRequests", "Key=PR_0001", "Source=Constant", "Scale/Const.=1");
+
+                app.Answer = "No";
+                File(app, "smiDashboardConfiguratorFileClose");
+                Assert.Equal(2, app.Get<TabFileControl>("tfcDashboardConfigurator").TabPages.Count);
+                Assert.Contains("has been modified, close it without saving the changes?", Assert.Single(app.Messages));
+
+                app.Answer = "Yes";
+                File(app, "smiDashboardConfiguratorFileCloseAll");
+                Assert.Empty(app.Get<TabFileControl>("tfcDashboardConfigurator").TabPages);
+                Assert.Empty(app.Get<List<PID_DashboardConfigurator>>("_dashboardConfiguratorDocumentList"));
+            }
+        }
+
+        [Fact]
+        public void TwoStepShortcutsRunTheFileCommandsUntilCtrlIsReleased()
+        {
+            using (var app = Start())
+            {
+                void Keys(params Keys[] keys) { foreach (Keys k in keys) { Message m = new Message(); app.Form.GetType().GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(app.Form, new object[] { m, k }); } App.Pump(); }
+
+                Keys(System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N, System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.J);
+                Keys(System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Shift | System.Windows.Forms.Keys.N, System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Shift | System.Windows.Forms.Keys.U);
+                Assert.Equal(new[] { "New 1.jdp", "New 2.uplib" }, new[] { app.Get<TabFileControl>("tfcDashboardConfigurator").TabPages[0].Text, Tab(app).Text });
+
+                // Releasing Ctrl after the first key ends the chord; Ctrl+U alone is no chord.
+                Keys(System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N);
+                app.Call("frmMain_KeyUp", app.Form, new KeyEventArgs(System.Windows.Forms.Keys.ControlKey));
+                Keys(System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.U);
+                Assert.Equal(2, app.Get<TabFileControl>("tfcDashboardConfigurator").TabPages.Count);
+            }
+        }
+
+        [Fact]
+        public void PanelEventsReachTheUser()
+        {
+            using (var app = Start())
+            {
+                File(app, "smiDashboardConfiguratorFileNewGaugesLibrary");
+                Row(app, "dgvGauges", "Key=GC_0001", "Desc=Fuel");
+                DataGridView dgv = Grid(app, "dgvGauges");
+                dgv.Focus();
+                dgv.CurrentCell = dgv[0, 0];
+                dgv.Rows[0].Selected = true;
+                App.Pump();
+                Assert.Equal("1,18", app.Get<ToolStripStatusLabel>("_lblStatusDashCfgSelVal").Text);
+
+                // A value that fails its column's check is shown to the user.
+                dgv.CurrentCell = dgv["ValMin", 0];
+                Assert.True(dgv.BeginEdit(false));
+                dgv.EditingControl.Text = "x";
+                dgv.CurrentCell = dgv[0, 0];
+                App.Pump();
+                Assert.Contains("Min. Value", Assert.Single(app.Messages));
             }
         }
     }
