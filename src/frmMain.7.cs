@@ -546,6 +546,8 @@ namespace BriveRa
         ///  modifiers runs the command; frmMain_KeyUp ends the chord when Ctrl is released. Returns
         ///  true for a key used by the chord.
         /// </summary>
+        private bool _chordIsForLibrary => _chordFirstPartOfCommand == DashboardConfiguratorFileCommandEnum.NewLibraryUDS || _chordFirstPartOfCommand == DashboardConfiguratorFileCommandEnum.OpenLibraryUDS;
+
         private bool _chordDashboardConfiguratorFile(Keys keyData)
         {
             if (!_chordWaitingForSecondKey)
@@ -567,8 +569,7 @@ namespace BriveRa
                     default:
                         return false;
                 }
-                bool library = _chordFirstPartOfCommand == DashboardConfiguratorFileCommandEnum.NewLibraryUDS || _chordFirstPartOfCommand == DashboardConfiguratorFileCommandEnum.OpenLibraryUDS;
-                _chordFirstPartOfCommandModifierCodes = library ? MenuTexts.CHORD_DASHCFG_MENU_FILE_LIB_MODIFIER_KEYCODE : MenuTexts.CHORD_DASHCFG_MENU_FILE_DOC_MODIFIER_KEYCODE;
+                _chordFirstPartOfCommandModifierCodes = _chordIsForLibrary ? MenuTexts.CHORD_DASHCFG_MENU_FILE_LIB_MODIFIER_KEYCODE : MenuTexts.CHORD_DASHCFG_MENU_FILE_DOC_MODIFIER_KEYCODE;
                 _chordWaitingForSecondKey = true;
                 return true;
             }
@@ -581,7 +582,7 @@ namespace BriveRa
             }
 
             DashboardConfiguratorFileCommandEnum command = _chordFirstPartOfCommand;
-            bool isLibrary = command == DashboardConfiguratorFileCommandEnum.NewLibraryUDS || command == DashboardConfiguratorFileCommandEnum.OpenLibraryUDS;
+            bool isLibrary = _chordIsForLibrary;
             _chordReset();
             if (keyData == (isLibrary ? MenuTexts.CHORD_DASHCFG_MENU_FILE_LIB_J1939_L2 : MenuTexts.CHORD_DASHCFG_MENU_FILE_DOC_J1939_L2))
             {

@@ -1,11 +1,11 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using BriveRa.CTRL;
 using BriveRa.PID;
 using Xunit;
-using DocType = BriveRa.PID.PID_DashboardConfigurator.DashboardDocumentTypeEnum;
 
 namespace BriveRa.Tests
 {
@@ -16,6 +16,8 @@ namespace BriveRa.Tests
     {
         static App Start()
         {
+            // Mono's file dialogs fall back on the Desktop folder, and refuse a name typed there while it is missing.
+            Directory.CreateDirectory(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop));
             var app = new App();
             app.Get<TabControlBase>("tabMain").SelectedIndex = 2;
             App.Pump();
@@ -51,18 +53,9 @@ namespace BriveRa.Tests
             dgv[column.Index, r].Value = value;
         }
 
-        static string Rows(App app, string grid)
-        {
-            var rows = new List<string>();
-            foreach (DataGridViewRow row in Grid(app, grid).Rows)
-                if (!row.IsNewRow)
-                {
-                    var cells = new List<string>();
-                    foreach (DataGridViewCell cell in row.Cells) cells.Add(cell.FormattedValue.ToString());
-                    rows.Add(string.Join("|", cells));
-                }
-            return string.Join("\n", rows);
-        }
+        static string Rows(App app, string grid) =>
+            string.Join("\n", Grid(app, grid).Rows.Cast<DataGridViewRow>().Where(row => !row.IsNewRow)
+                                                  .Select(row => string.Join("|", row.Cells.Cast<DataGridViewCell>().Select(cell => cell.FormattedValue))));
 
         /// <summary>Types the file name into the next file dialog and presses its Open or Save button.</summary>
         static void FileName(App app, string ffn) => app.OnDialog = f =>
@@ -88,17 +81,25 @@ namespace BriveRa.Tests
             using (var dir = new TempDir())
             using (var app = Start())
             {
-                var kinds = new[] { ("smiDashboardConfiguratorFileNewDashboardProjectUDS", "p.udp", new[] { "dgvPIDRequests", "dgvCompositePIDs", "dgvGauges", "dgvDashboard" }),
-                                    ("smiDashboardConfiguratorFileNewPIDsLibraryJ1939", "l.jplib", new[] { "dgvPIDRequests", "dgvCompositePIDs" }),
-                                    ("smiDashboardConfiguratorFileNewGaugesLibrary", "g.glib", new[] { "dgvGauges" }) };
-                foreach (var (item, file, grids) in kinds)
+                var kinds = new[] { ("NewDashboardProjectUDS", "OpenDashboardProjectUDS", "p.udp", new[] { "dgvPIDRequests", "dgvCompositePIDs", "dgvGauges", "dgvDashboard" }),
+                                    ("NewPIDsLibraryJ1939", "OpenPIDsLibraryJ1939", "l.jplib", new[] { "dgvPIDRequests", "dgvCompositePIDs" }),
+                                    ("NewGaugesLibrary", "OpenGaugesLibrary", "g.glib", new[] { "dgvGauges" }) };
+                foreach (var (newItem, openItem, file, grids) in kinds)
                 {
-                    File(app, item);
-                    if (grids.Length == 4) { Project(app); Row(app, "dgvDashboard", "Key=1", "GaugeConfigurationKey=GC_0001", "PIDCompositeKey=PC_0001"); }
-                    else if (grids.Length == 2) { Row(app, "dgvPIDRequests", "Key=PR_0001", "Source=ECU", "PGN=0xFEEE", "Start=0", "Length=1", "Scale/Const.=1"); Row(app, "dgvCompositePIDs", "Key=PC_0001", "PRKey1=PR_0001"); }
-                    else Row(app, "dgvGauges", "Key=GC_0001", "Desc=Fuel", "Units=%", "ValMax=100");
-                    var rows = new List<string>();
-                    foreach (string grid in grids) rows.Add(Rows(app, grid));
+                    File(app, "smiDashboardConfiguratorFile" + newItem);
+                    if (grids.Length == 4)
+                    {
+                        Project(app);
+                        Row(app, "dgvDashboard", "Key=1", "GaugeConfigurationKey=GC_0001", "PIDCompositeKey=PC_0001");
+                    }
+                    else if (grids.Length == 2)
+                    {
+                        Row(app, "dgvPIDRequests", "Key=PR_0001", "Source=ECU", "PGN=0xFEEE", "Start=0", "Length=1", "Scale/Const.=1");
+                        Row(app, "dgvCompositePIDs", "Key=PC_0001", "PRKey1=PR_0001");
+                    }
+                    else
+                        Row(app, "dgvGauges", "Key=GC_0001", "Desc=Fuel", "Units=%", "ValMax=100");
+                    var rows = grids.Select(grid => Rows(app, grid)).ToList();
                     Assert.True(Tab(app).Modified);
 
                     // A new document's Save asks for its name.
@@ -108,17 +109,17 @@ namespace BriveRa.Tests
                     Assert.False(Tab(app).Modified);
 
                     File(app, "smiDashboardConfiguratorFileClose");
-                    Assert.Empty(app.Messages);
-                    app.Call("_Action_DashboardConfiguratorFileOpen", null, null, dir.File(file), null);
-                    var reopened = new List<string>();
-                    foreach (string grid in grids) reopened.Add(Rows(app, grid));
-                    Assert.Equal(rows, reopened);
+                    FileName(app, dir.File(file));
+                    File(app, "smiDashboardConfiguratorFile" + openItem);
+                    Assert.Equal(file, Tab(app).Text);
+                    Assert.Equal(rows, grids.Select(grid => Rows(app, grid)));
                 }
+                Assert.Empty(app.Messages);
                 Assert.Equal(3, app.Get<List<PID_DashboardConfigurator>>("_dashboardConfiguratorDocumentList").Count);
                 Assert.Equal(dir.File("g.glib"), app.Form.Settings.DashboardConfiguratorSettings.LastGaugesLibraryPath);
             }
         }
-    
+
         [Fact]
         public void ProjectIsExportedToAnElroLinScriptHoldingItsRows()
         {
@@ -205,16 +206,22 @@ namespace BriveRa.Tests
         {
             using (var app = Start())
             {
-                void Keys(params Keys[] keys) { foreach (Keys k in keys) { Message m = new Message(); app.Form.GetType().GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(app.Form, new object[] { m, k }); } App.Pump(); }
+                // As Windows hands them on, before the menu shortcuts.
+                void Press(params Keys[] keys)
+                {
+                    foreach (Keys k in keys)
+                        app.Form.GetType().GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(app.Form, new object[] { new Message(), k });
+                    App.Pump();
+                }
 
-                Keys(System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N, System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.J);
-                Keys(System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Shift | System.Windows.Forms.Keys.N, System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Shift | System.Windows.Forms.Keys.U);
+                Press(Keys.Control | Keys.N, Keys.Control | Keys.J);
+                Press(Keys.Control | Keys.Shift | Keys.N, Keys.Control | Keys.Shift | Keys.U);
                 Assert.Equal(new[] { "New 1.jdp", "New 2.uplib" }, new[] { app.Get<TabFileControl>("tfcDashboardConfigurator").TabPages[0].Text, Tab(app).Text });
 
                 // Releasing Ctrl after the first key ends the chord; Ctrl+U alone is no chord.
-                Keys(System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N);
-                app.Call("frmMain_KeyUp", app.Form, new KeyEventArgs(System.Windows.Forms.Keys.ControlKey));
-                Keys(System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.U);
+                Press(Keys.Control | Keys.N);
+                app.Call("frmMain_KeyUp", app.Form, new KeyEventArgs(Keys.ControlKey));
+                Press(Keys.Control | Keys.U);
                 Assert.Equal(2, app.Get<TabFileControl>("tfcDashboardConfigurator").TabPages.Count);
             }
         }
