@@ -183,8 +183,11 @@ namespace BriveRa.CTRL {
             dgv.SelectionMode = DataGridViewSelectionMode.RowHeaderSelect;
             dgv.ClipboardCopyMode = DataGridViewClipboardCopyMode.EnableWithoutHeaderText;
 
-            // Mono does not take a missing font from the grid, as .NET does, and fails to paint.
-            _dgvOptionsCellStyleStandard.Font = dgv.Font;
+            // Mono fills in nothing a default cell style leaves unset, so the designer's font and
+            // colours are kept under the style's own values.
+            DataGridViewCellStyle designerCellStyle = new DataGridViewCellStyle(dgv.DefaultCellStyle);
+            designerCellStyle.ApplyStyle(_dgvOptionsCellStyleStandard);
+            _dgvOptionsCellStyleStandard.ApplyStyle(designerCellStyle);
             dgv.DefaultCellStyle = _dgvOptionsCellStyleStandard;
             PID_OptionList list = _dashboardConfigurator.PIDOptionList;
             // PID-Liste speichern im Tag des DataGridView
@@ -223,8 +226,9 @@ namespace BriveRa.CTRL {
             dgv.SelectionMode = DataGridViewSelectionMode.RowHeaderSelect;
             dgv.ClipboardCopyMode = DataGridViewClipboardCopyMode.EnableWithoutHeaderText;
 
-            // Mono does not take a missing font from the grid, as .NET does, and fails to paint.
-            dgvCellStyle.Font = dgv.Font;
+            DataGridViewCellStyle designerCellStyle = new DataGridViewCellStyle(dgv.DefaultCellStyle);
+            designerCellStyle.ApplyStyle(dgvCellStyle);
+            dgvCellStyle.ApplyStyle(designerCellStyle);
             dgv.DefaultCellStyle = dgvCellStyle;
             dgv.Tag = dataSource;
 

@@ -1,0 +1,253 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using BriveRa.CTRL;
+using BriveRa.PID;
+using Xunit;
+
+namespace BriveRa.Tests
+{
+    /// <summary>
+    /// New, open, save, close and export of the Dashboard Configurator's documents through frmMain.
+    /// </summary>
+    public class DashboardFileTests
+    {
+        static App Start()
+        {
+            // Mono's file dialogs fall back on the Desktop folder, and refuse a name typed there while it is missing.
+            Directory.CreateDirectory(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop));
+            var app = new App();
+            app.Get<TabControlBase>("tabMain").SelectedIndex = 2;
+            App.Pump();
+            return app;
+        }
+
+        static void File(App app, string item) => app.Click("mstDashboardConfigurator", item);
+
+        static TabFilePage Tab(App app) => (TabFilePage)app.Get<TabFileControl>("tfcDashboardConfigurator").SelectedTab;
+
+        static DataGridView Grid(App app, string name) =>
+            (DataGridView)typeof(DashboardConfiguratorPanel).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Tab(app).Controls[0]);
+
+        /// <summary>Adds a row as typed, "Column=text": each text goes through the check in its column's Tag.</summary>
+        static void Row(App app, string grid, params string[] cells)
+        {
+            DataGridView dgv = Grid(app, grid);
+            int r = dgv.Rows.Add();
+            foreach (string cell in cells)
+                Cell(dgv, r, cell);
+            // As a row typed in the grid's new row, the key goes into the list the other tables pick from.
+            if (dgv.Tag.GetType().GetProperty("Keys").GetValue(dgv.Tag) is List<string> keys)
+                keys.Add(dgv[0, r].Value.ToString());
+            App.Pump();
+        }
+
+        static void Cell(DataGridView dgv, int r, string cell)
+        {
+            string[] nv = cell.Split(new[] { '=' }, 2);
+            DataGridViewColumn column = dgv.Columns[nv[0]];
+            string error = ((PID_TableRowBase.CheckValueDelegate)column.Tag)(nv[1], (column as DataGridViewComboBoxColumn)?.DataSource, out object value, dgv[0, r].Value?.ToString());
+            Assert.True(error == "", cell + ": " + error);
+            dgv[column.Index, r].Value = value;
+        }
+
+        static string Rows(App app, string grid) =>
+            string.Join("\n", Grid(app, grid).Rows.Cast<DataGridViewRow>().Where(row => !row.IsNewRow)
+                                                  .Select(row => string.Join("|", row.Cells.Cast<DataGridViewCell>().Select(cell => cell.FormattedValue))));
+
+        /// <summary>Types the file name into the next file dialog and presses its Open or Save button.</summary>
+        static void FileName(App app, string ffn) => app.OnDialog = f =>
+        {
+            app.OnDialog = null;
+            FileDialog fd = (FileDialog)f.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+            FieldInfo Field(string name) => typeof(FileDialog).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic);
+            ((ComboBox)Field("fileNameComboBox").GetValue(fd)).Text = ffn;
+            ((Button)Field("openSaveButton").GetValue(fd)).PerformClick();
+        };
+
+        static void Project(App app)
+        {
+            Row(app, "dgvPIDRequests", "Key=PR_0001", "Source=Constant", "Scale/Const.=2.5");
+            Row(app, "dgvCompositePIDs", "Key=PC_0001", "PRKey1=PR_0001");
+            Row(app, "dgvGauges", "Key=GC_0001", "Desc=Speed", "Units=km/h", "ValMin=0", "ValMax=250", "DecNumb=0",
+                "ZoneAColorID=Green", "ZoneBColorID=Yellow", "ZoneCColorID=Red");
+        }
+
+        [Fact]
+        public void EachKindIsCreatedSavedClosedAndReopenedWithItsRows()
+        {
+            using (var dir = new TempDir())
+            using (var app = Start())
+            {
+                var kinds = new[] { ("NewDashboardProjectUDS", "OpenDashboardProjectUDS", "p.udp", new[] { "dgvPIDRequests", "dgvCompositePIDs", "dgvGauges", "dgvDashboard" }),
+                                    ("NewPIDsLibraryJ1939", "OpenPIDsLibraryJ1939", "l.jplib", new[] { "dgvPIDRequests", "dgvCompositePIDs" }),
+                                    ("NewGaugesLibrary", "OpenGaugesLibrary", "g.glib", new[] { "dgvGauges" }) };
+                foreach (var (newItem, openItem, file, grids) in kinds)
+                {
+                    File(app, "smiDashboardConfiguratorFile" + newItem);
+                    if (grids.Length == 4)
+                    {
+                        Project(app);
+                        Row(app, "dgvDashboard", "Key=1", "GaugeConfigurationKey=GC_0001", "PIDCompositeKey=PC_0001");
+                    }
+                    else if (grids.Length == 2)
+                    {
+                        Row(app, "dgvPIDRequests", "Key=PR_0001", "Source=ECU", "PGN=0xFEEE", "Start=0", "Length=1", "Scale/Const.=1");
+                        Row(app, "dgvCompositePIDs", "Key=PC_0001", "PRKey1=PR_0001");
+                    }
+                    else
+                        Row(app, "dgvGauges", "Key=GC_0001", "Desc=Fuel", "Units=%", "ValMax=100");
+                    var rows = grids.Select(grid => Rows(app, grid)).ToList();
+                    Assert.True(Tab(app).Modified);
+
+                    // A new document's Save asks for its name.
+                    FileName(app, dir.File(file));
+                    File(app, "smiDashboardConfiguratorFileSave");
+                    Assert.Equal(file, Tab(app).Text);
+                    Assert.False(Tab(app).Modified);
+
+                    File(app, "smiDashboardConfiguratorFileClose");
+                    FileName(app, dir.File(file));
+                    File(app, "smiDashboardConfiguratorFile" + openItem);
+                    Assert.Equal(file, Tab(app).Text);
+                    Assert.Equal(rows, grids.Select(grid => Rows(app, grid)));
+                }
+                Assert.Empty(app.Messages);
+                Assert.Equal(3, app.Get<List<PID_DashboardConfigurator>>("_dashboardConfiguratorDocumentList").Count);
+                Assert.Equal(dir.File("g.glib"), app.Form.Settings.DashboardConfiguratorSettings.LastGaugesLibraryPath);
+            }
+        }
+
+        [Fact]
+        public void ProjectIsExportedToAnElroLinScriptHoldingItsRows()
+        {
+            using (var dir = new TempDir())
+            using (var app = Start())
+            {
+                File(app, "smiDashboardConfiguratorFileNewDashboardProjectJ1939");
+                Project(app);
+                Row(app, "dgvDashboard", "Key=1", "GaugeConfigurationKey=GC_0001", "PIDCompositeKey=PC_0001");
+                Cell(Grid(app, "dgvPIDOptions"), 0, "Value=0x21");
+
+                FileName(app, dir.File("p.sds"));
+                File(app, "smiDashboardConfiguratorFileExportDashboardProject");
+                App.Pump(200);
+
+                Assert.Contains("Dashboard Script export Successful.", Assert.Single(app.Messages));
+                string text = System.IO.File.ReadAllText(dir.File("p.sds"));
+                Assert.Contains("j1939.setAddressAndName(0x21, '\\xFF\\xFF\\xFF\\xFF\\xFF\\xFF\\xFF\\xFF')", text);
+                Assert.Contains("PR_0001 = 2.5", text);
+                Assert.Contains("PC_0001 = pid.pidBegin(PR_0001)", text);
+                Assert.Contains("\t\tDesc = \"Speed\",", text);
+                Assert.Contains("{GaugeID = 1, gConf = GC_0001, pConf = PC_0001}", text);
+                Assert.Equal(dir.File("p.sds"), app.Form.Settings.DashboardConfiguratorSettings.LastDashboardProjectExportPath);
+            }
+        }
+
+        [Fact]
+        public void ExportOfAProjectWithoutDashboardRowsSaysThereIsNothingToExport()
+        {
+            using (var dir = new TempDir())
+            using (var app = Start())
+            {
+                File(app, "smiDashboardConfiguratorFileNewDashboardProjectUDS");
+                Project(app);
+                FileName(app, dir.File("p.sds"));
+                File(app, "smiDashboardConfiguratorFileExportDashboardProject");
+
+                Assert.Contains("Nothing to export!", Assert.Single(app.Messages));
+                Assert.Empty(Directory.GetFiles(dir.Path));
+            }
+        }
+
+        [Fact]
+        public void OpenRefusesAFileOfAnotherKindThanTheMenuAsksFor()
+        {
+            using (var dir = new TempDir())
+            using (var app = Start())
+            {
+                File(app, "smiDashboardConfiguratorFileNewGaugesLibrary");
+                app.Call("_Action_DashboardConfiguratorFileSaveAs", Tab(app), dir.File("g.glib"));
+                File(app, "smiDashboardConfiguratorFileClose");
+
+                FileName(app, dir.File("g.glib"));
+                File(app, "smiDashboardConfiguratorFileOpenDashboardProjectUDS");
+
+                Assert.Empty(app.Get<TabFileControl>("tfcDashboardConfigurator").TabPages);
+                Assert.Contains("The file holds a GaugeLibrary document, not a DashboardConfigurator one!", Assert.Single(app.Messages));
+            }
+        }
+
+        [Fact]
+        public void CloseAsksForAModifiedDocumentAndCloseAllClosesTheRest()
+        {
+            using (var app = Start())
+            {
+                File(app, "smiDashboardConfiguratorFileNewGaugesLibrary");
+                File(app, "smiDashboardConfiguratorFileNewPIDsLibraryUDS");
+                Row(app, "dgvPIDRequests", "Key=PR_0001", "Source=Constant", "Scale/Const.=1");
+
+                app.Answer = "No";
+                File(app, "smiDashboardConfiguratorFileClose");
+                Assert.Equal(2, app.Get<TabFileControl>("tfcDashboardConfigurator").TabPages.Count);
+                Assert.Contains("has been modified, close it without saving the changes?", Assert.Single(app.Messages));
+
+                app.Answer = "Yes";
+                File(app, "smiDashboardConfiguratorFileCloseAll");
+                Assert.Empty(app.Get<TabFileControl>("tfcDashboardConfigurator").TabPages);
+                Assert.Empty(app.Get<List<PID_DashboardConfigurator>>("_dashboardConfiguratorDocumentList"));
+            }
+        }
+
+        [Fact]
+        public void TwoStepShortcutsRunTheFileCommandsUntilCtrlIsReleased()
+        {
+            using (var app = Start())
+            {
+                // As Windows hands them on, before the menu shortcuts.
+                void Press(params Keys[] keys)
+                {
+                    foreach (Keys k in keys)
+                        app.Form.GetType().GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(app.Form, new object[] { new Message(), k });
+                    App.Pump();
+                }
+
+                Press(Keys.Control | Keys.N, Keys.Control | Keys.J);
+                Press(Keys.Control | Keys.Shift | Keys.N, Keys.Control | Keys.Shift | Keys.U);
+                Assert.Equal(new[] { "New 1.jdp", "New 2.uplib" }, new[] { app.Get<TabFileControl>("tfcDashboardConfigurator").TabPages[0].Text, Tab(app).Text });
+
+                // Releasing Ctrl after the first key ends the chord; Ctrl+U alone is no chord.
+                Press(Keys.Control | Keys.N);
+                app.Call("frmMain_KeyUp", app.Form, new KeyEventArgs(Keys.ControlKey));
+                Press(Keys.Control | Keys.U);
+                Assert.Equal(2, app.Get<TabFileControl>("tfcDashboardConfigurator").TabPages.Count);
+            }
+        }
+
+        [Fact]
+        public void PanelEventsReachTheUser()
+        {
+            using (var app = Start())
+            {
+                File(app, "smiDashboardConfiguratorFileNewGaugesLibrary");
+                Row(app, "dgvGauges", "Key=GC_0001", "Desc=Fuel");
+                DataGridView dgv = Grid(app, "dgvGauges");
+                dgv.Focus();
+                dgv.CurrentCell = dgv[0, 0];
+                dgv.Rows[0].Selected = true;
+                App.Pump();
+                Assert.Equal("1,18", app.Get<ToolStripStatusLabel>("_lblStatusDashCfgSelVal").Text);
+
+                // A value that fails its column's check is shown to the user.
+                dgv.CurrentCell = dgv["ValMin", 0];
+                Assert.True(dgv.BeginEdit(false));
+                dgv.EditingControl.Text = "x";
+                dgv.CurrentCell = dgv[0, 0];
+                App.Pump();
+                Assert.Contains("Min. Value", Assert.Single(app.Messages));
+            }
+        }
+    }
+}
