@@ -409,10 +409,15 @@ namespace BriveRa
             smiDashboardConfiguratorFileCloseAll.Enabled = active;
             smiDashboardConfiguratorEditFind.Enabled = active;
             smiDashboardConfiguratorEditReplace.Enabled = active;
-            smiDashboardConfiguratorEditFindReferences.Enabled = active && dcp.ActiveDataGridView != null;
-            smiDashboardConfiguratorEditFindReferencesAndUses.Enabled = active && dcp.ActiveDataGridView != null;
-            smiDashboardConfiguratorEditUndo.Enabled = active && dcp.ChangesHandler.CanUndo;
-            smiDashboardConfiguratorEditRedo.Enabled = active && dcp.ChangesHandler.CanRedo;
+            // References are searched from the four linked tables only, and both ways only in a
+            // project; the panel throws in the other cases.
+            bool linkedTable = active && dcp.ActiveDataGridView != null && dcp.ActiveDataGridView.Name != "dgvPIDOptions";
+            smiDashboardConfiguratorEditFindReferences.Enabled = linkedTable;
+            smiDashboardConfiguratorEditFindReferencesAndUses.Enabled = linkedTable && dcp.PanelStyle == PID_DashboardConfigurator.DashboardDocumentTypeEnum.DashboardConfigurator;
+            // Undo and Redo are hidden and reached only by their keys, which a disabled item does
+            // not take; the panel tells when there is nothing to undo or redo.
+            smiDashboardConfiguratorEditUndo.Enabled = active;
+            smiDashboardConfiguratorEditRedo.Enabled = active;
             smiDashboardConfiguratorEditDelete.Enabled = active;
             smiDashboardConfiguratorEditCut.Enabled = active;
             smiDashboardConfiguratorEditCopy.Enabled = active;

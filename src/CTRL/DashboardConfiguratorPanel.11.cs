@@ -345,9 +345,9 @@ namespace BriveRa.CTRL
                     docChanges = _changesHandler.StartChanges(BCK_DocumentChanges.BCK_DocumentChangesTypeEnum.CellEdit);
                     tabChanges = docChanges.AddTableChanges(dgv);
                     // The column index is stored as a byte, so this scheme expects tables with
-                    // fewer than 256 columns. The value recorded is the cell's FormattedValue,
-                    // which is still the value from before the edit, so undo can restore it.
-                    BCK_CellChange cellChange = new BCK_CellChange((byte)columnIndex, dgvCell.FormattedValue);
+                    // fewer than 256 columns. The value recorded is the cell's Value, which is
+                    // still the value from before the edit, so undo can restore it.
+                    BCK_CellChange cellChange = new BCK_CellChange((byte)columnIndex, dgvCell.Value);
                     tabChanges.AddRowChanges(BCK_RowChanges.BCK_RowChangeTypeEnum.None, rowIndex, cellChange);
                     _changesHandler.EndChanges(null, false);
                 }
@@ -497,10 +497,12 @@ namespace BriveRa.CTRL
             else
             {
                 // Only one table holds a selection at a time. Entering a table clears the
-                // selection and current cell of every other table.
+                // selection and current cell of every other table. A table still holding its
+                // editing control is left alone: Mono ends an edit by removing that control, which
+                // enters the next table before the edit is over.
                 foreach (DataGridView dgv in Tables)
                 {
-                    if (!dgv.Equals(_activeDataGridView))
+                    if (!dgv.Equals(_activeDataGridView) && dgv.EditingControl == null)
                     {
                         dgv.ClearSelection();
                         dgv.CurrentCell = null;
@@ -516,8 +518,27 @@ namespace BriveRa.CTRL
         {
         }
 
+        /// <summary>
+        /// Mono adds the new row without raising RowsAdded, which gives it its key on .NET, and
+        /// shows none of its values until it is committed. The new row gets that handling here:
+        /// after AllowUserToAddRows is set, and when Mono raises UserAddedRow, which it does each
+        /// time the new row is entered, but only once the row count changed (after a commit Mono
+        /// adds a new row and enters it).
+        /// </summary>
+        private void _dgvAlls_NewRowWithoutRowsAdded(object sender, EventArgs e)
+        {
+            DataGridView dgv = (DataGridView)sender;
+            if (dgv.NewRowIndex > -1 && dgv.Rows[dgv.NewRowIndex].Cells[0].Value == null &&
+                (!(e is DataGridViewRowEventArgs) || !_rowsCountAtNewRowHandling.TryGetValue(dgv, out int rowsCount) || rowsCount != dgv.Rows.Count))
+            {
+                _rowsCountAtNewRowHandling[dgv] = dgv.Rows.Count;
+                typeof(DataGridView).GetMethod("OnRowsAdded", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(dgv, new object[] { new DataGridViewRowsAddedEventArgs(dgv.NewRowIndex, 1) });
+            }
+        }
+
         private void dgvAlls_UserAddedRow(object sender, DataGridViewRowEventArgs e)
         {
+            _dgvAlls_NewRowWithoutRowsAdded(sender, e);
             _dashboardConfigurator.Modified = true;
 
             _ToggleAllowUserToAddRows((DataGridView)sender);

@@ -26,7 +26,7 @@ namespace BriveRa.CTRL
                 ((DataGridView)sender).Rows[i].Cells[0].ReadOnly = true; // do not change key on edit
                 ((DataGridView)sender).Rows[i].Cells[0].Style = _dgvPIDRequestsCellStyleForReadOnly;
 
-                DataGridViewCellEventArgs emulatingNeededParameterDgvPIDRequestsNewRow = new DataGridViewCellEventArgs(1, e.RowIndex);
+                DataGridViewCellEventArgs emulatingNeededParameterDgvPIDRequestsNewRow = new DataGridViewCellEventArgs(1, i);
                 // Calls the end-edit handler for column 1 so that a newly added row goes through
                 // the same processing as an edited cell.
                 dgvPIDRequests_CellEndEdit(sender, emulatingNeededParameterDgvPIDRequestsNewRow);

@@ -12,6 +12,8 @@ namespace BriveRa.CTRL {
     public partial class DashboardConfiguratorPanel : UserControl {
         BCK_DocumentChangesHandler _changesHandler = new BCK_DocumentChangesHandler();
         int _onlyCurrentRow = -1;
+        // Rows.Count of each grid when its new row last got the handling of _dgvAlls_NewRowWithoutRowsAdded.
+        Dictionary<DataGridView, int> _rowsCountAtNewRowHandling = new Dictionary<DataGridView, int>();
 
         private static readonly Color _Color_WorkspaceBackgroundColorEnable = SystemColors.AppWorkspace;
         private static readonly Color _Color_WorkspaceBackgroundColorDisable = SystemColors.ButtonFace;
@@ -184,6 +186,9 @@ namespace BriveRa.CTRL {
             dgv.ClipboardCopyMode = DataGridViewClipboardCopyMode.EnableWithoutHeaderText;
 
             dgv.DefaultCellStyle = _dgvOptionsCellStyleStandard;
+            // Mono, unlike .NET, does not take a missing font of the default cell style from the
+            // grid, and painting a cell with text then throws.
+            dgv.DefaultCellStyle.Font = dgv.Font;
             PID_OptionList list = _dashboardConfigurator.PIDOptionList;
             // PID-Liste speichern im Tag des DataGridView
             dgv.Tag = list;
@@ -222,6 +227,8 @@ namespace BriveRa.CTRL {
             dgv.ClipboardCopyMode = DataGridViewClipboardCopyMode.EnableWithoutHeaderText;
 
             dgv.DefaultCellStyle = dgvCellStyle;
+            // As in _setOptionsDataGridView: Mono needs the font set here.
+            dgv.DefaultCellStyle.Font = dgv.Font;
             dgv.Tag = dataSource;
 
             // The flag is true only while columns and rows are being filled.
@@ -231,6 +238,7 @@ namespace BriveRa.CTRL {
             dataSource.RowsAddToDataGridView(dgv);
             
             // The new-row line is turned on only after the existing rows are loaded.
+            dgv.AllowUserToAddRowsChanged += _dgvAlls_NewRowWithoutRowsAdded;
             dgv.AllowUserToAddRows = true;
 
             _loadingDataGridViewInProgress = false;

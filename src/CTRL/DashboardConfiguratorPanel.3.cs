@@ -481,11 +481,9 @@ namespace BriveRa.CTRL
             _undoRedoInProgress = true;
 
             //Unsubscribe dei SelectionChanged, riagganciati sotto!!!
-            dgvPIDRequests.SelectionChanged -= dgvAlls_SelectionChanged;
-            dgvCompositePIDs.SelectionChanged -= dgvAlls_SelectionChanged;
-            dgvGauges.SelectionChanged -= dgvAlls_SelectionChanged;
-            dgvDashboard.SelectionChanged -= dgvAlls_SelectionChanged;
-            dgvPIDOptions.SelectionChanged -= dgvAlls_SelectionChanged;
+            // Tables holds only the grids this kind of document keeps; the others are null.
+            foreach (DataGridView dgv in Tables)
+                dgv.SelectionChanged -= dgvAlls_SelectionChanged;
             rtbNotes.SelectionChanged -= rtbNotes_SelectionChanged;
 
             BCK_DocumentChanges currentDocChanges;
@@ -542,6 +540,9 @@ namespace BriveRa.CTRL
 
                     //Aggiorno la textBox
                     rtbNotes.Text = notesChanges.PreviousValue;
+                    // The document takes the notes only when the box is left after an edit.
+                    _dashboardConfigurator.Notes = rtbNotes.Text;
+                    SetModified(true);
 
                     rtbNotes.SelectAll();
                 }
@@ -702,11 +703,8 @@ namespace BriveRa.CTRL
             }
 
             //RIAGGANCIO QUI, DOPO CHE HO FINITO GLI UNDO/REDO TUTTO DI SEGUITO I SelectionChanged!!!
-            dgvPIDRequests.SelectionChanged += dgvAlls_SelectionChanged;
-            dgvCompositePIDs.SelectionChanged += dgvAlls_SelectionChanged;
-            dgvGauges.SelectionChanged += dgvAlls_SelectionChanged;
-            dgvDashboard.SelectionChanged += dgvAlls_SelectionChanged;
-            dgvPIDOptions.SelectionChanged += dgvAlls_SelectionChanged;
+            foreach (DataGridView dgv in Tables)
+                dgv.SelectionChanged += dgvAlls_SelectionChanged;
             rtbNotes.SelectionChanged += rtbNotes_SelectionChanged;
 
             // Column data sources are refreshed after all values are restored. The in-progress

@@ -385,6 +385,9 @@ namespace BriveRa.CTRL
             // Returns the previous state. statusChanged is true only when rows had been allowed
             // before this call, so a caller knows whether a later restore is needed.
             bool currentState = dgv.AllowUserToAddRows;
+            // On Mono, a current cell in the new row leaves the grid editing that row once it is
+            // gone, and the new row then never comes back; CancelEdit ends that first.
+            dgv.CancelEdit();
             dgv.AllowUserToAddRows = false;
             statusChanged = currentState != dgv.AllowUserToAddRows;
             return currentState;

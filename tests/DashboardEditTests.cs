@@ -1,0 +1,119 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BriveRa.CTRL;
+using Xunit;
+
+namespace BriveRa.Tests
+{
+    /// <summary>
+    /// Editing the Dashboard Configurator grids through the Edit menu and its keys: undo/redo,
+    /// cut/paste, find references and send to.
+    /// </summary>
+    public class DashboardEditTests
+    {
+        const string TwoRequests = "ECU\t0x7E0\t0x7E8\t0x22\t0xF40D\t3\t2\t\t\t\tspeed\r\nConstant\t\t\t\t\t\t\t\t\t2.5\tk";
+
+        static DashboardConfiguratorPanel NewDocument(App app, string item)
+        {
+            app.Get<TabControl>("tabMain").SelectedIndex = 2;
+            App.Pump();
+            app.Click("mstDashboardConfigurator", item);
+            return (DashboardConfiguratorPanel)app.Get<TabFileControl>("tfcDashboardConfigurator").SelectedTab.Controls[0];
+        }
+
+        static DataGridView Grid(DashboardConfiguratorPanel dcp, string name) =>
+            (DataGridView)typeof(DashboardConfiguratorPanel).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dcp);
+
+        /// <summary>Clicks a cell of the grid, as the user does before a command.</summary>
+        static void Click(DataGridView dgv, int row, int col)
+        {
+            dgv.Select();
+            App.Pump();
+            dgv.CurrentCell = dgv.Rows[row].Cells[col];
+            App.Pump();
+        }
+
+        static void Paste(App app, DataGridView dgv, int row, int col, string text)
+        {
+            Click(dgv, row, col);
+            Clipboard.SetText(text);
+            app.Click("mstDashboardConfigurator", "smiDashboardConfiguratorEditPaste");
+        }
+
+        /// <summary>Types into a cell and presses Enter.</summary>
+        static void Type(DataGridView dgv, int row, string col, string text)
+        {
+            Click(dgv, row, dgv.Columns[col].Index);
+            dgv.BeginEdit(true);
+            dgv.EditingControl.Text = text;
+            dgv.NotifyCurrentCellDirty(true);
+            dgv.EndEdit();
+            App.Pump();
+        }
+
+        /// <summary>Selects whole rows, as clicks on their headers do.</summary>
+        static void SelectRows(DataGridView dgv, params int[] rows)
+        {
+            Click(dgv, rows[0], 0);
+            foreach (int r in rows) dgv.Rows[r].Selected = true;
+            App.Pump();
+        }
+
+        /// <summary>A key pressed while the focus is in the grid.</summary>
+        static void Press(DataGridView dgv, Keys keys)
+        {
+            var m = Message.Create(dgv.Handle, 0x100, (IntPtr)(keys & Keys.KeyCode), IntPtr.Zero);
+            typeof(Control).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dgv, new object[] { m, keys });
+            App.Pump();
+        }
+
+        static object[] Values(DataGridView dgv, int row) => dgv.Rows[row].Cells.Cast<DataGridViewCell>().Select(c => c.Value).ToArray();
+
+        static int DataRows(DataGridView dgv) => dgv.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow);
+
+        [Fact]
+        public void CellEditIsUndoneByCtrlZAndRedoneByCtrlYWithItsTypedValue()
+        {
+            using (var app = new App())
+            {
+                var dcp = NewDocument(app, "smiDashboardConfiguratorFileNewPIDsLibraryUDS");
+                var requests = Grid(dcp, "dgvPIDRequests");
+                Paste(app, requests, 0, 1, TwoRequests);
+
+                Type(requests, 0, "Start", "5");
+                Assert.Equal((ushort)5, requests.Rows[0].Cells["Start"].Value);
+                Assert.False(app.Get<ToolStripMenuItem>("smiDashboardConfiguratorEditUndo").Visible);
+
+                Press(requests, Keys.Control | Keys.Z);
+                Assert.Equal((ushort)3, requests.Rows[0].Cells["Start"].Value);
+                Press(requests, Keys.Control | Keys.Y);
+                Assert.Equal((ushort)5, requests.Rows[0].Cells["Start"].Value);
+                Assert.Empty(app.Messages);
+            }
+        }
+
+        [Fact]
+        public void NotesEditUndoneAndRedoneReachesTheDocument()
+        {
+            using (var app = new App())
+            {
+                var dcp = NewDocument(app, "smiDashboardConfiguratorFileNewGaugesLibrary");
+                var notes = (RichTextBox)typeof(DashboardConfiguratorPanel).GetField("rtbNotes", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dcp);
+                notes.Select();
+                App.Pump();
+                notes.SelectedText = "first gauges";
+                Click(Grid(dcp, "dgvGauges"), 0, 1);
+                Assert.Equal("first gauges", dcp.DashboardConfigurator.Notes);
+
+                Press(Grid(dcp, "dgvGauges"), Keys.Control | Keys.Z);
+                Assert.Equal("", notes.Text);
+                Assert.Equal("", dcp.DashboardConfigurator.Notes);
+                Press(Grid(dcp, "dgvGauges"), Keys.Control | Keys.Y);
+                Assert.Equal("first gauges", dcp.DashboardConfigurator.Notes);
+            }
+        }
+    }
+}
