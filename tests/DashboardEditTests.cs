@@ -115,5 +115,87 @@ namespace BriveRa.Tests
                 Assert.Equal("first gauges", dcp.DashboardConfigurator.Notes);
             }
         }
+
+        [Fact]
+        public void RowsCutAndPastedBackGetTheirValuesAndKeys()
+        {
+            using (var app = new App())
+            {
+                var dcp = NewDocument(app, "smiDashboardConfiguratorFileNewPIDsLibraryUDS");
+                var requests = Grid(dcp, "dgvPIDRequests");
+                var composites = Grid(dcp, "dgvCompositePIDs");
+                Paste(app, requests, 0, 1, TwoRequests);
+                Paste(app, composites, 0, 1, "PR_0001\t*\tPR_0002");
+                var first = Values(requests, 0);
+                var second = Values(requests, 1);
+
+                SelectRows(requests, 0, 1);
+                app.Click("mstDashboardConfigurator", "smiDashboardConfiguratorEditCut");
+                Assert.Equal(0, DataRows(requests));
+                Assert.Equal(new object[] { "PC_0001", "", "*", "", null, null, null }, Values(composites, 0));
+                Assert.StartsWith("PR_0001\tECU\t0x000007E0\t", Clipboard.GetText());
+
+                Paste(app, requests, 0, 0, Clipboard.GetText());
+                Assert.Equal(2, DataRows(requests));
+                Assert.Equal(first, Values(requests, 0));
+                Assert.Equal(second, Values(requests, 1));
+                Assert.Empty(app.Messages);
+            }
+        }
+
+        [Fact]
+        public void PasteOfTabSeparatedTextStopsAtAnInvalidValueAndOneUndoTakesItBack()
+        {
+            using (var app = new App())
+            {
+                var dcp = NewDocument(app, "smiDashboardConfiguratorFileNewDashboardProjectUDS");
+                var requests = Grid(dcp, "dgvPIDRequests");
+                Paste(app, requests, 0, 1, "ECU\t0x7E0\nVolt\t\t\t\t\t\t\t\t\t\tbattery\nBattery\t\t\t\t\t\t\t\t\t\tnext");
+                string message = Assert.Single(app.Messages);
+                Assert.Contains("Record: 'PR_0003'", message);
+                Assert.Contains("Value not expected in field 'Source'!", message);
+                Assert.Equal(new object[] { "PR_0002", "Volt" }, Values(requests, 1).Take(2));
+
+                Press(requests, Keys.Control | Keys.Z);
+                Assert.Equal(0, DataRows(requests));
+            }
+        }
+
+        static int[] Selected(DataGridView dgv) => dgv.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index).OrderBy(i => i).ToArray();
+
+        [Fact]
+        public void ReferencesOfACompositeAreFoundInTheRequestsAndGaugesGrids()
+        {
+            using (var app = new App())
+            {
+                var dcp = NewDocument(app, "smiDashboardConfiguratorFileNewDashboardProjectUDS");
+                var requests = Grid(dcp, "dgvPIDRequests");
+                var composites = Grid(dcp, "dgvCompositePIDs");
+                var gauges = Grid(dcp, "dgvGauges");
+                var dashboard = Grid(dcp, "dgvDashboard");
+                Paste(app, requests, 0, 1, TwoRequests);
+                Paste(app, composites, 0, 1, "PR_0001\t*\tPR_0002\nPR_0002");
+                Paste(app, gauges, 0, 1, "Speed\tkm/h\nRPM\t1/min");
+                Paste(app, dashboard, 0, 1, "GC_0002\tPC_0001");
+
+                SelectRows(composites, 0);
+                Press(composites, Keys.Control | Keys.U);
+                Assert.Equal(new[] { 0, 1 }, Selected(requests));
+                Assert.Equal(new[] { 1 }, Selected(gauges));
+                Assert.Equal(new[] { 0 }, Selected(dashboard));
+                SelectRows(composites, 1);
+                Press(composites, Keys.Control | Keys.R);
+                Assert.Equal(new[] { 1 }, Selected(requests));
+                Assert.Empty(Selected(gauges));
+
+                // A library has no uses to follow, and the panel would throw.
+                var library = NewDocument(app, "smiDashboardConfiguratorFileNewPIDsLibraryUDS");
+                Paste(app, Grid(library, "dgvPIDRequests"), 0, 1, TwoRequests);
+                Paste(app, Grid(library, "dgvCompositePIDs"), 0, 1, "PR_0001");
+                SelectRows(Grid(library, "dgvCompositePIDs"), 0);
+                Press(Grid(library, "dgvCompositePIDs"), Keys.Control | Keys.U);
+                Assert.Empty(Selected(Grid(library, "dgvPIDRequests")));
+            }
+        }
     }
 }

@@ -519,26 +519,21 @@ namespace BriveRa.CTRL
         }
 
         /// <summary>
-        /// Mono adds the new row without raising RowsAdded, which gives it its key on .NET, and
-        /// shows none of its values until it is committed. The new row gets that handling here:
-        /// after AllowUserToAddRows is set, and when Mono raises UserAddedRow, which it does each
-        /// time the new row is entered, but only once the row count changed (after a commit Mono
-        /// adds a new row and enters it).
+        /// Mono adds the new row without raising RowsAdded, which on .NET gives it its key and
+        /// counts that key; the new row gets that handling here once AllowUserToAddRows is set.
+        /// Mono shows none of the new row's values, so the key test holds only on .NET.
         /// </summary>
-        private void _dgvAlls_NewRowWithoutRowsAdded(object sender, EventArgs e)
+        private void _dgvAlls_AllowUserToAddRowsChanged(object sender, EventArgs e)
         {
             DataGridView dgv = (DataGridView)sender;
-            if (dgv.NewRowIndex > -1 && dgv.Rows[dgv.NewRowIndex].Cells[0].Value == null &&
-                (!(e is DataGridViewRowEventArgs) || !_rowsCountAtNewRowHandling.TryGetValue(dgv, out int rowsCount) || rowsCount != dgv.Rows.Count))
+            if (dgv.NewRowIndex > -1 && dgv.Rows[dgv.NewRowIndex].Cells[0].Value == null)
             {
-                _rowsCountAtNewRowHandling[dgv] = dgv.Rows.Count;
                 typeof(DataGridView).GetMethod("OnRowsAdded", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(dgv, new object[] { new DataGridViewRowsAddedEventArgs(dgv.NewRowIndex, 1) });
             }
         }
 
         private void dgvAlls_UserAddedRow(object sender, DataGridViewRowEventArgs e)
         {
-            _dgvAlls_NewRowWithoutRowsAdded(sender, e);
             _dashboardConfigurator.Modified = true;
 
             _ToggleAllowUserToAddRows((DataGridView)sender);

@@ -12,8 +12,6 @@ namespace BriveRa.CTRL {
     public partial class DashboardConfiguratorPanel : UserControl {
         BCK_DocumentChangesHandler _changesHandler = new BCK_DocumentChangesHandler();
         int _onlyCurrentRow = -1;
-        // Rows.Count of each grid when its new row last got the handling of _dgvAlls_NewRowWithoutRowsAdded.
-        Dictionary<DataGridView, int> _rowsCountAtNewRowHandling = new Dictionary<DataGridView, int>();
 
         private static readonly Color _Color_WorkspaceBackgroundColorEnable = SystemColors.AppWorkspace;
         private static readonly Color _Color_WorkspaceBackgroundColorDisable = SystemColors.ButtonFace;
@@ -238,7 +236,7 @@ namespace BriveRa.CTRL {
             dataSource.RowsAddToDataGridView(dgv);
             
             // The new-row line is turned on only after the existing rows are loaded.
-            dgv.AllowUserToAddRowsChanged += _dgvAlls_NewRowWithoutRowsAdded;
+            dgv.AllowUserToAddRowsChanged += _dgvAlls_AllowUserToAddRowsChanged;
             dgv.AllowUserToAddRows = true;
 
             _loadingDataGridViewInProgress = false;

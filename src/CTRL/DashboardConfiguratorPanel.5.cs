@@ -67,9 +67,10 @@ namespace BriveRa.CTRL
                     BCK_TableChanges objDTableChanges = objDTablesChanges.AddTableChanges(dv);
                     int CurRowIndex = dv.CurrentCell.RowIndex, CurColIndex = dv.CurrentCell.ColumnIndex;
                     int CellsPastedCount = 0;
-                    // Only CRLF splits lines, so a trailing CRLF yields an empty last line, which
-                    // still advances a row and may add one.
-                    SplitClipBoardByLine = textClipBoard.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+                    // CRLF, or LF as Mono's grid copies and other programs on Linux write, splits
+                    // lines, so a trailing line break yields an empty last line, which still
+                    // advances a row and may add one.
+                    SplitClipBoardByLine = textClipBoard.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
                     string[] SplitLineByTab;
                     int rowindex = dv.CurrentCell.RowIndex;
                     int colindex = dv.CurrentCell.ColumnIndex;
