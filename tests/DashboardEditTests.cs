@@ -197,5 +197,46 @@ namespace BriveRa.Tests
                 Assert.Empty(Selected(Grid(library, "dgvPIDRequests")));
             }
         }
+
+        [Fact]
+        public void RowsAreSentFromAPIDsLibraryToAnOpenProjectWithNewKeys()
+        {
+            using (var app = new App())
+            {
+                var project = NewDocument(app, "smiDashboardConfiguratorFileNewDashboardProjectUDS");
+                Paste(app, Grid(project, "dgvPIDRequests"), 0, 1, "Volt");
+                var library = NewDocument(app, "smiDashboardConfiguratorFileNewPIDsLibraryUDS");
+                Paste(app, Grid(library, "dgvPIDRequests"), 0, 1, TwoRequests);
+                Paste(app, Grid(library, "dgvCompositePIDs"), 0, 1, "PR_0001\t*\tPR_0002");
+                string[] targets = null;
+                app.OnDialog = f =>
+                {
+                    var list = (ListBox)f.Controls.Find("lstTargets", true)[0];
+                    targets = list.Items.Cast<string>().ToArray();
+                    list.SelectedIndex = 0;
+                    f.Location = new Point(40, 50);
+                    ((Button)f.Controls.Find("btnOK", true)[0]).PerformClick();
+                };
+
+                SelectRows(Grid(library, "dgvCompositePIDs"), 0);
+                app.Click("mstDashboardConfigurator", "smiDashboardConfiguratorEditSendTo");
+                Assert.Equal(new[] { "New 1.udp" }, targets);
+                Assert.Equal(new Point(40, 50), app.Form.Settings.DashboardConfiguratorSettings.SendToDialogSettings.Location);
+                var requests = Grid(project, "dgvPIDRequests");
+                Assert.Equal(new object[] { "PR_0002", "ECU", 2016u }, Values(requests, 1).Take(3));
+                Assert.Equal(new object[] { "PR_0003", "Constant" }, Values(requests, 2).Take(2));
+                Assert.Equal(new object[] { "PC_0001", "PR_0002", "*", "PR_0003" }, Values(Grid(project, "dgvCompositePIDs"), 0).Take(4));
+                Assert.Empty(app.Messages);
+
+                // The dialog opens again where it was left; Cancel sends nothing.
+                Point opened = Point.Empty;
+                app.Get<TabFileControl>("tfcDashboardConfigurator").SelectedIndex = 1;
+                SelectRows(Grid(library, "dgvCompositePIDs"), 0);
+                app.OnDialog = f => { opened = f.Location; ((Button)f.Controls.Find("btnCancel", true)[0]).PerformClick(); };
+                app.Click("mstDashboardConfigurator", "smiDashboardConfiguratorEditSendTo");
+                Assert.Equal(new Point(40, 50), opened);
+                Assert.Equal(3, DataRows(requests));
+            }
+        }
     }
 }

@@ -98,6 +98,10 @@ namespace BriveRa.DIALOG
             {
                 location = null;
             }
+            else
+            {
+                this.StartPosition = FormStartPosition.Manual;
+            }
 
             Globals.RestoreWindowPosition(this, location, this._dialogSettings.Size, null);
         }
