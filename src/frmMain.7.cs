@@ -87,7 +87,9 @@ namespace BriveRa
         public void ApplicationBusy(bool busy, bool withBusyForm = false)
         {
             Cursor.Current = busy ? Cursors.WaitCursor : Cursors.Default;
-            if (!withBusyForm)
+            // On Mono a second thread pumping messages can take the X events this one waits for
+            // (a grid scrolling during an undo hangs for good), so the wait cursor alone is shown.
+            if (!withBusyForm || Type.GetType("Mono.Runtime") != null)
             {
                 return;
             }

@@ -74,6 +74,8 @@ namespace BriveRa.Tests
 
         static int DataRows(DataGridView dgv) => dgv.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow);
 
+        static int[] Selected(DataGridView dgv) => dgv.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index).OrderBy(i => i).ToArray();
+
         [Fact]
         public void CellEditIsUndoneByCtrlZAndRedoneByCtrlYWithItsTypedValue()
         {
@@ -144,6 +146,30 @@ namespace BriveRa.Tests
         }
 
         [Fact]
+        public void RowsSelectedAllCopiedAndDeletedComeBackWithOneUndo()
+        {
+            using (var app = new App())
+            {
+                var dcp = NewDocument(app, "smiDashboardConfiguratorFileNewPIDsLibraryUDS");
+                var requests = Grid(dcp, "dgvPIDRequests");
+                Paste(app, requests, 0, 1, TwoRequests);
+
+                Click(requests, 1, 1);
+                Press(requests, Keys.Control | Keys.A);
+                Assert.Equal(new[] { 0, 1 }, Selected(requests));
+                Press(requests, Keys.Control | Keys.C);
+                Assert.EndsWith("PR_0002\tConstant\t\t\t\t\t\t\t\t\t2.5\tk", Clipboard.GetText());
+                Press(requests, Keys.Delete);
+                Assert.Equal(0, DataRows(requests));
+
+                Press(requests, Keys.Control | Keys.Z);
+                Assert.Equal(new object[] { "PR_0001", "ECU" }, Values(requests, 0).Take(2));
+                Assert.Equal(new object[] { "PR_0002", "Constant" }, Values(requests, 1).Take(2));
+                Assert.Equal(new[] { "", "PR_0001", "PR_0002" }, dcp.DashboardConfigurator.PIDRequestUDSList.Keys);
+            }
+        }
+
+        [Fact]
         public void PasteOfTabSeparatedTextStopsAtAnInvalidValueAndOneUndoTakesItBack()
         {
             using (var app = new App())
@@ -160,8 +186,6 @@ namespace BriveRa.Tests
                 Assert.Equal(0, DataRows(requests));
             }
         }
-
-        static int[] Selected(DataGridView dgv) => dgv.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index).OrderBy(i => i).ToArray();
 
         [Fact]
         public void ReferencesOfACompositeAreFoundInTheRequestsAndGaugesGrids()

@@ -337,15 +337,14 @@ namespace BriveRa.CTRL
         }
 
         /// <summary>
-        /// SelectAll also selects the placeholder new row, so it is deselected afterwards.
-        /// NewRowIndex is -1 when adding rows is off.
+        /// Every row but the placeholder new row is selected. The rows are selected one by one
+        /// because on Mono SelectAll selects cells, not rows, and the new row's cells with them.
         /// </summary>
         private void _SelectAllRowsExcludingNewRow(DataGridView dgv)
         {
-            dgv.SelectAll();
-            if (dgv.NewRowIndex > -1)
+            foreach (DataGridViewRow row in dgv.Rows)
             {
-                dgv.Rows[dgv.NewRowIndex].Selected = false;
+                row.Selected = !row.IsNewRow;
             }
         }
 
