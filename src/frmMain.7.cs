@@ -88,7 +88,9 @@ namespace BriveRa
         public void ApplicationBusy(bool busy, bool withBusyForm = false)
         {
             Cursor.Current = busy ? Cursors.WaitCursor : Cursors.Default;
-            if (!withBusyForm)
+            // On Mono a second thread pumping messages can take the X events this one waits for
+            // (a grid scrolling during an undo hangs for good), so the wait cursor alone is shown.
+            if (!withBusyForm || Type.GetType("Mono.Runtime") != null)
             {
                 return;
             }
@@ -419,10 +421,15 @@ namespace BriveRa
             smiDashboardConfiguratorFileCloseAll.Enabled = active;
             smiDashboardConfiguratorEditFind.Enabled = active;
             smiDashboardConfiguratorEditReplace.Enabled = active;
-            smiDashboardConfiguratorEditFindReferences.Enabled = active && dcp.ActiveDataGridView != null;
-            smiDashboardConfiguratorEditFindReferencesAndUses.Enabled = active && dcp.ActiveDataGridView != null;
-            smiDashboardConfiguratorEditUndo.Enabled = active && dcp.ChangesHandler.CanUndo;
-            smiDashboardConfiguratorEditRedo.Enabled = active && dcp.ChangesHandler.CanRedo;
+            // References are searched from the four linked tables only, and both ways only in a
+            // project; the panel throws in the other cases.
+            bool linkedTable = active && dcp.ActiveDataGridView != null && dcp.ActiveDataGridView.Name != "dgvPIDOptions";
+            smiDashboardConfiguratorEditFindReferences.Enabled = linkedTable;
+            smiDashboardConfiguratorEditFindReferencesAndUses.Enabled = linkedTable && dcp.PanelStyle == PID_DashboardConfigurator.DashboardDocumentTypeEnum.DashboardConfigurator;
+            // Undo and Redo are hidden and reached only by their keys, which a disabled item does
+            // not take; the panel tells when there is nothing to undo or redo.
+            smiDashboardConfiguratorEditUndo.Enabled = active;
+            smiDashboardConfiguratorEditRedo.Enabled = active;
             smiDashboardConfiguratorEditDelete.Enabled = active;
             smiDashboardConfiguratorEditCut.Enabled = active;
             smiDashboardConfiguratorEditCopy.Enabled = active;

@@ -189,6 +189,9 @@ namespace BriveRa.CTRL {
             designerCellStyle.ApplyStyle(_dgvOptionsCellStyleStandard);
             _dgvOptionsCellStyleStandard.ApplyStyle(designerCellStyle);
             dgv.DefaultCellStyle = _dgvOptionsCellStyleStandard;
+            // Mono, unlike .NET, does not take a missing font of the default cell style from the
+            // grid, and painting a cell with text then throws.
+            dgv.DefaultCellStyle.Font = dgv.Font;
             PID_OptionList list = _dashboardConfigurator.PIDOptionList;
             // PID-Liste speichern im Tag des DataGridView
             dgv.Tag = list;
@@ -230,6 +233,8 @@ namespace BriveRa.CTRL {
             designerCellStyle.ApplyStyle(dgvCellStyle);
             dgvCellStyle.ApplyStyle(designerCellStyle);
             dgv.DefaultCellStyle = dgvCellStyle;
+            // As in _setOptionsDataGridView: Mono needs the font set here.
+            dgv.DefaultCellStyle.Font = dgv.Font;
             dgv.Tag = dataSource;
 
             // The flag is true only while columns and rows are being filled.
@@ -239,6 +244,7 @@ namespace BriveRa.CTRL {
             dataSource.RowsAddToDataGridView(dgv);
             
             // The new-row line is turned on only after the existing rows are loaded.
+            dgv.AllowUserToAddRowsChanged += _dgvAlls_AllowUserToAddRowsChanged;
             dgv.AllowUserToAddRows = true;
 
             _loadingDataGridViewInProgress = false;

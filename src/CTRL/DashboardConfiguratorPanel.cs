@@ -337,15 +337,14 @@ namespace BriveRa.CTRL
         }
 
         /// <summary>
-        /// SelectAll also selects the placeholder new row, so it is deselected afterwards.
-        /// NewRowIndex is -1 when adding rows is off.
+        /// Every row but the placeholder new row is selected. The rows are selected one by one
+        /// because on Mono SelectAll selects cells, not rows, and the new row's cells with them.
         /// </summary>
         private void _SelectAllRowsExcludingNewRow(DataGridView dgv)
         {
-            dgv.SelectAll();
-            if (dgv.NewRowIndex > -1)
+            foreach (DataGridViewRow row in dgv.Rows)
             {
-                dgv.Rows[dgv.NewRowIndex].Selected = false;
+                row.Selected = !row.IsNewRow;
             }
         }
 
@@ -385,6 +384,9 @@ namespace BriveRa.CTRL
             // Returns the previous state. statusChanged is true only when rows had been allowed
             // before this call, so a caller knows whether a later restore is needed.
             bool currentState = dgv.AllowUserToAddRows;
+            // On Mono, a current cell in the new row leaves the grid editing that row once it is
+            // gone, and the new row then never comes back; CancelEdit ends that first.
+            dgv.CancelEdit();
             dgv.AllowUserToAddRows = false;
             statusChanged = currentState != dgv.AllowUserToAddRows;
             return currentState;
