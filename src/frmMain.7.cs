@@ -118,12 +118,6 @@ namespace BriveRa
                     // The busy form is only a hint; a failure to close it must not stop the work.
                 }
                 _threadBusy = null;
-                // Mono's ShowDialog disables every open form and enables them again only when the
-                // dialog closes; the busy form is only hidden.
-                foreach (Form form in Application.OpenForms)
-                {
-                    form.Enabled = true;
-                }
                 _formBusy = new frmBusy(this, "Busy", "Please wait...");
             }
         }

@@ -189,9 +189,6 @@ namespace BriveRa.CTRL {
             designerCellStyle.ApplyStyle(_dgvOptionsCellStyleStandard);
             _dgvOptionsCellStyleStandard.ApplyStyle(designerCellStyle);
             dgv.DefaultCellStyle = _dgvOptionsCellStyleStandard;
-            // Mono, unlike .NET, does not take a missing font of the default cell style from the
-            // grid, and painting a cell with text then throws.
-            dgv.DefaultCellStyle.Font = dgv.Font;
             PID_OptionList list = _dashboardConfigurator.PIDOptionList;
             // PID-Liste speichern im Tag des DataGridView
             dgv.Tag = list;
@@ -233,8 +230,6 @@ namespace BriveRa.CTRL {
             designerCellStyle.ApplyStyle(dgvCellStyle);
             dgvCellStyle.ApplyStyle(designerCellStyle);
             dgv.DefaultCellStyle = dgvCellStyle;
-            // As in _setOptionsDataGridView: Mono needs the font set here.
-            dgv.DefaultCellStyle.Font = dgv.Font;
             dgv.Tag = dataSource;
 
             // The flag is true only while columns and rows are being filled.
