@@ -98,6 +98,27 @@ namespace BriveRa.Tests
         }
 
         [Fact]
+        public void RowsTypedIntoTheNewRowGetTheNextKeys()
+        {
+            using (var app = new App())
+            {
+                var dcp = NewDocument(app, "smiDashboardConfiguratorFileNewPIDsLibraryUDS");
+                var requests = Grid(dcp, "dgvPIDRequests");
+                Click(requests, 0, 1);
+                Assert.False(dcp.DashboardConfigurator.Modified);
+
+                Type(requests, 0, "Source", "ECU");
+                Type(requests, 1, "Source", "Constant");
+                Assert.Equal(new object[] { "PR_0001", "ECU" }, Values(requests, 0).Take(2));
+                Assert.Equal(new object[] { "PR_0002", "Constant" }, Values(requests, 1).Take(2));
+                Assert.True(requests.Rows[1].Cells[0].ReadOnly);
+                Assert.Equal(new[] { "", "PR_0001", "PR_0002" }, dcp.DashboardConfigurator.PIDRequestUDSList.Keys);
+                Assert.True(dcp.DashboardConfigurator.Modified);
+                Assert.Empty(app.Messages);
+            }
+        }
+
+        [Fact]
         public void NotesEditUndoneAndRedoneReachesTheDocument()
         {
             using (var app = new App())

@@ -355,15 +355,18 @@ namespace BriveRa.CTRL
             }
 
             checkResult = checkResult.Replace("<TABLENAME>", _activeDataGridViewName);
+            // Mono reads the cells of the new row as empty until the row is committed; the key is
+            // then read where Mono keeps it.
+            object key = dgvCell.OwningRow.Cells["Key"].Value ?? typeof(DataGridViewCell).GetField("valuex", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(dgvCell.OwningRow.Cells["Key"]);
             // Dashboard keys are UInt16 and the other tables use string keys. A direct string cast
             // would throw on the numeric case.
-            if (dgvCell.OwningRow.Cells["Key"].Value.GetType() == typeof(UInt16))
+            if (key.GetType() == typeof(UInt16))
             {
-                checkResult = checkResult.Replace("<RECORDKEY>", dgvCell.OwningRow.Cells["Key"].Value.ToString());
+                checkResult = checkResult.Replace("<RECORDKEY>", key.ToString());
             }
             else
             {
-                checkResult = checkResult.Replace("<RECORDKEY>", (string)dgvCell.OwningRow.Cells["Key"].Value);
+                checkResult = checkResult.Replace("<RECORDKEY>", (string)key);
             }
             checkResult = checkResult.Replace("<FIELDNAME>", dgvCell.OwningColumn.HeaderText);
             _HandleDataGridViewCellInvalidData(dgv, columnIndex, rowIndex, checkResult);
@@ -519,24 +522,48 @@ namespace BriveRa.CTRL
         }
 
         /// <summary>
-        /// Mono adds the new row without raising RowsAdded, which on .NET gives it its key and
-        /// counts that key; the new row gets that handling here once AllowUserToAddRows is set.
-        /// Mono shows none of the new row's values, so the key test holds only on .NET.
+        /// Mono adds the new row without raising RowsAdded, which on .NET gives it its key, its
+        /// defaults and a read-only key cell and counts the key of the row above; the new row gets
+        /// that handling here when AllowUserToAddRows is set and, from dgvAlls_UserAddedRow, when
+        /// a typed row is committed. Mono reads the new row's values as empty until it is committed.
         /// </summary>
         private void _dgvAlls_AllowUserToAddRowsChanged(object sender, EventArgs e)
         {
             DataGridView dgv = (DataGridView)sender;
-            if (dgv.NewRowIndex > -1 && dgv.Rows[dgv.NewRowIndex].Cells[0].Value == null)
+            if (dgv.NewRowIndex > -1 && !dgv.Rows[dgv.NewRowIndex].Cells[0].ReadOnly)
             {
                 typeof(DataGridView).GetMethod("OnRowsAdded", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(dgv, new object[] { new DataGridViewRowsAddedEventArgs(dgv.NewRowIndex, 1) });
             }
         }
 
+        /// <summary>
+        /// On .NET this comes when the user types into the new row, which becomes the row above
+        /// e.Row. Mono raises it whenever the new row is entered, which modifies nothing, also
+        /// just after it committed a typed row and added a new row without handling.
+        /// </summary>
         private void dgvAlls_UserAddedRow(object sender, DataGridViewRowEventArgs e)
         {
-            _dashboardConfigurator.Modified = true;
+            DataGridView dgv = (DataGridView)sender;
+            if (dgv.CurrentCellAddress.Y != e.Row.Index)
+            {
+                _dashboardConfigurator.Modified = true;
+            }
+            else if (!e.Row.Cells[0].ReadOnly)
+            {
+                // Mono also makes the new row again, without its values, when it rebinds the grid.
+                // That row's key number is already taken unless a committed row above is uncounted.
+                // Its default values do not modify the document.
+                dynamic list = dgv.Tag;
+                if (e.Row.Index == 0 || list.Keys.Contains(Convert.ToString(dgv.Rows[e.Row.Index - 1].Cells[0].Value)))
+                {
+                    list.LastKeyNumber -= 1;
+                }
+                bool modified = _dashboardConfigurator.Modified;
+                _dgvAlls_AllowUserToAddRowsChanged(dgv, e);
+                SetModified(modified);
+            }
 
-            _ToggleAllowUserToAddRows((DataGridView)sender);
+            _ToggleAllowUserToAddRows(dgv);
         }
 
         private void dgvAlls_SelectionChanged(object sender, EventArgs e)
