@@ -547,8 +547,10 @@ namespace BriveRa.CTRL
             if (dgv.CurrentCellAddress.Y != e.Row.Index)
             {
                 _dashboardConfigurator.Modified = true;
+                _ToggleAllowUserToAddRows(dgv);
+                return;
             }
-            else if (!e.Row.Cells[0].ReadOnly)
+            if (!e.Row.Cells[0].ReadOnly)
             {
                 // Mono also makes the new row again, without its values, when it rebinds the grid.
                 // That row's key number is already taken unless a committed row above is uncounted.
@@ -562,8 +564,8 @@ namespace BriveRa.CTRL
                 _dgvAlls_AllowUserToAddRowsChanged(dgv, e);
                 SetModified(modified);
             }
-
-            _ToggleAllowUserToAddRows(dgv);
+            // Mono is still moving onto the new row; a full table drops it once that is done.
+            dgv.BeginInvoke((Action<DataGridView>)_ToggleAllowUserToAddRows, dgv);
         }
 
         private void dgvAlls_SelectionChanged(object sender, EventArgs e)
