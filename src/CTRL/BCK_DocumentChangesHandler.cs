@@ -184,13 +184,11 @@ namespace BriveRa.CTRL
         }
 
         private readonly BCK_DocumentChangesTypeEnum _documentChangesType;
-        private readonly bool _forRestore;
         private readonly List<object> _changes = new List<object>();
 
-        internal BCK_DocumentChanges(BCK_DocumentChangesTypeEnum documentChangesType, bool forRestore = false)
+        internal BCK_DocumentChanges(BCK_DocumentChangesTypeEnum documentChangesType)
         {
             _documentChangesType = documentChangesType;
-            _forRestore = forRestore;
         }
 
         public BCK_DocumentChangesTypeEnum DocumentChangesType
@@ -199,14 +197,14 @@ namespace BriveRa.CTRL
         }
 
         /// <summary>
-        /// True asks the replay to walk Changes first to last, as it always does for Delete and
-        /// Import. The handler creates every record with false: the replay walks a record
-        /// backwards and fills its mirror in that walking order, so walking the mirror backwards
-        /// again applies it in the original order.
+        /// True would ask the replay to walk Changes first to last, as it always does for Delete
+        /// and Import. No record needs it: the replay walks a record backwards and fills its
+        /// mirror in that walking order, so walking the mirror backwards again applies it in the
+        /// original order.
         /// </summary>
         public bool ForRestore
         {
-            get { return _forRestore; }
+            get { return false; }
         }
 
         /// <summary>
