@@ -102,10 +102,8 @@ namespace BriveRa.Tests
         {
             app.OnDialog = f =>
             {
-                object dialog = typeof(Form).Assembly.GetType("System.Windows.Forms.CommonDialog+DialogForm").GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
-                Func<string, object> field = name => typeof(FileDialog).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
-                if (fileName != null) ((ComboBox)field("fileNameComboBox")).Text = fileName;
-                ((Button)field("openSaveButton")).PerformClick();
+                app.OnDialog = null;
+                App.FillFileDialog(f, fileName);
             };
             ((Button)Control(panel, button)).PerformClick();
             App.Pump();

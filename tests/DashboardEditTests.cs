@@ -24,8 +24,7 @@ namespace BriveRa.Tests
             return (DashboardConfiguratorPanel)app.Get<TabFileControl>("tfcDashboardConfigurator").SelectedTab.Controls[0];
         }
 
-        static DataGridView Grid(DashboardConfiguratorPanel dcp, string name) =>
-            (DataGridView)typeof(DashboardConfiguratorPanel).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dcp);
+        static DataGridView Grid(DashboardConfiguratorPanel dcp, string name) => App.Field<DataGridView>(dcp, name);
 
         /// <summary>Clicks a cell of the grid, as the user does before a command.</summary>
         static void Click(DataGridView dgv, int row, int col)
@@ -124,7 +123,7 @@ namespace BriveRa.Tests
             using (var app = new App())
             {
                 var dcp = NewDocument(app, "smiDashboardConfiguratorFileNewGaugesLibrary");
-                var notes = (RichTextBox)typeof(DashboardConfiguratorPanel).GetField("rtbNotes", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dcp);
+                var notes = App.Field<RichTextBox>(dcp, "rtbNotes");
                 notes.Select();
                 App.Pump();
                 notes.SelectedText = "first gauges";

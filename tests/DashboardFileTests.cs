@@ -28,8 +28,7 @@ namespace BriveRa.Tests
 
         static TabFilePage Tab(App app) => (TabFilePage)app.Get<TabFileControl>("tfcDashboardConfigurator").SelectedTab;
 
-        static DataGridView Grid(App app, string name) =>
-            (DataGridView)typeof(DashboardConfiguratorPanel).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Tab(app).Controls[0]);
+        static DataGridView Grid(App app, string name) => App.Field<DataGridView>(Tab(app).Controls[0], name);
 
         /// <summary>Adds a row as typed, "Column=text": each text goes through the check in its column's Tag.</summary>
         static void Row(App app, string grid, params string[] cells)
@@ -61,10 +60,7 @@ namespace BriveRa.Tests
         static void FileName(App app, string ffn) => app.OnDialog = f =>
         {
             app.OnDialog = null;
-            FileDialog fd = (FileDialog)f.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
-            FieldInfo Field(string name) => typeof(FileDialog).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic);
-            ((ComboBox)Field("fileNameComboBox").GetValue(fd)).Text = ffn;
-            ((Button)Field("openSaveButton").GetValue(fd)).PerformClick();
+            App.FillFileDialog(f, ffn);
         };
 
         static void Project(App app)

@@ -32,13 +32,6 @@ namespace BriveRa.Tests
 
         static DevelopmentPanel Panel(App app) => (DevelopmentPanel)app.Get<TabFileControl>("tfcDevelopment").SelectedTab.Controls[0];
 
-        static T Field<T>(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-                if (t.GetField(name, Any) is FieldInfo f) return (T)f.GetValue(o);
-            throw new MissingFieldException(name);
-        }
-
         /// <summary>Types text into the editor; "\n" is the Return key.</summary>
         static void Type(DevelopmentPanel dp, string text)
         {
@@ -59,11 +52,8 @@ namespace BriveRa.Tests
 
         static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
 
-        /// <summary>
-        /// Fills the file name of a file dialog and presses its button once; the press is posted to
-        /// the message loop, so a message box it opens is answered too.
-        /// </summary>
-        static Action<Form> FileDialog(string fileName, string button)
+        /// <summary>Fills the file name of a file dialog and presses its button once.</summary>
+        static Action<Form> FileDialog(string fileName)
         {
             Form done = null; int ticks = 0;
             return f =>
@@ -71,21 +61,20 @@ namespace BriveRa.Tests
                 // A dialog still open after two seconds is closed, so the test fails instead of waiting.
                 if (f == done) { if (++ticks > 40) f.Close(); return; }
                 done = f;
-                All(f).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = fileName;
-                f.BeginInvoke((Action)All(f).OfType<Button>().First(b => b.Text == button).PerformClick);
+                App.FillFileDialog(f, fileName);
             };
         }
 
         /// <summary>The styles of a character, in the order the text box registered them.</summary>
         static List<Style> StylesAt(FastColoredTextBox tb, int line, int ch)
         {
-            int bits = Field<List<int[]>>(tb, "marks")[line][ch];
-            return Field<List<Style>>(tb, "styles").Where((s, i) => (bits & (1 << i)) != 0).ToList();
+            int bits = App.Field<List<int[]>>(tb, "marks")[line][ch];
+            return App.Field<List<Style>>(tb, "styles").Where((s, i) => (bits & (1 << i)) != 0).ToList();
         }
 
         /// <summary>The colour a character is drawn in: that of its first text style.</summary>
         static Color DrawnColor(FastColoredTextBox tb, int line, int ch) =>
-            ((SolidBrush)Field<Brush>(StylesAt(tb, line, ch).OfType<TextStyle>().First(), "ForeBrush")).Color;
+            ((SolidBrush)App.Field<Brush>(StylesAt(tb, line, ch).OfType<TextStyle>().First(), "ForeBrush")).Color;
 
         [Fact]
         public void ScriptIsWrittenSavedReopenedAndEdited()
@@ -104,7 +93,7 @@ namespace BriveRa.Tests
                 Type(dp, "print(1)\nx = 2");
                 Assert.True(dp.Development.Modified);
                 // A new document is saved through Save As.
-                app.OnDialog = FileDialog(file, "Save");
+                app.OnDialog = FileDialog(file);
                 app.Click("mstDevelopment", "smiDevelopmentFileSave");
                 app.OnDialog = null;
                 Assert.Equal("print(1)\r\nx = 2", File.ReadAllText(file));
@@ -119,7 +108,7 @@ namespace BriveRa.Tests
                 Assert.Empty(app.Messages);
                 Assert.Empty(tfc.TabPages);
 
-                app.OnDialog = FileDialog(file, "Open");
+                app.OnDialog = FileDialog(file);
                 app.Click("mstDevelopment", "smiDevelopmentFileOpen");
                 app.OnDialog = null;
                 dp = Panel(app);
@@ -143,7 +132,7 @@ namespace BriveRa.Tests
                 var tfc = app.Get<TabFileControl>("tfcDevelopment");
                 string file = dir.File("a.lua");
                 File.WriteAllText(file, "a = 1");
-                app.OnDialog = FileDialog(file, "Open");
+                app.OnDialog = FileDialog(file);
                 app.Click("mstDevelopment", "smiDevelopmentFileOpen");
                 app.Click("mstDevelopment", "smiDevelopmentFileOpen");
                 Assert.Contains("already open", app.Messages.Single());
@@ -151,7 +140,7 @@ namespace BriveRa.Tests
 
                 app.Click("mstDevelopment", "smiDevelopmentFileNew");
                 Type(Panel(app), "b");
-                app.OnDialog = FileDialog(dir.File("b.foo"), "Save");
+                app.OnDialog = FileDialog(dir.File("b.foo"));
                 app.Click("mstDevelopment", "smiDevelopmentFileSaveAs");
                 app.OnDialog = null;
                 Assert.Contains("invalid extension", app.Messages.Last());
@@ -282,12 +271,12 @@ namespace BriveRa.Tests
 
                 tb.Selection = new FastColoredTextBoxNS.Range(tb, 6, 0, 6, 0);
                 App.Pump(300);
-                Assert.Contains(Field<Style>(dp, "SameWordsStyle"), StylesAt(tb, 2, 13));
+                Assert.Contains(App.Field<Style>(dp, "SameWordsStyle"), StylesAt(tb, 2, 13));
 
                 Key(dp, Keys.Control | Keys.End);
                 Type(dp, "string.fo");
                 App.Pump(700);
-                Assert.True(Field<AutocompleteMenu>(dp, "_popUpMenu").Items.Visible);
+                Assert.True(App.Field<AutocompleteMenu>(dp, "_popUpMenu").Items.Visible);
                 Key(dp, Keys.Return);
                 Assert.EndsWith("\r\nstring.format", tb.Text);
             }

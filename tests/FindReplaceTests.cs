@@ -20,7 +20,6 @@ namespace BriveRa.Tests
             return dp;
         }
 
-        static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 
         /// <summary>A new UDS project on the shown Dashboard tab, with gauge descriptions typed into its grid.</summary>
         static DataGridView NewProjectGauges(App app, params string[] descriptions)
@@ -29,7 +28,7 @@ namespace BriveRa.Tests
             App.FindItem(app.Get<MenuStrip>("mstDashboardConfigurator").Items, "smiDashboardConfiguratorFileNewDashboardProjectUDS").PerformClick();
             var dcp = (DashboardConfiguratorPanel)app.Get<TabFileControl>("tfcDashboardConfigurator").SelectedTab.Controls[0];
             App.Pump();
-            var gauges = Field<DataGridView>(dcp, "dgvGauges");
+            var gauges = App.Field<DataGridView>(dcp, "dgvGauges");
             gauges.Focus();
             for (int row = 0; row < descriptions.Length; row++)
             {
@@ -55,7 +54,7 @@ namespace BriveRa.Tests
 
         static void Press(frmFindReplace f, string button)
         {
-            Field<Button>(f, button).PerformClick();
+            App.Field<Button>(f, button).PerformClick();
             App.Pump();
         }
 

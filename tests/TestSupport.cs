@@ -44,7 +44,21 @@ namespace BriveRa.Tests
             do { Application.DoEvents(); System.Threading.Thread.Sleep(5); } while (DateTime.Now < end);
         }
 
-        public T Get<T>(string name) => (T)Find(Form.GetType(), name).GetValue(Form);
+        public T Get<T>(string name) => Field<T>(Form, name);
+
+        /// <summary>A field of any object, private or inherited.</summary>
+        public static T Field<T>(object o, string name) => (T)Find(o.GetType(), name).GetValue(o);
+
+        /// <summary>
+        /// Types a file name (null keeps the proposed one) into Mono's file dialog and presses its
+        /// Open or Save button; the press is posted, so a message box it opens is answered too.
+        /// </summary>
+        public static void FillFileDialog(Form dialog, string fileName)
+        {
+            object fileDialog = Field<object>(dialog, "owner");
+            if (fileName != null) Field<ComboBox>(fileDialog, "fileNameComboBox").Text = fileName;
+            dialog.BeginInvoke((Action)Field<Button>(fileDialog, "openSaveButton").PerformClick);
+        }
 
         public object Call(string name, params object[] args)
         {
