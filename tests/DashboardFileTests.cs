@@ -30,26 +30,27 @@ namespace BriveRa.Tests
 
         static DataGridView Grid(App app, string name) => App.Field<DataGridView>(Tab(app).Controls[0], name);
 
-        /// <summary>Adds a row as typed, "Column=text": each text goes through the check in its column's Tag.</summary>
+        /// <summary>Types a row into the grid's new row as a user does, "Column=text".</summary>
         static void Row(App app, string grid, params string[] cells)
         {
             DataGridView dgv = Grid(app, grid);
-            int r = dgv.Rows.Add();
+            int r = dgv.NewRowIndex;
             foreach (string cell in cells)
                 Cell(dgv, r, cell);
-            // As a row typed in the grid's new row, the key goes into the list the other tables pick from.
-            if (dgv.Tag.GetType().GetProperty("Keys").GetValue(dgv.Tag) is List<string> keys)
-                keys.Add(dgv[0, r].Value.ToString());
+            dgv.CurrentCell = dgv[0, r];
             App.Pump();
         }
 
+        /// <summary>Types into a cell's editing control; moving on to another cell commits it.</summary>
         static void Cell(DataGridView dgv, int r, string cell)
         {
             string[] nv = cell.Split(new[] { '=' }, 2);
-            DataGridViewColumn column = dgv.Columns[nv[0]];
-            string error = ((PID_TableRowBase.CheckValueDelegate)column.Tag)(nv[1], (column as DataGridViewComboBoxColumn)?.DataSource, out object value, dgv[0, r].Value?.ToString());
-            Assert.True(error == "", cell + ": " + error);
-            dgv[column.Index, r].Value = value;
+            dgv.Select();
+            dgv.CurrentCell = dgv[nv[0], r];
+            Assert.True(dgv.BeginEdit(true), cell);
+            dgv.EditingControl.Text = nv[1];
+            dgv.NotifyCurrentCellDirty(true);
+            App.Pump();
         }
 
         static string Rows(App app, string grid) =>
@@ -65,9 +66,9 @@ namespace BriveRa.Tests
 
         static void Project(App app)
         {
-            Row(app, "dgvPIDRequests", "Key=PR_0001", "Source=Constant", "Scale/Const.=2.5");
-            Row(app, "dgvCompositePIDs", "Key=PC_0001", "PRKey1=PR_0001");
-            Row(app, "dgvGauges", "Key=GC_0001", "Desc=Speed", "Units=km/h", "ValMin=0", "ValMax=250", "DecNumb=0",
+            Row(app, "dgvPIDRequests", "Source=Constant", "Scale/Const.=2.5");
+            Row(app, "dgvCompositePIDs", "PRKey1=PR_0001");
+            Row(app, "dgvGauges", "Desc=Speed", "Units=km/h", "ValMin=0", "ValMax=250", "DecNumb=0",
                 "ZoneAColorID=Green", "ZoneBColorID=Yellow", "ZoneCColorID=Red");
         }
 
@@ -86,15 +87,17 @@ namespace BriveRa.Tests
                     if (grids.Length == 4)
                     {
                         Project(app);
-                        Row(app, "dgvDashboard", "Key=1", "GaugeConfigurationKey=GC_0001", "PIDCompositeKey=PC_0001");
+                        Row(app, "dgvDashboard", "GaugeConfigurationKey=GC_0001", "PIDCompositeKey=PC_0001");
+                        Row(app, "dgvPIDRequests", "Source=ECU", "RemoteID=0x7E3", "LocalID=0x7EB", "SID=0x22", "DID=0xF40D", "Start=3", "Length=2");
+                        Assert.StartsWith("PR_0002|ECU|0x000007E3|0x000007EB|0x22|0xF40D|3|2", Rows(app, "dgvPIDRequests").Split('\n')[1]);
                     }
                     else if (grids.Length == 2)
                     {
-                        Row(app, "dgvPIDRequests", "Key=PR_0001", "Source=ECU", "PGN=0xFEEE", "Start=0", "Length=1", "Scale/Const.=1");
-                        Row(app, "dgvCompositePIDs", "Key=PC_0001", "PRKey1=PR_0001");
+                        Row(app, "dgvPIDRequests", "Source=ECU", "PGN=0xFEEE", "Start=0", "Length=1", "Scale/Const.=1");
+                        Row(app, "dgvCompositePIDs", "PRKey1=PR_0001");
                     }
                     else
-                        Row(app, "dgvGauges", "Key=GC_0001", "Desc=Fuel", "Units=%", "ValMax=100");
+                        Row(app, "dgvGauges", "Desc=Fuel", "Units=%", "ValMax=100");
                     var rows = grids.Select(grid => Rows(app, grid)).ToList();
                     Assert.True(Tab(app).Modified);
 
@@ -109,6 +112,14 @@ namespace BriveRa.Tests
                     File(app, "smiDashboardConfiguratorFile" + openItem);
                     Assert.Equal(file, Tab(app).Text);
                     Assert.Equal(rows, grids.Select(grid => Rows(app, grid)));
+                    if (grids.Length == 2)
+                    {
+                        // The cells of a reopened request take typed values.
+                        DataGridView requests = Grid(app, "dgvPIDRequests");
+                        Cell(requests, 0, "Start=9");
+                        requests.CurrentCell = requests[0, 0];
+                        Assert.Equal((ushort)9, requests["Start", 0].Value);
+                    }
                 }
                 Assert.Empty(app.Messages);
                 Assert.Equal(3, app.Get<List<PID_DashboardConfigurator>>("_dashboardConfiguratorDocumentList").Count);
@@ -123,8 +134,9 @@ namespace BriveRa.Tests
             using (var app = Start())
             {
                 File(app, "smiDashboardConfiguratorFileNewDashboardProjectJ1939");
+                Row(app, "dgvPIDRequests", "Source=ECU", "PGN=0xFEEE", "RAddr=0x00", "Start=0", "Length=1", "Mask=0xFF");
                 Project(app);
-                Row(app, "dgvDashboard", "Key=1", "GaugeConfigurationKey=GC_0001", "PIDCompositeKey=PC_0001");
+                Row(app, "dgvDashboard", "GaugeConfigurationKey=GC_0001", "PIDCompositeKey=PC_0001");
                 Cell(Grid(app, "dgvPIDOptions"), 0, "Value=0x21");
 
                 FileName(app, dir.File("p.sds"));
@@ -134,7 +146,9 @@ namespace BriveRa.Tests
                 Assert.Contains("Dashboard Script export Successful.", Assert.Single(app.Messages));
                 string text = System.IO.File.ReadAllText(dir.File("p.sds"));
                 Assert.Contains("j1939.setAddressAndName(0x21, '\\xFF\\xFF\\xFF\\xFF\\xFF\\xFF\\xFF\\xFF')", text);
-                Assert.Contains("PR_0001 = 2.5", text);
+                // IsActive is written as the other booleans are, for Lua to read.
+                Assert.Contains("PR_0001 = {\r\n\t\tPGN = 0xFEEE,\r\n\t\tRAddr = 0x00,", text);
+                Assert.Contains("\t\tIsActive = 0\r\n}", text);
                 Assert.Contains("PC_0001 = pid.pidBegin(PR_0001)", text);
                 Assert.Contains("\t\tDesc = \"Speed\",", text);
                 Assert.Contains("{GaugeID = 1, gConf = GC_0001, pConf = PC_0001}", text);
@@ -183,7 +197,7 @@ namespace BriveRa.Tests
             {
                 File(app, "smiDashboardConfiguratorFileNewGaugesLibrary");
                 File(app, "smiDashboardConfiguratorFileNewPIDsLibraryUDS");
-                Row(app, "dgvPIDRequests", "Key=PR_0001", "Source=Constant", "Scale/Const.=1");
+                Row(app, "dgvPIDRequests", "Source=Constant", "Scale/Const.=1");
 
                 app.Answer = "No";
                 File(app, "smiDashboardConfiguratorFileClose");
@@ -228,7 +242,7 @@ namespace BriveRa.Tests
             using (var app = Start())
             {
                 File(app, "smiDashboardConfiguratorFileNewGaugesLibrary");
-                Row(app, "dgvGauges", "Key=GC_0001", "Desc=Fuel");
+                Row(app, "dgvGauges", "Desc=Fuel");
                 DataGridView dgv = Grid(app, "dgvGauges");
                 dgv.Focus();
                 dgv.CurrentCell = dgv[0, 0];

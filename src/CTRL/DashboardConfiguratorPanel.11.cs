@@ -326,6 +326,13 @@ namespace BriveRa.CTRL
             // error template with placeholders that are filled in below.
             if (checkResult == string.Empty)
             {
+                // Mono raises no CellParsing and its text cells ignore their column's ValueType, so
+                // it commits the typed text; the checked value replaces it once it is committed.
+                if (Type.GetType("Mono.Runtime") != null)
+                {
+                    _cellCheckedUnderMono = dgvCell;
+                    _valueCheckedUnderMono = returnFormattedValue;
+                }
                 // Record the changes
                 BCK_DocumentChanges docChanges;
                 BCK_TableChanges tabChanges;
@@ -370,6 +377,8 @@ namespace BriveRa.CTRL
             }
             checkResult = checkResult.Replace("<FIELDNAME>", dgvCell.OwningColumn.HeaderText);
             _HandleDataGridViewCellInvalidData(dgv, columnIndex, rowIndex, checkResult);
+            // The refused value is not a checked one: the Tag goes back to the value shown.
+            dgvCell.Tag = dgvCell.FormattedValue;
             // CancelEdit puts the cell back to its old value. Together with the false return
             // (e.Cancel), focus stays on the cell.
             dgv.CancelEdit();
@@ -412,6 +421,18 @@ namespace BriveRa.CTRL
             if (Parent != null)
             {
                 SetModified(true);
+            }
+            if (Type.GetType("Mono.Runtime") != null && e.RowIndex > -1)
+            {
+                DataGridViewCell cell = ((DataGridView)sender)[e.ColumnIndex, e.RowIndex];
+                if (cell == _cellCheckedUnderMono)
+                {
+                    _cellCheckedUnderMono = null;
+                    cell.Value = _valueCheckedUnderMono;
+                }
+                // Mono raises RowsAdded before it fills the added row, so the cells that the
+                // row's values lock are set as each value arrives.
+                _UpdateCellsAspect((DataGridView)sender, cell);
             }
         }
 
@@ -522,6 +543,15 @@ namespace BriveRa.CTRL
         }
 
         /// <summary>
+        /// Mono begins an edit on the key-up of a shortcut such as Ctrl+S; .NET begins none for a
+        /// key held with Ctrl or Alt.
+        /// </summary>
+        private void dgvAlls_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
+        {
+            e.Cancel = Type.GetType("Mono.Runtime") != null && (ModifierKeys & (Keys.Control | Keys.Alt)) != Keys.None;
+        }
+
+        /// <summary>
         /// Mono adds the new row without raising RowsAdded, which on .NET gives it its key, its
         /// defaults and a read-only key cell and counts the key of the row above; the new row gets
         /// that handling here when AllowUserToAddRows is set and, from dgvAlls_UserAddedRow, when
@@ -544,6 +574,15 @@ namespace BriveRa.CTRL
         private void dgvAlls_UserAddedRow(object sender, DataGridViewRowEventArgs e)
         {
             DataGridView dgv = (DataGridView)sender;
+            // Mono shows the values of a row typed into the new row only once it is committed,
+            // just before it adds the next new row.
+            if (e.Row.Index > 0)
+            {
+                foreach (DataGridViewCell cell in dgv.Rows[e.Row.Index - 1].Cells)
+                {
+                    _UpdateCellsAspect(dgv, cell);
+                }
+            }
             if (dgv.CurrentCellAddress.Y != e.Row.Index)
             {
                 _dashboardConfigurator.Modified = true;

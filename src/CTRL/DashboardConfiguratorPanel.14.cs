@@ -240,6 +240,7 @@ namespace BriveRa.CTRL {
             
             // The new-row line is turned on only after the existing rows are loaded.
             dgv.AllowUserToAddRowsChanged += _dgvAlls_AllowUserToAddRowsChanged;
+            dgv.CellBeginEdit += dgvAlls_CellBeginEdit;
             dgv.AllowUserToAddRows = true;
 
             _loadingDataGridViewInProgress = false;

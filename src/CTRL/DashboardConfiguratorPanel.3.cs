@@ -677,6 +677,8 @@ namespace BriveRa.CTRL
                             }
 
                             currentCell.Value = cellChanges.PreviousValue;
+                            // The value written is the one shown, so an edit left open on it is no change.
+                            currentCell.Tag = currentCell.FormattedValue;
 
                             _UpdateCellsAspect(dataGridView, currentCell);
 

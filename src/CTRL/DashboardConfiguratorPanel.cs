@@ -32,6 +32,8 @@ namespace BriveRa.CTRL
         private bool _newRowEnter;
         private bool _NotesIsInEditMode;
         private bool _pasteInProgress = false;
+        private DataGridViewCell _cellCheckedUnderMono;
+        private object _valueCheckedUnderMono;
         #endregion
 
         #region ANCHOR Designer Controls

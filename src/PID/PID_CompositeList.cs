@@ -228,7 +228,7 @@ namespace BriveRa.PID
             for (int i = 0; i < sourceRow.Cells.Count; i++) {
                 string columnName = destRow.DataGridView.Columns[i].Name;
                 if ((columnName == "PRKey1") || (columnName == "PRKey2") || (columnName == "PRKey3")) {
-                    if (sourceRow.Cells[i].Value == null) {
+                    if (string.IsNullOrEmpty((string)sourceRow.Cells[i].Value)) {
                         destRow.Cells[i].Value = null;
                     }
                     else if (pairOfKeysDictForPIDRequestsKey.TryGetValue((string)sourceRow.Cells[i].Value, out string newKey)) {

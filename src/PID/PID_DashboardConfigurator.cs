@@ -512,7 +512,7 @@ namespace BriveRa.PID
                             "ValidityTime", _ReturnNilIfNull(pidRequestJ1939.ValidityTime),
                             "Offset", _ReturnNilIfNull(pidRequestJ1939.Offset),
                             "Scale", _ReturnNilIfNull(pidRequestJ1939.Scale),
-                            "IsActive", _ReturnNilIfNull(pidRequestJ1939.IsActive));
+                            "IsActive", _GetNullableBooleanValue(pidRequestJ1939.IsActive));
                         sw.WriteLine(outputString);
                     }
                 }
