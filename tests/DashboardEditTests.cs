@@ -97,6 +97,44 @@ namespace BriveRa.Tests
         }
 
         [Fact]
+        public void UndoRedoUndoWithAnEditLeftOpenEndsOnTheValueBeforeTheEdit()
+        {
+            using (var app = new App())
+            {
+                var dcp = NewDocument(app, "smiDashboardConfiguratorFileNewPIDsLibraryUDS");
+                var requests = Grid(dcp, "dgvPIDRequests");
+                Paste(app, requests, 0, 1, TwoRequests);
+                Type(requests, 0, "Start", "7");
+
+                // Each key leaves the cell in an edit that changes nothing, as F2 does.
+                foreach (Keys key in new[] { Keys.Z, Keys.Y, Keys.Z })
+                {
+                    Press(requests, Keys.Control | key);
+                    requests.BeginEdit(true);
+                }
+                Assert.Equal((ushort)3, requests.Rows[0].Cells["Start"].Value);
+                Press(requests, Keys.Control | Keys.Y);
+                Assert.Equal((ushort)7, requests.Rows[0].Cells["Start"].Value);
+            }
+        }
+
+        [Fact]
+        public void AValueRefusedByItsCheckIsRefusedAgainWhenTypedAgain()
+        {
+            using (var app = new App())
+            {
+                var dcp = NewDocument(app, "smiDashboardConfiguratorFileNewGaugesLibrary");
+                var gauges = Grid(dcp, "dgvGauges");
+                Type(gauges, 0, "Desc", "Fuel");
+                Type(gauges, 0, "Weight", "5");
+                Type(gauges, 0, "Weight", "5");
+
+                Assert.Equal(2, app.Messages.Count(m => m.Contains("Value out of range in field 'Weight'")));
+                Assert.NotEqual(5f, gauges.Rows[0].Cells["Weight"].Value);
+            }
+        }
+
+        [Fact]
         public void RowsTypedIntoTheNewRowGetTheNextKeys()
         {
             using (var app = new App())
@@ -280,6 +318,30 @@ namespace BriveRa.Tests
                 app.Click("mstDashboardConfigurator", "smiDashboardConfiguratorEditSendTo");
                 Assert.Equal(new Point(40, 50), opened);
                 Assert.Equal(3, DataRows(requests));
+            }
+        }
+
+        [Fact]
+        public void ACompositeWithEmptyFieldsIsSentToAnOpenProject()
+        {
+            using (var app = new App())
+            {
+                var project = NewDocument(app, "smiDashboardConfiguratorFileNewDashboardProjectUDS");
+                var library = NewDocument(app, "smiDashboardConfiguratorFileNewPIDsLibraryUDS");
+                Paste(app, Grid(library, "dgvPIDRequests"), 0, 1, TwoRequests);
+                // Paste writes the empty fields as empty texts.
+                Paste(app, Grid(library, "dgvCompositePIDs"), 0, 1, "PR_0002\t\t\t\t");
+                app.OnDialog = f =>
+                {
+                    ((ListBox)f.Controls.Find("lstTargets", true)[0]).SelectedIndex = 0;
+                    ((Button)f.Controls.Find("btnOK", true)[0]).PerformClick();
+                };
+
+                SelectRows(Grid(library, "dgvCompositePIDs"), 0);
+                app.Click("mstDashboardConfigurator", "smiDashboardConfiguratorEditSendTo");
+                Assert.Empty(app.Messages);
+                Assert.Equal(new object[] { "PC_0001", "PR_0001" }, Values(Grid(project, "dgvCompositePIDs"), 0).Take(2));
+                Assert.Equal(new object[] { "PR_0001", "Constant" }, Values(Grid(project, "dgvPIDRequests"), 0).Take(2));
             }
         }
     }

@@ -387,7 +387,9 @@ namespace BriveRa.CTRL
 
         void _dgvAlls_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
         {
-            e.Cancel = !(__dgvAlls_CellValidating((DataGridView)sender, e.RowIndex, e.ColumnIndex, e.FormattedValue));
+            // Mono passes the parsed value here; the text typed or shown is the edited one.
+            object formattedValue = Type.GetType("Mono.Runtime") != null ? ((DataGridView)sender)[e.ColumnIndex, e.RowIndex].EditedFormattedValue : e.FormattedValue;
+            e.Cancel = !(__dgvAlls_CellValidating((DataGridView)sender, e.RowIndex, e.ColumnIndex, formattedValue));
         }
 
         private void _dgvComboBoxCell_Validating(object sender, CancelEventArgs e)
