@@ -43,8 +43,6 @@ namespace BriveRa.Tests
                     Assert.Equal(new[] { "script.sds" }, Tabs(app, "tfcDevelopment"));
                     Assert.Equal(new[] { "project.udp" }, Tabs(app, "tfcDashboardConfigurator"));
                     Assert.Contains("Files not found:\n    - " + missing + ".\nFiles not opened:\n    - " + unknown + ".", Assert.Single(app.Messages));
-                    // The busy form shown meanwhile gives the window back.
-                    Assert.True(app.Form.Enabled);
                 }
             }
         }

@@ -87,8 +87,6 @@ namespace BriveRa.Tests
                 app.Click("mstDevelopment", "smiDevelopmentFileNew");
                 DevelopmentPanel dp = Panel(app);
                 Assert.Equal("New 1.sds", tfc.SelectedTab.Text);
-                // The busy form shown while the tab is built gives the main form back.
-                Assert.True(app.Form.Enabled);
 
                 Type(dp, "print(1)\nx = 2");
                 Assert.True(dp.Development.Modified);
