@@ -13,7 +13,7 @@ namespace BriveRa.Tests
         }
 
         [Fact]
-        public void ParsesADataFrameARemoteFrameAndSkipsAnEntryWithDlcAbove8InEachFormat()
+        public void ParsesADataFrameARemoteFrameADataLossMarkerAndSkipsAnEntryWithDlcAbove8InEachFormat()
         {
             using (var dir = new TempDir())
             using (var app = new App())
@@ -24,15 +24,15 @@ namespace BriveRa.Tests
                     Entry(w, 48000000, 0x123, 0x00030000, 0x11, 0x22, 0x33, 0x44, 0x55, 0x66, 0x77, 0x88);
                     Entry(w, 96000000, 0x456, 0x40020000);
                     Entry(w, 120000000, 0x789, 0x00090000, 1, 2, 3, 4, 5, 6, 7, 8);
-                    Entry(w, 144000000, 0x18FEF100, 0x00080000, 1, 2, 3, 4, 5, 6, 7, 8);
+                    Entry(w, 144000000, 0xFFFFFFFF, 0x00080000, 1, 2, 3, 4, 5, 6, 7, 8);
                 }
                 string[] expected =
                 {
-                    "00000000) t:0.50000000 +  0x00000123 - D - 3 - 11 22 33                \r\n00000001) t:1.00000000 +  0x00000456 - R - 2 - \r\n00000003) t:1.50000000 +  0x18FEF100 - D - 8 - 01 02 03 04 05 06 07 08 \r\n",
-                    "00000000;0.50000000;00000123;D;3;11;22;33;;;;;; \r\n00000001;1.00000000;00000456;R;2; \r\n00000003;1.50000000;18FEF100;D;8;01;02;03;04;05;06;07;08; \r\n",
-                    "00000000;0.50000000;00000123;D;3;11;22;33;FF;FF;FF;FF;FF; \r\n00000001;1.00000000;00000456;R;2; \r\n00000003;1.50000000;18FEF100;D;8;01;02;03;04;05;06;07;08; \r\n",
-                    "base hex  timestamps absolute\n00.50000 1 123 Rx d 3 11 22 33\r\n01.00000 1 456 Rx r 2\r\n01.50000 1 18FEF100 Rx d 8 01 02 03 04 05 06 07 08\r\n",
-                    "base hex  timestamps absolute\n00.50000 1 123 Rx d 3 11 22 33 FF FF FF FF FF\r\n01.00000 1 456 Rx r 2\r\n01.50000 1 18FEF100 Rx d 8 01 02 03 04 05 06 07 08\r\n",
+                    "00000000) t:0.50000000 +  0x00000123 - D - 3 - 11 22 33                \r\n00000001) t:1.00000000 +  0x00000456 - R - 2 - \r\n00000003) t:1.50000000 +  0xFFFFFFFF - D - 8 - 01 02 03 04 05 06 07 08 *** BEWARE! [Data loss marker] ***\r\n",
+                    "00000000;0.50000000;00000123;D;3;11;22;33;;;;;; \r\n00000001;1.00000000;00000456;R;2; \r\n00000003;1.50000000;FFFFFFFF;D;8;01;02;03;04;05;06;07;08; *** BEWARE! [Data loss marker] ***\r\n",
+                    "00000000;0.50000000;00000123;D;3;11;22;33;FF;FF;FF;FF;FF; \r\n00000001;1.00000000;00000456;R;2; \r\n00000003;1.50000000;FFFFFFFF;D;8;01;02;03;04;05;06;07;08; *** BEWARE! [Data loss marker] ***\r\n",
+                    "base hex  timestamps absolute\n00.50000 1 123 Rx d 3 11 22 33\r\n01.00000 1 456 Rx r 2\r\n01.50000 1 FFFFFFFF Rx d 8 01 02 03 04 05 06 07 08\r\n",
+                    "base hex  timestamps absolute\n00.50000 1 123 Rx d 3 11 22 33 FF FF FF FF FF\r\n01.00000 1 456 Rx r 2\r\n01.50000 1 FFFFFFFF Rx d 8 01 02 03 04 05 06 07 08\r\n",
                 };
 
                 var panel = Panel.Open(app, "fppCANLogParser", 4);

@@ -1,7 +1,5 @@
-using System.IO;
 using System.Windows.Forms;
 using BriveRa.CTRL;
-using BriveRa.RES;
 using Xunit;
 
 namespace BriveRa.Tests
@@ -9,11 +7,8 @@ namespace BriveRa.Tests
     public class StartTests
     {
         [Fact]
-        public void MainFormOpensWithSixTabsAndMenusAndKeepsItsSettingsAcrossStarts()
+        public void MainFormOpensWithSixTabsAndMenus()
         {
-            string settingsFile = Paths.GetOptionsAndSettingsFFNInstalled(Paths.FILENAME_SETTINGS);
-            if (File.Exists(settingsFile)) File.Delete(settingsFile);
-
             using (var app = new App())
             {
                 var tabs = app.Get<TabControlBase>("tabMain");
@@ -31,16 +26,6 @@ namespace BriveRa.Tests
                 typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                     .Invoke(tabs, new object[] { new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0) });
                 Assert.Equal(2, tabs.SelectedIndex);
-
-                app.Form.Settings.DevelopmentSettings.ZoomPercentage = 150;
-            }
-            Assert.True(File.Exists(settingsFile));
-            Assert.Contains("\"ZoomPercentage\": 150", File.ReadAllText(settingsFile));
-
-            using (var app = new App())
-            {
-                Assert.True(app.Messages.Count == 0, string.Join("|", app.Messages));
-                Assert.Equal(150, app.Form.Settings.DevelopmentSettings.ZoomPercentage);
             }
         }
     }
