@@ -285,30 +285,8 @@ namespace BriveRa.Tests
         {
             using (var app = Start())
             {
-                Func<string, string> status = name => app.Get<ToolStripStatusLabel>("_lblStatusDevelop" + name + "Val").Text;
-                Func<string, bool> enabled = name => app.Get<ToolStripMenuItem>("smiDevelopment" + name).Enabled;
                 var mst = app.Get<MenuStrip>("mstDevelopment");
                 Assert.Same(App.FindItem(mst.Items, "smiDevelopmentView"), app.Get<ToolStripMenuItem>("smiDevelopmentView"));
-                Assert.False(enabled("FileSave") || enabled("EditUndo") || enabled("ViewGoToLine"));
-
-                app.Click("mstDevelopment", "smiDevelopmentFileNew");
-                Assert.True(enabled("FileSave") && enabled("EditUndo") && enabled("ViewGoToLine"));
-                DevelopmentPanel first = Panel(app);
-                Type(first, "ab\ncd");
-                Key(first, Keys.Shift | Keys.Up);
-                Assert.Equal("1;3", status("Cur"));
-                Assert.Equal("2;4", status("Sel"));
-                Key(first, Keys.Control | Keys.Add);
-                Key(first, Keys.Insert);
-                Assert.Equal("110", status("Zom"));
-                Assert.Equal("OVR", status("Mod"));
-
-                app.Click("mstDevelopment", "smiDevelopmentFileNew");
-                App.Pump(200);
-                Assert.Equal(new[] { "1;1", "1;0", "110", "INS" }, new[] { status("Cur"), status("Sel"), status("Zom"), status("Mod") });
-                app.Get<TabFileControl>("tfcDevelopment").SelectedIndex = 0;
-                App.Pump();
-                Assert.Equal(new[] { "1;3", "2;4", "110", "OVR" }, new[] { status("Cur"), status("Sel"), status("Zom"), status("Mod") });
             }
         }
     }

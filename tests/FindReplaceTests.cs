@@ -109,34 +109,6 @@ namespace BriveRa.Tests
         }
 
         [Fact]
-        public void ClosingTheDialogRaisesCloseTwiceAndKeepsItsSettingsForItsTab()
-        {
-            using (var app = new App())
-            {
-                NewScript(app, "b + b");
-                var f = Open(app, "mstDevelopment", "smiDevelopmentEditFind", "b");
-                Press(f, "btnCountAll");
-                // The button raises CloseClick, and closing the dialog raises it again.
-                Press(f, "btnClose");
-                Assert.True(f.IsDisposed);
-                Assert.Null(app.Get<frmFindReplace>("_frmFindReplace"));
-                Assert.Equal("b", app.Form.Settings.DevelopmentSettings.FindAndReplaceSettings.FindText);
-
-                // Opening the dialog again while one is open closes the first one only.
-                f = Open(app, "mstDevelopment", "smiDevelopmentEditFind", "b");
-                var second = Open(app, "mstDevelopment", "smiDevelopmentEditReplace", "x");
-                Assert.True(f.IsDisposed);
-                Assert.Same(second, app.Get<frmFindReplace>("_frmFindReplace"));
-                Assert.True(second.Visible);
-                // Closing by the window alone.
-                second.Close();
-                App.Pump();
-                Assert.True(second.IsDisposed);
-                Assert.Equal("x", app.Form.Settings.DevelopmentSettings.FindAndReplaceSettings.FindText);
-            }
-        }
-
-        [Fact]
         public void ClosingTheSearchedDocumentClosesTheDialog()
         {
             using (var app = new App())

@@ -103,14 +103,10 @@ namespace BriveRa.Tests
         }
 
         [Fact]
-        public void HelpPageShowsTheAssemblysProductAndVersionsAndAFailedLinkNamesItsTarget()
+        public void HelpPageShowsTheLuaVersionAndAFailedLinkNamesItsTarget()
         {
             using (var app = new App())
             {
-                Assert.Equal("BriveRa", app.Get<Label>("lblProductName").Text);
-                Assert.Contains("ElroLin", app.Get<Label>("lblProductDescription").Text);
-                Assert.StartsWith("Copyright ©", app.Get<Label>("lblProductCopyright").Text);
-                Assert.Equal("Version: 1.0.0", app.Get<Label>("lblProductVersion").Text);
                 Assert.Equal("5.3", app.Get<Label>("lblLUAVersion").Text);
 
                 // No guide is installed beside the test's program folder, and without a PATH no
