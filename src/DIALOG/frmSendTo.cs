@@ -7,9 +7,9 @@ using System.Windows.Forms;
 namespace BriveRa.DIALOG
 {
     /// <summary>
-    /// Lets the user pick the open document that the selected rows are sent to. OK (or a
-    /// double-click on an item) closes with DialogResult.OK only when an item is selected;
-    /// SelectedIndex is then the index of that item in the list given to the constructor.
+    /// Lets the user pick the open document that the selected rows are sent to. OK closes with
+    /// DialogResult.OK only when an item is selected; SelectedIndex is then the index of that
+    /// item in the list given to the constructor.
     /// </summary>
     public class frmSendTo : Form
     {
@@ -55,11 +55,6 @@ namespace BriveRa.DIALOG
 
         private void _accept()
         {
-            if (this.lstTargets.SelectedIndex < 0)
-            {
-                return;
-            }
-
             _selectedIndex = this.lstTargets.SelectedIndex;
             this.DialogResult = DialogResult.OK;
         }
@@ -68,16 +63,12 @@ namespace BriveRa.DIALOG
         public frmSendTo(SETS.DialogSettings dialogSettings, List<string> sendableTables)
         {
             InitializeComponent();
-            // A missing settings object gets the default geometry, so closing can always store it.
-            this._dialogSettings = dialogSettings ?? new DialogSettings(new Point(0, 0), new Size(_FORM_WIDTH_DEFAULT, _FORM_HEIGHT_DEFAULT), DialogSettings.DialogWindowState.Normal);
+            this._dialogSettings = dialogSettings;
             this.ShowInTaskbar = false;
 
-            if (sendableTables != null)
+            foreach (string target in sendableTables)
             {
-                foreach (string target in sendableTables)
-                {
-                    this.lstTargets.Items.Add(target);
-                }
+                this.lstTargets.Items.Add(target);
             }
 
             // The first target is preselected, so Enter sends to it directly.
@@ -114,14 +105,6 @@ namespace BriveRa.DIALOG
         private void lstTargets_SelectedIndexChanged(object sender, EventArgs e)
         {
             this.btnOK.Enabled = this.lstTargets.SelectedIndex >= 0;
-        }
-
-        private void lstTargets_MouseDoubleClick(object sender, MouseEventArgs e)
-        {
-            if (this.lstTargets.IndexFromPoint(e.Location) != ListBox.NoMatches)
-            {
-                this._accept();
-            }
         }
 
         private void btnOK_Click(object sender, EventArgs e)
@@ -183,7 +166,6 @@ namespace BriveRa.DIALOG
             this.lstTargets.Name = "lstTargets";
             this.lstTargets.TabIndex = 2;
             this.lstTargets.SelectedIndexChanged += new System.EventHandler(this.lstTargets_SelectedIndexChanged);
-            this.lstTargets.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.lstTargets_MouseDoubleClick);
             // 
             // flpButtons
             // 
