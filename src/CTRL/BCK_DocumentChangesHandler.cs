@@ -52,16 +52,10 @@ namespace BriveRa.CTRL
         #region Public methods
 
         /// <summary>
-        /// Opens a new record. A record still open (an action that never reached EndChanges) is
-        /// closed first, so it is kept and the handler does not stay in progress forever.
+        /// Opens a new record.
         /// </summary>
         public BCK_DocumentChanges StartChanges(BCK_DocumentChanges.BCK_DocumentChangesTypeEnum type)
         {
-            if (_changesInProgress != null)
-            {
-                EndChanges(null);
-            }
-
             _changesInProgress = new BCK_DocumentChanges(type);
 
             return _changesInProgress;
