@@ -337,14 +337,24 @@ namespace BriveRa.CTRL
         }
 
         /// <summary>
-        /// Every row but the placeholder new row is selected. The rows are selected one by one
-        /// because on Mono SelectAll selects cells, not rows, and the new row's cells with them.
+        /// SelectAll also selects the placeholder new row, so it is deselected afterwards.
+        /// NewRowIndex is -1 when adding rows is off. On Mono SelectAll selects cells, not rows,
+        /// and the new row's cells with them, so there the rows are selected one by one.
         /// </summary>
         private void _SelectAllRowsExcludingNewRow(DataGridView dgv)
         {
-            foreach (DataGridViewRow row in dgv.Rows)
+            if (Type.GetType("Mono.Runtime") != null)
             {
-                row.Selected = !row.IsNewRow;
+                foreach (DataGridViewRow row in dgv.Rows)
+                {
+                    row.Selected = !row.IsNewRow;
+                }
+                return;
+            }
+            dgv.SelectAll();
+            if (dgv.NewRowIndex > -1)
+            {
+                dgv.Rows[dgv.NewRowIndex].Selected = false;
             }
         }
 
