@@ -506,7 +506,7 @@ namespace BriveRa.CTRL {
         Range currentWord = new Range(_textArea, selection.GetFragment(@"\w").Start, new Range(_textArea, selection.End, selection.End).GetFragment(@"\w").End);
         string word = currentWord.Text;
         bool wordSelected;
-        // A word at the caret counts as selected only if it matches the find pattern itself.
+        // These words count as selected only if they match the find pattern themselves.
         // Otherwise the search behaves as a plain find from the caret.
         if (currentWord.GetRanges(regExForFind, regExOptions).Count() == 0) {
           currentWord = null;

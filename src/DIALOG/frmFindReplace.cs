@@ -152,8 +152,8 @@ namespace BriveRa.DIALOG
         #region public method
         /// <summary>
         /// Builds a fresh settings snapshot from the controls rather than returning _settings. When
-        /// the area options are disabled, the search area is always All, whatever the radio buttons
-        /// hold.
+        /// the settings' EnableSearchAreaOption is off, the search area is All, whatever the radio
+        /// buttons hold.
         /// </summary>
         public FindReplaceArgs GetFindReplaceArguments()
         {
