@@ -316,7 +316,9 @@ namespace BriveRa
             // Find/Replace works on the document it was opened for, so it is closed when another
             // document is selected (closing the first tab keeps index 0 and closes it itself).
             if (_frmFindReplace != null)
+            {
                 _frmFindReplace_CloseClick(null, _frmFindReplace.GetFindReplaceArguments());
+            }
             if (sender == tfcDevelopment)
             {
                 _OnOffMenuDevelopment(false);
@@ -494,9 +496,13 @@ namespace BriveRa
             {
                 case PID_DashboardConfigurator.DashboardDocumentTypeEnum.DashboardConfigurator:
                     if (document.IsJ1939 == true)
+                    {
                         _settings.DashboardConfiguratorSettings.LastDashboardProjectJ1939Path = fullFileName;
+                    }
                     else
+                    {
                         _settings.DashboardConfiguratorSettings.LastDashboardProjectUDSPath = fullFileName;
+                    }
                     break;
                 case PID_DashboardConfigurator.DashboardDocumentTypeEnum.PIDsLibrary:
                     if (document.IsJ1939 == true)
@@ -525,9 +531,13 @@ namespace BriveRa
             }
             var dcp = (DashboardConfiguratorPanel)tfcDashboardConfigurator.SelectedTab.Controls[0];
             if (dcp.ActiveDataGridView != null)
+            {
                 _lblStatusDashCfgSelVal.Text = dcp.ActiveDataGridView.SelectedRows.Count + "," + dcp.ActiveDataGridView.SelectedCells.Count;
+            }
             else
+            {
                 _lblStatusDashCfgSelVal.Text = "0," + dcp.SelectionLength;
+            }
             _OnOffMenuDashboardConfigurator();
         }
 
@@ -550,13 +560,13 @@ namespace BriveRa
             return base.ProcessCmdKey(ref msg, keyData);
         }
 
+        private bool _chordIsForLibrary => _chordFirstPartOfCommand == DashboardConfiguratorFileCommandEnum.NewLibraryUDS || _chordFirstPartOfCommand == DashboardConfiguratorFileCommandEnum.OpenLibraryUDS;
+
         /// <summary>
         ///  Ctrl+N or Ctrl+O (with Shift for a PIDs library) starts a chord, then U or J with the same
         ///  modifiers runs the command; frmMain_KeyUp ends the chord when Ctrl is released. Returns
         ///  true for a key used by the chord.
         /// </summary>
-        private bool _chordIsForLibrary => _chordFirstPartOfCommand == DashboardConfiguratorFileCommandEnum.NewLibraryUDS || _chordFirstPartOfCommand == DashboardConfiguratorFileCommandEnum.OpenLibraryUDS;
-
         private bool _chordDashboardConfiguratorFile(Keys keyData)
         {
             if (!_chordWaitingForSecondKey)
@@ -680,7 +690,9 @@ namespace BriveRa
             if (dcp != null)
             {
                 if (!command(dcp))
+                {
                     _Beep(false);
+                }
                 _OnOffMenuDashboardConfigurator();
             }
         }
@@ -758,9 +770,13 @@ namespace BriveRa
             ApplicationBusy(true);
             bool found;
             if (_activeTextContainer is DevelopmentPanel dp)
+            {
                 found = dp.Find(ea);
+            }
             else
+            {
                 found = ((DashboardConfiguratorPanel)_activeTextContainer).Find(ea);
+            }
             ApplicationBusy(false);
             if (!found)
                 _Beep(false);
@@ -969,24 +985,95 @@ namespace BriveRa
 
         // The code names no license or site of the product itself, nor anything for the Other row
         // (removed at load), so these links only beep.
-        private void llbLicenseBriveRa_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) { _Beep(false); }
-        private void llbBriveRaSite_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) { _Beep(false); }
-        private void llbLUALicense_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) { _OpenLink("https://www.lua.org/license.html"); }
-        private void llbLUASite_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) { _OpenLink("https://www.lua.org/"); }
-        private void lblDevelopmentTextBoxLicense_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) { _OpenLink("https://github.com/PavelTorgashov/FastColoredTextBox"); }
-        private void lblDevelopmentTextBoxSite_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) { _OpenLink("https://github.com/PavelTorgashov/FastColoredTextBox"); }
-        private void lblOtherLicense_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) { _Beep(false); }
-        private void lblOtherSite_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) { _Beep(false); }
-        private void llbGuide_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) { _OpenLink(_GuidePath(Paths.PATH_RELATIVE_BRIVERA_GUIDE)); }
-        private void llbSupport_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) { _OpenLink("mailto:" + Texts.TXT_EMAIL_SUPPORT_ADDRESS); }
-        private void llbDevelopmentGuide_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) { _OpenLink(_GuidePath(Paths.PATH_RELATIVE_BRIVERA_GUIDE)); }
-        private void llbDashboardConfiguratorGuide_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) { _OpenLink(_GuidePath(Paths.PATH_RELATIVE_BRIVERA_GUIDE)); }
-        private void llbCompilerGuide_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) { _OpenLink(_GuidePath(Paths.PATH_RELATIVE_BRIVERA_GUIDE)); }
-        private void llbCANLogParserGuide_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) { _OpenLink(_GuidePath(Paths.PATH_RELATIVE_BRIVERA_GUIDE)); }
-        private void llbElroLinDeviceGuide_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) { _OpenLink(_GuidePath(Paths.PATH_RELATIVE_ELROLIN_DEVICE_GUIDE)); }
-        private void llbElroLinDeveloperGuide_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) { _OpenLink(_GuidePath(Paths.PATH_RELATIVE_ELROLIN_DEVELOPER_GUIDE)); }
-        private void llbLuaReferenceManual_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) { _OpenLink("https://www.lua.org/manual/5.3/"); }
-        private void llbDisclaimer_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) { _OpenLink(_GuidePath(Paths.PATH_RELATIVE_ELROLIN_DISCLAIMER)); }
+        private void llbLicenseBriveRa_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            _Beep(false);
+        }
+
+        private void llbBriveRaSite_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            _Beep(false);
+        }
+
+        private void llbLUALicense_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            _OpenLink("https://www.lua.org/license.html");
+        }
+
+        private void llbLUASite_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            _OpenLink("https://www.lua.org/");
+        }
+
+        private void lblDevelopmentTextBoxLicense_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            _OpenLink("https://github.com/PavelTorgashov/FastColoredTextBox");
+        }
+
+        private void lblDevelopmentTextBoxSite_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            _OpenLink("https://github.com/PavelTorgashov/FastColoredTextBox");
+        }
+
+        private void lblOtherLicense_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            _Beep(false);
+        }
+
+        private void lblOtherSite_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            _Beep(false);
+        }
+
+        private void llbGuide_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            _OpenLink(_GuidePath(Paths.PATH_RELATIVE_BRIVERA_GUIDE));
+        }
+
+        private void llbSupport_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            _OpenLink("mailto:" + Texts.TXT_EMAIL_SUPPORT_ADDRESS);
+        }
+
+        private void llbDevelopmentGuide_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            _OpenLink(_GuidePath(Paths.PATH_RELATIVE_BRIVERA_GUIDE));
+        }
+
+        private void llbDashboardConfiguratorGuide_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            _OpenLink(_GuidePath(Paths.PATH_RELATIVE_BRIVERA_GUIDE));
+        }
+
+        private void llbCompilerGuide_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            _OpenLink(_GuidePath(Paths.PATH_RELATIVE_BRIVERA_GUIDE));
+        }
+
+        private void llbCANLogParserGuide_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            _OpenLink(_GuidePath(Paths.PATH_RELATIVE_BRIVERA_GUIDE));
+        }
+
+        private void llbElroLinDeviceGuide_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            _OpenLink(_GuidePath(Paths.PATH_RELATIVE_ELROLIN_DEVICE_GUIDE));
+        }
+
+        private void llbElroLinDeveloperGuide_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            _OpenLink(_GuidePath(Paths.PATH_RELATIVE_ELROLIN_DEVELOPER_GUIDE));
+        }
+
+        private void llbLuaReferenceManual_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            _OpenLink("https://www.lua.org/manual/5.3/");
+        }
+
+        private void llbDisclaimer_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            _OpenLink(_GuidePath(Paths.PATH_RELATIVE_ELROLIN_DISCLAIMER));
+        }
 
         #endregion Help links
     }
