@@ -508,6 +508,13 @@ namespace BriveRa
                 // alone.
                 if (tfcDevelopment.TabPages.Count > 0)
                 {
+                    // After the first tab is removed, Mono keeps index 0 selected without showing
+                    // its page, so setting 0 again does nothing; stepping through -1, as New does,
+                    // shows it.
+                    if (i == 0 && Type.GetType("Mono.Runtime") != null)
+                    {
+                        tfcDevelopment.SelectedIndex = -1;
+                    }
                     tfcDevelopment.SelectedIndex = i;
                 }
                 _OnOffMenuDevelopment(false);

@@ -313,5 +313,28 @@ namespace BriveRa.Tests
                 Assert.Equal(new[] { "1;3", "2;4", "110", "OVR" }, new[] { status("Cur"), status("Sel"), status("Zom"), status("Mod") });
             }
         }
+
+        [Fact]
+        public void ClosingTheFirstTabShowsTheNextEditor()
+        {
+            using (var app = Start())
+            {
+                var tfc = app.Get<TabFileControl>("tfcDevelopment");
+                app.Click("mstDevelopment", "smiDevelopmentFileNew");
+                Type(Panel(app), "ab");
+                app.Click("mstDevelopment", "smiDevelopmentFileNew");
+                DevelopmentPanel second = Panel(app);
+                tfc.SelectedIndex = 0;
+                App.Pump();
+                app.Answer = "Yes";
+                app.Click("mstDevelopment", "smiDevelopmentFileClose");
+                Assert.Same(second, Panel(app));
+                Assert.Equal("1;1", app.Get<ToolStripStatusLabel>("_lblStatusDevelopCurVal").Text);
+                // A hidden editor cannot take the focus that a click into it gives.
+                Assert.True(second.TextArea.Visible && second.TextArea.Focus());
+                Type(second, "x");
+                Assert.Equal("x", second.TextArea.Text);
+            }
+        }
     }
 }
