@@ -124,6 +124,13 @@ namespace BriveRa
 
         private void _Beep(bool error)
         {
+            // Mono's SystemSounds never return without a sound device and keep a core busy; the
+            // console bell does not.
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                Console.Beep();
+                return;
+            }
             if (error)
             {
                 SystemSounds.Hand.Play();
