@@ -422,6 +422,12 @@ namespace BriveRa
 
             // Else this was or become the first instance, start the second named pipe thread for allowing others to start/trigger events in this instance,
             pipeNumber++;
+            // Under Mono every start is a first instance, and on a shared pipe 1 the quit of one
+            // instance reached the server of another, so each takes a pipe of its own.
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                pipeNumber = (uint)Process.GetCurrentProcess().Id;
+            }
 
             // Configure the second thread task.
             Thread secondNamedPipeServerStreamThread = new Thread(() =>
