@@ -362,9 +362,14 @@ namespace BriveRa.CTRL
             }
 
             checkResult = checkResult.Replace("<TABLENAME>", _activeDataGridViewName);
+            object key = dgvCell.OwningRow.Cells["Key"].Value;
             // Mono reads the cells of the new row as empty until the row is committed; the key is
             // then read where Mono keeps it.
-            object key = dgvCell.OwningRow.Cells["Key"].Value ?? typeof(DataGridViewCell).GetField("valuex", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(dgvCell.OwningRow.Cells["Key"]);
+            if (key == null && Type.GetType("Mono.Runtime") != null)
+            {
+                System.Reflection.FieldInfo monoCellValue = typeof(DataGridViewCell).GetField("valuex", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                key = monoCellValue.GetValue(dgvCell.OwningRow.Cells["Key"]);
+            }
             // Dashboard keys are UInt16 and the other tables use string keys. A direct string cast
             // would throw on the numeric case.
             if (key.GetType() == typeof(UInt16))
@@ -559,12 +564,13 @@ namespace BriveRa.CTRL
         /// that handling here when AllowUserToAddRows is set and, from dgvAlls_UserAddedRow, when
         /// a typed row is committed. Mono reads the new row's values as empty until it is committed.
         /// </summary>
-        private void _dgvAlls_AllowUserToAddRowsChanged(object sender, EventArgs e)
+        private void dgvAlls_AllowUserToAddRowsChanged(object sender, EventArgs e)
         {
             DataGridView dgv = (DataGridView)sender;
             if (dgv.NewRowIndex > -1 && !dgv.Rows[dgv.NewRowIndex].Cells[0].ReadOnly)
             {
-                typeof(DataGridView).GetMethod("OnRowsAdded", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(dgv, new object[] { new DataGridViewRowsAddedEventArgs(dgv.NewRowIndex, 1) });
+                System.Reflection.MethodInfo onRowsAdded = typeof(DataGridView).GetMethod("OnRowsAdded", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                onRowsAdded.Invoke(dgv, new object[] { new DataGridViewRowsAddedEventArgs(dgv.NewRowIndex, 1) });
             }
         }
 
@@ -602,7 +608,7 @@ namespace BriveRa.CTRL
                     list.LastKeyNumber -= 1;
                 }
                 bool modified = _dashboardConfigurator.Modified;
-                _dgvAlls_AllowUserToAddRowsChanged(dgv, e);
+                dgvAlls_AllowUserToAddRowsChanged(dgv, e);
                 SetModified(modified);
             }
             // Mono is still moving onto the new row; a full table drops it once that is done.

@@ -239,7 +239,7 @@ namespace BriveRa.CTRL {
             dataSource.RowsAddToDataGridView(dgv);
             
             // The new-row line is turned on only after the existing rows are loaded.
-            dgv.AllowUserToAddRowsChanged += _dgvAlls_AllowUserToAddRowsChanged;
+            dgv.AllowUserToAddRowsChanged += dgvAlls_AllowUserToAddRowsChanged;
             dgv.CellBeginEdit += dgvAlls_CellBeginEdit;
             dgv.AllowUserToAddRows = true;
 
