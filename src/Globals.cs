@@ -34,6 +34,12 @@ namespace BriveRa {
         }
 
 
+        /// <summary>
+        /// True when running on Mono, whose WinForms needs its own paths in a few places.
+        /// </summary>
+        public static readonly bool IsMono = Type.GetType("Mono.Runtime") != null;
+
+
         // OBD2 PID related globals
 
 

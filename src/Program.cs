@@ -424,7 +424,7 @@ namespace BriveRa
             pipeNumber++;
             // Under Mono every start is a first instance, and on a shared pipe 1 the quit of one
             // instance reached the server of another, so each takes a pipe of its own.
-            if (Type.GetType("Mono.Runtime") != null)
+            if (Globals.IsMono)
             {
                 pipeNumber = (uint)Process.GetCurrentProcess().Id;
             }

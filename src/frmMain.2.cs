@@ -511,7 +511,7 @@ namespace BriveRa
                     // After the first tab is removed, Mono keeps index 0 selected without showing
                     // its page, so setting 0 again does nothing; stepping through -1, as New does,
                     // shows it.
-                    if (i == 0 && Type.GetType("Mono.Runtime") != null)
+                    if (i == 0 && Globals.IsMono)
                     {
                         tfcDevelopment.SelectedIndex = -1;
                     }

@@ -90,7 +90,7 @@ namespace BriveRa
             Cursor.Current = busy ? Cursors.WaitCursor : Cursors.Default;
             // On Mono a second thread pumping messages can take the X events this one waits for
             // (a grid scrolling during an undo hangs for good), so the wait cursor alone is shown.
-            if (!withBusyForm || Type.GetType("Mono.Runtime") != null)
+            if (!withBusyForm || Globals.IsMono)
             {
                 return;
             }
@@ -126,7 +126,7 @@ namespace BriveRa
         {
             // Mono's SystemSounds never return without a sound device and keep a core busy; the
             // console bell does not.
-            if (Type.GetType("Mono.Runtime") != null)
+            if (Globals.IsMono)
             {
                 Console.Beep();
                 return;

@@ -328,7 +328,7 @@ namespace BriveRa.CTRL
             {
                 // Mono raises no CellParsing and its text cells ignore their column's ValueType, so
                 // it commits the typed text; the checked value replaces it once it is committed.
-                if (Type.GetType("Mono.Runtime") != null)
+                if (Globals.IsMono)
                 {
                     _cellCheckedUnderMono = dgvCell;
                     _valueCheckedUnderMono = returnFormattedValue;
@@ -365,7 +365,7 @@ namespace BriveRa.CTRL
             object key = dgvCell.OwningRow.Cells["Key"].Value;
             // Mono reads the cells of the new row as empty until the row is committed; the key is
             // then read where Mono keeps it.
-            if (key == null && Type.GetType("Mono.Runtime") != null)
+            if (key == null && Globals.IsMono)
             {
                 System.Reflection.FieldInfo monoCellValue = typeof(DataGridViewCell).GetField("valuex", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
                 key = monoCellValue.GetValue(dgvCell.OwningRow.Cells["Key"]);
@@ -393,7 +393,7 @@ namespace BriveRa.CTRL
         void _dgvAlls_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
         {
             // Mono passes the parsed value here; the text typed or shown is the edited one.
-            object formattedValue = Type.GetType("Mono.Runtime") != null ? ((DataGridView)sender)[e.ColumnIndex, e.RowIndex].EditedFormattedValue : e.FormattedValue;
+            object formattedValue = Globals.IsMono ? ((DataGridView)sender)[e.ColumnIndex, e.RowIndex].EditedFormattedValue : e.FormattedValue;
             e.Cancel = !(__dgvAlls_CellValidating((DataGridView)sender, e.RowIndex, e.ColumnIndex, formattedValue));
         }
 
@@ -429,7 +429,7 @@ namespace BriveRa.CTRL
             {
                 SetModified(true);
             }
-            if (Type.GetType("Mono.Runtime") != null && e.RowIndex > -1)
+            if (Globals.IsMono && e.RowIndex > -1)
             {
                 DataGridViewCell cell = ((DataGridView)sender)[e.ColumnIndex, e.RowIndex];
                 if (cell == _cellCheckedUnderMono)
@@ -555,7 +555,7 @@ namespace BriveRa.CTRL
         /// </summary>
         private void dgvAlls_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
-            e.Cancel = Type.GetType("Mono.Runtime") != null && (ModifierKeys & (Keys.Control | Keys.Alt)) != Keys.None;
+            e.Cancel = Globals.IsMono && (ModifierKeys & (Keys.Control | Keys.Alt)) != Keys.None;
         }
 
         /// <summary>

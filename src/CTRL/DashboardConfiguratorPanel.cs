@@ -345,7 +345,7 @@ namespace BriveRa.CTRL
         /// </summary>
         private void _SelectAllRowsExcludingNewRow(DataGridView dgv)
         {
-            if (Type.GetType("Mono.Runtime") != null)
+            if (Globals.IsMono)
             {
                 foreach (DataGridViewRow row in dgv.Rows)
                 {
