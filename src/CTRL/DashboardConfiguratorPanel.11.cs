@@ -550,12 +550,24 @@ namespace BriveRa.CTRL
         }
 
         /// <summary>
-        /// Mono begins an edit on the key-up of a shortcut such as Ctrl+S; .NET begins none for a
-        /// key held with Ctrl or Alt.
+        /// Mono begins an edit on the key-up of a shortcut such as Ctrl+S, whose key-down the menu
+        /// took, and Ctrl may be up by then; .NET begins none for a key pressed with Ctrl or Alt.
+        /// The next edit begun after such a key-down in the grid is cancelled.
         /// </summary>
+        private void dgvAlls_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
+        {
+            _shortcutKeyDown = (e.Control || e.Alt) && e.KeyCode != Keys.ControlKey && e.KeyCode != Keys.Menu && e.KeyCode != Keys.ShiftKey;
+        }
+
+        private void dgvAlls_MouseDown(object sender, MouseEventArgs e)
+        {
+            _shortcutKeyDown = false;
+        }
+
         private void dgvAlls_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
-            e.Cancel = Globals.IsMono && (ModifierKeys & (Keys.Control | Keys.Alt)) != Keys.None;
+            e.Cancel = Globals.IsMono && _shortcutKeyDown;
+            _shortcutKeyDown = false;
         }
 
         /// <summary>

@@ -241,6 +241,8 @@ namespace BriveRa.CTRL {
             // The new-row line is turned on only after the existing rows are loaded.
             dgv.AllowUserToAddRowsChanged += dgvAlls_AllowUserToAddRowsChanged;
             dgv.CellBeginEdit += dgvAlls_CellBeginEdit;
+            dgv.PreviewKeyDown += dgvAlls_PreviewKeyDown;
+            dgv.MouseDown += dgvAlls_MouseDown;
             dgv.AllowUserToAddRows = true;
 
             _loadingDataGridViewInProgress = false;

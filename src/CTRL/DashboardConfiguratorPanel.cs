@@ -34,6 +34,7 @@ namespace BriveRa.CTRL
         private bool _pasteInProgress = false;
         private DataGridViewCell _cellCheckedUnderMono;
         private object _valueCheckedUnderMono;
+        private bool _shortcutKeyDown;
         #endregion
 
         #region ANCHOR Designer Controls
