@@ -53,6 +53,19 @@ namespace BriveRa.Tests
             App.Pump();
         }
 
+        /// <summary>Picks an item from a list cell's editor and presses Tab, as a user does.</summary>
+        static void Pick(DataGridView dgv, int row, int col, string item)
+        {
+            Click(dgv, row, col);
+            dgv.BeginEdit(true);
+            var list = (ComboBox)dgv.EditingControl;
+            list.Select();
+            list.SelectedItem = item;
+            var tab = Message.Create(list.Handle, 0x100, (IntPtr)Keys.Tab, IntPtr.Zero);
+            list.PreProcessMessage(ref tab);
+            App.Pump();
+        }
+
         /// <summary>Selects whole rows, as clicks on their headers do.</summary>
         static void SelectRows(DataGridView dgv, params int[] rows)
         {
@@ -151,6 +164,34 @@ namespace BriveRa.Tests
                 Assert.True(requests.Rows[1].Cells[0].ReadOnly);
                 Assert.Equal(new[] { "", "PR_0001", "PR_0002" }, dcp.DashboardConfigurator.PIDRequestUDSList.Keys);
                 Assert.True(dcp.DashboardConfigurator.Modified);
+                Assert.Empty(app.Messages);
+            }
+        }
+
+        [Fact]
+        public void ListCellsOpenOnTheirValueAndKeepAPickOfAKeyAddedAfterTheListWasUsed()
+        {
+            using (var app = new App())
+            {
+                var dcp = NewDocument(app, "smiDashboardConfiguratorFileNewPIDsLibraryUDS");
+                var requests = Grid(dcp, "dgvPIDRequests");
+                var composites = Grid(dcp, "dgvCompositePIDs");
+                Paste(app, requests, 0, 1, TwoRequests);
+
+                // An editor opened on a list cell and left unchanged keeps the cell's value.
+                Click(requests, 1, 1);
+                requests.BeginEdit(true);
+                Assert.Equal("Constant", requests.EditingControl.Text);
+                Click(requests, 0, 1);
+                Assert.Equal("Constant", requests["Source", 1].Value);
+
+                // Picked in the new row then Tab: the request PR_0003 gets its Source and unlocks.
+                Pick(composites, 0, 1, "PR_0001");
+                Pick(requests, 2, 1, "ECU");
+                Assert.Equal("ECU", requests["Source", 2].Value);
+                Assert.False(requests["RemoteID", 2].ReadOnly);
+                Pick(composites, 1, 1, "PR_0003");
+                Assert.Equal(new object[] { "PR_0001", "PR_0003" }, new[] { composites["PRKey1", 0].Value, composites["PRKey1", 1].Value });
                 Assert.Empty(app.Messages);
             }
         }

@@ -157,6 +157,14 @@ namespace BriveRa.CTRL
                     comboboxCell.AutoCompleteMode = AutoCompleteMode.SuggestAppend;
                     comboboxCell.DropDownStyle = ComboBoxStyle.DropDown;
                     comboboxCell.MinimumSize = new Size(128, 0);
+                    // Mono binds each new editor to the position in the key list that the last
+                    // pick left and keeps the editors it drops bound too, with their old items;
+                    // the editor gets a binding of its own and shows the cell's value.
+                    if (Globals.IsMono)
+                    {
+                        comboboxCell.BindingContext = new BindingContext();
+                        comboboxCell.Text = Convert.ToString(dgv.CurrentCell.FormattedValue);
+                    }
 
                     // Editing controls are reused by the grid. The Tag marks a control that
                     // already has the Validating handler, so the handler is not attached again
@@ -410,7 +418,9 @@ namespace BriveRa.CTRL
             DataGridView dataGridView = dataGridViewComboBoxEditingControl.EditingControlDataGridView;
             // The check is given EditedFormattedValue, which is the value still being edited. That
             // way, text typed into the combo's DropDown style is checked before it is committed.
-            e.Cancel = !(__dgvAlls_CellValidating(dataGridView, dataGridView.CurrentCell.RowIndex, dataGridView.CurrentCell.ColumnIndex, dataGridView.CurrentCell.EditedFormattedValue));
+            // Mono raises this once the grid has ended the edit, when the new row's cell reads
+            // empty; the editor's text is the value edited.
+            e.Cancel = !(__dgvAlls_CellValidating(dataGridView, dataGridView.CurrentCell.RowIndex, dataGridView.CurrentCell.ColumnIndex, Globals.IsMono ? formattedValue : dataGridView.CurrentCell.EditedFormattedValue));
 
             if (e.Cancel)
             {
