@@ -46,7 +46,15 @@ namespace BriveRa {
             }
 
             object retval = null;
-            retval = DeserializeClass(s, objType);
+            try
+            {
+                retval = DeserializeClass(s, objType);
+            }
+            catch(Exception ex)
+            {
+                deserializationException = true;
+                throw ex;
+            }
 
             return retval;
         }

@@ -13,7 +13,7 @@ namespace BriveRa.Tests
         }
 
         [Fact]
-        public void ParsesADataFrameARemoteFrameADataLossMarkerAndSkipsAnEntryWithDlcAbove8InEachFormat()
+        public void ParsesADataFrameARemoteFrameADataLossMarkerAndSkipsAnEntryWithDlcAbove8InEachFormatFromALogHeldOpen()
         {
             using (var dir = new TempDir())
             using (var app = new App())
@@ -36,6 +36,8 @@ namespace BriveRa.Tests
                 };
 
                 var panel = Panel.Open(app, "fppCANLogParser", 4);
+                // The log stays open in another reader, as a viewer keeps it, while it is parsed.
+                using (File.Open(dir.File("bus.log"), FileMode.Open, FileAccess.Read, FileShare.Read))
                 for (int option = 0; option < expected.Length; option++)
                 {
                     panel.SelectedOption = panel.OptionsList[option];

@@ -359,7 +359,7 @@ namespace BriveRa.BASE
                 var value = Option.GetTypedValue(optionValue, option.ValueType, option.Name);
                 // Equals compares type as well as value, so a boxed byte 5 does not match a boxed
                 // uint 5.
-                if (option.Value.Equals(value)) return option;
+                if (object.Equals(option.Value, value)) return option;
             }
 
             return (Option)optionsList[0];

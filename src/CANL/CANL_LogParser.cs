@@ -89,7 +89,7 @@ namespace BriveRa.CANL
             try
             {
                 int timeStart = Environment.TickCount;
-                using (BinaryReader brSource = new BinaryReader(File.Open(_filename, FileMode.Open)))
+                using (BinaryReader brSource = new BinaryReader(File.Open(_filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
                 {
                     // The first uint32 is the log version. Reading it also moves the
                     // stream past the header, so entries start at offset 4.

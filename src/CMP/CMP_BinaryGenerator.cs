@@ -13,10 +13,10 @@ namespace BriveRa.CMP
     public class CMP_BinaryGenerator
     {
         /// <summary>
-        /// Serial format is four groups of 8 alphanumerics separated by dashes; _PrepareData later
+        /// Serial format is four groups of 8 hex digits separated by dashes; _PrepareData later
         /// parses each group as hex.
         /// </summary>
-        public static string CONTROLLERSN_REGEX = @"[a-zA-Z0-9]{8}-[a-zA-Z0-9]{8}-[a-zA-Z0-9]{8}-[a-zA-Z0-9]{8}";
+        public static string CONTROLLERSN_REGEX = @"^[a-fA-F0-9]{8}-[a-fA-F0-9]{8}-[a-fA-F0-9]{8}-[a-fA-F0-9]{8}$";
         public const string CONTROLLERSN_SECTION_VALID_CAHRS = "ABCDEF0123456789";
 
 
@@ -60,7 +60,7 @@ namespace BriveRa.CMP
         }
 
         /// <summary>
-        /// The pattern is not anchored, so any string that contains a matching sequence passes.
+        /// The pattern is anchored, so the whole string must be a serial.
         /// </summary>
         public static bool IsControllerSNValid(string controllerSN)
         {
@@ -134,7 +134,7 @@ namespace BriveRa.CMP
             byte[] bytesOrd = System.BitConverter.GetBytes(n);
             if (!System.BitConverter.IsLittleEndian)
             {
-                Enumerable.Reverse(bytesOrd);
+                Array.Reverse(bytesOrd);
             }
             for (int i = 0; i < bytesOrd.Length; i++)
             {
@@ -294,7 +294,7 @@ namespace BriveRa.CMP
               {
                   toolTempFullPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), tempFilename);
 
-                  System.Diagnostics.Process process = new System.Diagnostics.Process();
+                  using System.Diagnostics.Process process = new System.Diagnostics.Process();
                   System.Diagnostics.ProcessStartInfo processStartInfo = new System.Diagnostics.ProcessStartInfo();
                   processStartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
                   processStartInfo.FileName = System.IO.Path.Combine(_toolDirectoriPath, _toolFileName);
@@ -307,11 +307,11 @@ namespace BriveRa.CMP
                   process.WaitForExit();
                   _Report(string.Format("Generate: temporary file {0} creation ExitCode: {1}", toolTempFullPath, process.ExitCode));
 
-                  // A compile failure returns at once, so the temporary file is not deleted on
-                  // this path.
+                  // A compile failure deletes any partial temporary file and returns at once.
                   if (process.ExitCode != 0)
                   {
                      rc = GenerationError.ERR_FILE_OUT_COMPILATION;
+                     System.IO.File.Delete(toolTempFullPath);
                      return rc;
                   }
               }
