@@ -295,8 +295,9 @@ namespace BriveRa.CTRL {
     private string _getRegExForFind(FindReplaceArgs ea, out RegexOptions regExOptions) {
       regExOptions = RegexOptions.Singleline;
 
-      // Escaping makes the find text literal, so "a.b" matches only "a.b" and not "axb".
-      System.String regExPattern = Regex.Escape(ea.FindReplaceSettings.FindText);
+      // Escaping makes the find text literal, so "a.b" matches only "a.b" and not "axb". Each line is
+      // escaped apart, so the line breaks between the lines stay for the replacements below.
+      System.String regExPattern = String.Join("\n", ea.FindReplaceSettings.FindText.Split(new[] { "\r\n", "\n", "\r" }, StringSplitOptions.None).Select(Regex.Escape));
       // Prevent multi-line issues with line positions that may not work in UNIX or Mac.
       regExPattern = regExPattern.Replace("\r\n", @"[\s\S]").Replace("\n", @"[\s\S]").Replace("\r", @"[\s\S]");
 
@@ -636,7 +637,7 @@ namespace BriveRa.CTRL {
           int iLine = _textArea.Selection.End.iLine;
           int iLinePrev = iLine - 1;
 
-          _textArea.Selection.End = new Place(_textArea.GetLineLength(iLinePrev) - 1, iLinePrev);
+          _textArea.Selection.End = new Place(_textArea.GetLineLength(iLinePrev), iLinePrev);
           this.CommentUncommentSelected(uncomment);
 
           // For a backward selection, the end is put back at column 0 of the original line and the

@@ -69,6 +69,7 @@ namespace BriveRa.CTRL
 
 
         private bool _withCloseButton;
+        private bool _plainTabPageWarned;
         /*!
          *  \property  WithCloseButton
          *
@@ -165,11 +166,15 @@ namespace BriveRa.CTRL
             try
             {
                 // Every page must be a TabPageBase because its Modified flag chooses the close
-                // image; a plain TabPage shows a warning and is left undrawn.
+                // image; a plain TabPage shows a warning once and is left undrawn.
                 tabControl = (TabPageBase)TabPages[e.Index];
             }
             catch(InvalidCastException)
             {
+                // Warned once: the flag is set first, as the warning's modal loop paints the tabs again.
+                if (_plainTabPageWarned)
+                    return;
+                _plainTabPageWarned = true;
                 MessageBox.Show(this, "The tab has been added.\r\nThis is of the native type TabPage but should be of a custom type (TabPageBase or TabFilePage).\r\nIf necessary you can change its type in the *.Designer file, or you can remove it and add it via code.", System.Windows.Forms.Application.ProductName,  MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
@@ -235,7 +240,8 @@ namespace BriveRa.CTRL
             // example, a 100x24 tab gives a 92x16 area.
             rectangleCurrentText.Inflate(-_MARGIN_LEFT, -_MARGIN_TOP);
 
-            e.Graphics.FillRectangle(new SolidBrush(tagColorBack), rectangleCurrentTab);
+            using (SolidBrush brushBack = new SolidBrush(tagColorBack))
+                e.Graphics.FillRectangle(brushBack, rectangleCurrentTab);
 
             if (null != tagImageClose)
             {

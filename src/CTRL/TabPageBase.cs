@@ -32,7 +32,7 @@ namespace BriveRa.CTRL
                     {
                         // Parent must be a TabControlBase; any other container throws here.
                         TabControlBase tcb = (TabControlBase)Parent;
-                        r = tcb.GetTabRect(tcb.SelectedIndex);
+                        r = tcb.GetTabRect(tcb.TabPages.IndexOf(this));
                         Parent.Invalidate(r);
                         // Paints now instead of waiting for the message loop.
                         Parent.Update();
