@@ -287,6 +287,60 @@ namespace BriveRa.Tests
         }
 
         [Fact]
+        public void PasteOfLinesEndingInALineBreakLeavesTheRowBelowAsItWas()
+        {
+            using (var app = new App())
+            {
+                var dcp = NewDocument(app, "smiDashboardConfiguratorFileNewPIDsLibraryUDS");
+                var requests = Grid(dcp, "dgvPIDRequests");
+                Paste(app, requests, 0, 1, TwoRequests);
+
+                // As a spreadsheet copies its cells: each line ends with a line break.
+                Paste(app, requests, 0, 11, "rpm\r\n");
+                Assert.Equal(new object[] { "rpm", "k" }, new[] { requests["Notes", 0].Value, requests["Notes", 1].Value });
+                Paste(app, requests, 1, 11, "volt\r\n");
+                Assert.Equal(2, DataRows(requests));
+                Assert.Empty(app.Messages);
+            }
+        }
+
+        [Fact]
+        public void CutOfARowButOneFilledCellKeepsTheRowAndOneUndoBringsItBack()
+        {
+            using (var app = new App())
+            {
+                var dcp = NewDocument(app, "smiDashboardConfiguratorFileNewPIDsLibraryUDS");
+                var requests = Grid(dcp, "dgvPIDRequests");
+                Paste(app, requests, 0, 1, TwoRequests);
+                var second = Values(requests, 1);
+
+                // The key and every cell of the last row but its Notes.
+                Click(requests, 1, 0);
+                for (int c = 0; c < requests.ColumnCount - 1; c++) requests[c, 1].Selected = true;
+                app.Click("mstDashboardConfigurator", "smiDashboardConfiguratorEditCut");
+                Assert.Equal(new object[] { "PR_0002", "k" }, new[] { requests["Key", 1].Value, requests["Notes", 1].Value });
+
+                Press(requests, Keys.Control | Keys.Z);
+                Assert.Equal(2, DataRows(requests));
+                Assert.Equal(second, Values(requests, 1));
+            }
+        }
+
+        [Fact]
+        public void TheRequestsTakeTheirShareOfTheResizedPanel()
+        {
+            using (var app = new App())
+            {
+                var dcp = NewDocument(app, "smiDashboardConfiguratorFileNewDashboardProjectUDS");
+                var split = App.Field<SplitContainer>(dcp, "splVertBetweenPIDsRequestsAndComposite");
+                // A width that is no whole number of hundreds: 59 % of it is no multiple of 59.
+                app.Form.Width += 150 - split.Parent.ClientSize.Width % 100;
+                App.Pump();
+                Assert.Equal(split.Parent.ClientSize.Width * 59 / 100, split.SplitterDistance);
+            }
+        }
+
+        [Fact]
         public void ReferencesOfACompositeAreFoundInTheRequestsAndGaugesGrids()
         {
             using (var app = new App())

@@ -89,7 +89,10 @@ namespace BriveRa.CTRL
                 frmSendTo = null;
             }
             else
+            {
+                frmSendTo.Dispose();
                 return false;
+            }
             
             ((frmMain)ParentForm).ApplicationBusy(true);
             var dstPanel = (DashboardConfiguratorPanel) ((TabFilePage) targetIndexes[selectedIndex, 0]).Controls[0];

@@ -23,8 +23,8 @@ namespace BriveRa.CTRL
       {
         if (e.ColumnIndex == 6)
         {
-          // A string here is text that CellParsing kept without converting it, so it is shown
-          // exactly as typed.
+          // A string here is text not converted to the column's number, so it is shown exactly
+          // as typed.
           if (e.Value.GetType() == typeof(System.String))
           {
             e.FormattingApplied = true;
@@ -170,8 +170,8 @@ namespace BriveRa.CTRL
         // "0x1a".
         string strEditedFormattedValue = dgv.CurrentCell.EditedFormattedValue.ToString().ToLower();
 
-        // "0x" on its own is not longer than the prefix, so it goes to the else branch and stays a
-        // string.
+        // "0x" on its own is not longer than the prefix, so it goes to the decimal branch, which
+        // leaves it to the grid's own parsing.
         if ((strEditedFormattedValue.Length > "0x".Length) && (strEditedFormattedValue.Substring(0, "0x".Length) == "0x"))
         {
           uint value;
@@ -184,10 +184,11 @@ namespace BriveRa.CTRL
             return;
           }
         }
-        else
+        // Text without the prefix is decimal, as the column's check reads it. Text that is no
+        // plain number either is left to the grid's own parsing.
+        else if (UInt32.TryParse(e.Value.ToString(), NumberStyles.Integer, null, out uint decimalValue))
         {
-          // Text without the prefix is kept as the string itself. CellFormatting then shows it
-          // unchanged.
+          e.Value = decimalValue;
           e.ParsingApplied = true;
           return;
         }
@@ -209,8 +210,9 @@ namespace BriveRa.CTRL
             return;
           }
         }
-        else
+        else if (UInt16.TryParse(e.Value.ToString(), NumberStyles.Integer, null, out ushort decimalValue))
         {
+          e.Value = decimalValue;
           e.ParsingApplied = true;
           return;
         }
@@ -231,8 +233,9 @@ namespace BriveRa.CTRL
             return;
           }
         }
-        else
+        else if (Byte.TryParse(e.Value.ToString(), NumberStyles.Integer, null, out byte decimalValue))
         {
+          e.Value = decimalValue;
           e.ParsingApplied = true;
         }
       }

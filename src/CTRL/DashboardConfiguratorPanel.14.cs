@@ -96,7 +96,12 @@ namespace BriveRa.CTRL {
                             e.ParsingApplied = true;
                         }
                     }
-                    else e.ParsingApplied = true;
+                    // Text without the prefix is decimal, as the option's check reads it.
+                    else if (Byte.TryParse(e.Value.ToString(), NumberStyles.Integer, null, out byte d))
+                    {
+                        e.Value = d;
+                        e.ParsingApplied = true;
+                    }
                 }
                 else if ((String)dgv.Rows[e.RowIndex].Cells[0].Value == "ElroLin Name")
                 {
@@ -112,7 +117,11 @@ namespace BriveRa.CTRL {
                             e.ParsingApplied = true;
                         }
                     }
-                    else e.ParsingApplied = true;
+                    else if (UInt64.TryParse(e.Value.ToString(), NumberStyles.Integer, null, out UInt64 d))
+                    {
+                        e.Value = d;
+                        e.ParsingApplied = true;
+                    }
                 }
             }
         }
@@ -150,12 +159,12 @@ namespace BriveRa.CTRL {
             // Layout is skipped until the panel is parented and while the form is minimized.
             if (Parent != null && ParentForm != null && ParentForm.WindowState != FormWindowState.Minimized)
             {
-                // Integer division comes before the multiply, so the result drops to a multiple of
-                // 90, e.g. height 455 -> 4 * 90 = 360, not 409.
-                splHorizBetweenTablesAndOptions.SplitterDistance = splHorizBetweenTablesAndOptions.Parent.ClientSize.Height / 100 * 90;
+                // The multiply comes before the integer division, so the share is kept, e.g.
+                // height 455 -> 409, not 4 * 90 = 360, nor 0 under 100 pixels.
+                splHorizBetweenTablesAndOptions.SplitterDistance = splHorizBetweenTablesAndOptions.Parent.ClientSize.Height * 90 / 100;
                 splHorizBetweenPIDsAndOther.SplitterDistance = splHorizBetweenPIDsAndOther.Parent.ClientSize.Height / 2;
-                splVertBetweenPIDsRequestsAndComposite.SplitterDistance = splVertBetweenPIDsRequestsAndComposite.Parent.ClientSize.Width / 100 * 59;
-                splVertBetweenGaugeAndDashboard.SplitterDistance = splVertBetweenGaugeAndDashboard.Parent.ClientSize.Width / 100 * 79;
+                splVertBetweenPIDsRequestsAndComposite.SplitterDistance = splVertBetweenPIDsRequestsAndComposite.Parent.ClientSize.Width * 59 / 100;
+                splVertBetweenGaugeAndDashboard.SplitterDistance = splVertBetweenGaugeAndDashboard.Parent.ClientSize.Width * 79 / 100;
                 // This is based on the gauges/dashboard splitter just set above, so that line must
                 // run first.
                 splVertBetweenNoteAndOptions.SplitterDistance = (splVertBetweenGaugeAndDashboard.SplitterDistance - 49);

@@ -189,9 +189,13 @@ namespace BriveRa.CTRL
                     if (direction < 0)
                     {
                         nextColumnIndex = tablesWhereToSearch[currentTableIndex].ColumnCount - 1;
-                        // Moving backwards starts at the bottom-right cell of the new grid; moving
-                        // forwards starts at its top-left cell.
+                        // Moving backwards starts at the bottom-right cell of the new grid, above
+                        // its placeholder new row; moving forwards starts at its top-left cell.
                         nextRowIndex = tablesWhereToSearch[currentTableIndex].RowCount - 1;
+                        if (nextRowIndex > 0 && tablesWhereToSearch[currentTableIndex].Rows[nextRowIndex].IsNewRow)
+                        {
+                            nextRowIndex--;
+                        }
                     }
                     else
                     {

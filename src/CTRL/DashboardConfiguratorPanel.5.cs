@@ -68,9 +68,13 @@ namespace BriveRa.CTRL
                     int CurRowIndex = dv.CurrentCell.RowIndex, CurColIndex = dv.CurrentCell.ColumnIndex;
                     int CellsPastedCount = 0;
                     // CRLF, or LF as Mono's grid copies and other programs on Linux write, splits
-                    // lines, so a trailing line break yields an empty last line, which still
-                    // advances a row and may add one.
+                    // lines. A trailing line break, as a spreadsheet copy ends, closes the last
+                    // line and starts no empty one, which would clear or add the row below.
                     SplitClipBoardByLine = textClipBoard.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
+                    if (SplitClipBoardByLine.Length > 1 && SplitClipBoardByLine[SplitClipBoardByLine.Length - 1] == string.Empty)
+                    {
+                        Array.Resize(ref SplitClipBoardByLine, SplitClipBoardByLine.Length - 1);
+                    }
                     string[] SplitLineByTab;
                     int rowindex = dv.CurrentCell.RowIndex;
                     int colindex = dv.CurrentCell.ColumnIndex;

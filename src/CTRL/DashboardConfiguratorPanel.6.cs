@@ -109,11 +109,12 @@ namespace BriveRa.CTRL {
                             if (rowIndex < cell.RowIndex) {
                                 rowChanges = tableChanges.AddRowChanges(BCK_RowChanges.BCK_RowChangeTypeEnum.None, cell.RowIndex);
                                 rowIndex = cell.RowIndex;
-                                colCount = 1;
-                            } else { colCount++; }
-                            // The Key column is never cleared, which is why a row counts as fully
-                            // cleared when ColumnCount - 1 of its cells were selected.
+                                colCount = 0;
+                            }
+                            // The Key column is never cleared nor counted, so a row counts as fully
+                            // cleared when its ColumnCount - 1 other cells were selected.
                             if (cell.OwningColumn.Name != "Key") {
+                                colCount++;
                                 BCK_CellChange cellChange = new BCK_CellChange((byte)cell.ColumnIndex, cell.Value);
                                 rowChanges.CellsChanges.Add(cellChange);
                                 cell.Value = null;

@@ -66,9 +66,9 @@ namespace BriveRa.CTRL
 		public bool SelectAll()
 		{
 			// The pre-check needs more than one row, so a grid with only the new-row placeholder
-			// counts as empty, or more than one character of text. It then runs _selectAll through
-			// the busy-aware command wrapper and returns false when the check fails.
-			return (_activeDataGridView != null && _activeDataGridView.RowCount > 1 || _activeRichTextBox != null && _activeRichTextBox.TextLength > 1) && _executeVoidCommandWithPossibleAppBusy(_selectAll);
+			// counts as empty, or any text. It then runs _selectAll through the busy-aware command
+			// wrapper and returns false when the check fails.
+			return (_activeDataGridView != null && _activeDataGridView.RowCount > 1 || _activeRichTextBox != null && _activeRichTextBox.TextLength > 0) && _executeVoidCommandWithPossibleAppBusy(_selectAll);
 		}
 
 

@@ -272,14 +272,14 @@ namespace BriveRa.CTRL
         {
             get
             {
-                // RowCount > 1 allows for the placeholder new row. A grid with adding rows turned
-                // off and a single real row is reported as having no elements. dgvPIDOptions is
-                // not checked, so options alone do not count.
+                // A grid has elements when it has a row that is not the placeholder new row
+                // (NewRowIndex 0 means the placeholder is its only row). dgvPIDOptions is not
+                // checked, so options alone do not count.
                 return
-                    dgvPIDRequests != null && dgvPIDRequests.RowCount > 1 ||
-                    dgvCompositePIDs != null && dgvCompositePIDs.RowCount > 1 ||
-                    dgvGauges != null && dgvGauges.RowCount > 1 ||
-                    dgvDashboard != null && dgvDashboard.RowCount > 1 ||
+                    dgvPIDRequests != null && dgvPIDRequests.RowCount > 0 && dgvPIDRequests.NewRowIndex != 0 ||
+                    dgvCompositePIDs != null && dgvCompositePIDs.RowCount > 0 && dgvCompositePIDs.NewRowIndex != 0 ||
+                    dgvGauges != null && dgvGauges.RowCount > 0 && dgvGauges.NewRowIndex != 0 ||
+                    dgvDashboard != null && dgvDashboard.RowCount > 0 && dgvDashboard.NewRowIndex != 0 ||
                     !string.IsNullOrEmpty(rtbNotes.Text);
             }
         }
@@ -376,12 +376,15 @@ namespace BriveRa.CTRL
                 // AllowUserToAddRows on there appends the placeholder new row at index RowIndex +
                 // 1, and the next line moves the caret onto it. For example, with 3 rows and the
                 // caret on row 2, rows become 4 and the caret moves to row 3. Turning the flag off
-                // on the last row leaves no row at RowIndex + 1, so the next line would go out of
-                // range. Neither line checks whether CurrentCell is null.
-                if (dgv.CurrentCell.RowIndex + 1 == dgv.Rows.Count)
+                // on the last row leaves no row at RowIndex + 1, so the caret stays. A grid
+                // without a current cell is left as it is.
+                if (dgv.CurrentCell != null && dgv.CurrentCell.RowIndex + 1 == dgv.Rows.Count)
                 {
                     dgv.AllowUserToAddRows = newState;
-                    dgv.CurrentCell = dgv.Rows[dgv.CurrentCell.RowIndex + 1].Cells[dgv.CurrentCell.ColumnIndex];
+                    if (newState)
+                    {
+                        dgv.CurrentCell = dgv.Rows[dgv.CurrentCell.RowIndex + 1].Cells[dgv.CurrentCell.ColumnIndex];
+                    }
                 }
             }
             return currentState;
