@@ -59,7 +59,7 @@ namespace BriveRa
             Cursor.Current = Cursors.Default;
 
             // Abort the busy handler if still busy.
-            if (_mainForm.FormBusy.Busy)
+            if ((_mainForm != null) && _mainForm.FormBusy.Busy)
             { try { _mainForm.FormBusy.Busy = false; _mainForm.ThreadBusy.Join(_mainForm.Settings.BehaviorConstantsSettings.TIMEOUT_FOR_BUSY_THREAD_FINISHED_MS.Value); if (!_mainForm.ThreadBusy.IsAlive) { _mainForm.ThreadBusy = null; } else { throw new Exception("Busy thread join timeout!"); } } catch (Exception) { } }
 
             // Preset some string builders for the message text.
@@ -96,7 +96,7 @@ namespace BriveRa
                     try { documentPath = BriveRa.RES.Paths.GetDocumentRootPath(true); } catch (Exception) { try { documentPath = BriveRa.RES.Paths.GetDocumentRootPath(false); } catch (Exception) { documentPath = Environment.GetFolderPath(Environment.SpecialFolder.Desktop); } }
 
                     // Preset the file name.
-                    string fileName = "BriveRa_ErrorReport_DATE.txt".Replace("DATE", DateTime.Now.ToString("yyyyMMddhhmmssfff"));
+                    string fileName = "BriveRa_ErrorReport_DATE.txt".Replace("DATE", DateTime.Now.ToString("yyyyMMddHHmmssfff"));
 
                     // Compose the file path.
                     string filePath = Path.Combine(documentPath, fileName);
@@ -108,17 +108,17 @@ namespace BriveRa
                     }
 
                     // Create the stream.
-                    FileStream fileStream = new FileStream(filePath, FileMode.Create);
+                    using (FileStream fileStream = new FileStream(filePath, FileMode.Create))
+                    {
+                        // Convert the text.
+                        byte[] content = System.Text.Encoding.ASCII.GetBytes(messageText1);
 
-                    // Convert the text.
-                    byte[] content = System.Text.Encoding.ASCII.GetBytes(messageText1);
+                        // Write the bytes.
+                        fileStream.Write(content, 0, content.Length);
 
-                    // Write the bytes.
-                    fileStream.Write(content, 0, content.Length);
-
-                    // Close out all.
-                    fileStream.Close();
-                    fileStream.Dispose();
+                        // Close out all.
+                        fileStream.Close();
+                    }
 
                     // Set the message.
                     string text = Resource.Culture01_frmMain_008.Replace("<FILENAME>", filePath).Replace("ADDRESS", "support@diagsuite.example");
@@ -169,11 +169,11 @@ namespace BriveRa
                         // Start the process of the default mail editor.
                         Process p = Process.Start(email);
 
-                        // Get the process name.
-                        string processName = p.ProcessName;
+                        // Get the process name; no process is returned when a running mail editor takes the link.
+                        string processName = p?.ProcessName;
 
                         // Check the result.
-                        if (p.HasExited)
+                        if ((p != null) && p.HasExited)
                         {
                             if (p.ExitCode != 0)
                             {

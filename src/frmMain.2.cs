@@ -753,7 +753,7 @@ namespace BriveRa
             if (_threadBusy == null && !HasVisibleForms() && _fifoDocumentsToOpen.Count() > 0)
             {
                 // The array is sized from the count at this moment. Slots that stay null are
-                // skipped by OpenDocuments.
+                // skipped by OpenDocuments; documents queued meanwhile wait for the next tick.
                 _args = new string[_fifoDocumentsToOpen.Count()];
                 int i = 0;
                 // With one allowed trial, the first failed dequeue ends the loop and reports the
@@ -761,7 +761,7 @@ namespace BriveRa
                 uint maxTrials = 1;
                 uint currTrials = 0;
 
-                while (!_fifoDocumentsToOpen.IsEmpty && currTrials < maxTrials)
+                while (i < _args.Length && !_fifoDocumentsToOpen.IsEmpty && currTrials < maxTrials)
                 {
                     string ffn;
                     bool isDequeued = _fifoDocumentsToOpen.TryDequeue(out ffn);
@@ -799,6 +799,7 @@ namespace BriveRa
         {
             SolidBrush backBrush = new SolidBrush(tabMain.TabPages[e.Index].BackColor);
             e.Graphics.FillRectangle(backBrush, e.Bounds);
+            backBrush.Dispose();
             string txtTab = tabMain.TabPages[e.Index].Text;
             TextRenderer.DrawText(e.Graphics, txtTab, this.Font, e.Bounds, Color.Black);
             if (e.Index == tabMain.TabCount - 1)
@@ -816,6 +817,7 @@ namespace BriveRa
                     f.Alignment = StringAlignment.Far;
                     f.LineAlignment = StringAlignment.Center;
                     e.Graphics.DrawString("CTRL+(#)", tabMain.Font, Brushes.Black, r2, f);
+                    f.Dispose();
                 }
             }
         }

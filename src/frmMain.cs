@@ -176,8 +176,10 @@ namespace BriveRa
                                             filter: filter,
                                             filterIndex: 1,
                                             action: _Action_DashboardConfiguratorFileSaveAs);
-                        // Records the path read back from the panel after the dialog; if Save As
-                        // was cancelled this still stores the panel's current FullFileName.
+                        // Records the path read back from the panel after the dialog; a Save As
+                        // cancelled on a new document leaves no file name, and the last path stays.
+                        if (string.IsNullOrEmpty(dashboardConfiguratorPanel.FullFileName))
+                            break;
                         if (dashboardConfiguratorPanel.IsJ1939.Value)
                             _settings.DashboardConfiguratorSettings.LastDashboardProjectJ1939Path = dashboardConfiguratorPanel.FullFileName;
                         else
@@ -206,6 +208,8 @@ namespace BriveRa
 
                         tabFilePage.ToolTipText = dashboardConfiguratorPanel.FullFileName;
 
+                        if (string.IsNullOrEmpty(dashboardConfiguratorPanel.FullFileName))
+                            break;
                         if (dashboardConfiguratorPanel.IsJ1939.Value)
                             _settings.DashboardConfiguratorSettings.LastPIDsLibraryJ1939Path = dashboardConfiguratorPanel.FullFileName;
                         else
@@ -228,6 +232,8 @@ namespace BriveRa
                                             action: _Action_DashboardConfiguratorFileSaveAs);
 
                         tabFilePage.ToolTipText = dashboardConfiguratorPanel.FullFileName;
+                        if (string.IsNullOrEmpty(dashboardConfiguratorPanel.FullFileName))
+                            break;
                         _settings.DashboardConfiguratorSettings.LastGaugesLibraryPath = dashboardConfiguratorPanel.FullFileName;
                     }
                     break;
@@ -289,7 +295,7 @@ namespace BriveRa
                     {
                         dcp.SelectOnlyDashboardConfigurationRows();     //Just to indicate what was exported!
                         MessageBox.Show(this,
-                                        "Dashboard Script export Successful.".Replace("<FILENAME>", fullFileName),
+                                        "Dashboard Script export Successful.\r\n\r\n<FILENAME>".Replace("<FILENAME>", fullFileName),
                                         "Dashboard",
                                         MessageBoxButtons.OK,
                                         MessageBoxIcon.Asterisk);

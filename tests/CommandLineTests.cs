@@ -82,6 +82,27 @@ namespace BriveRa.Tests
         }
 
         [Fact]
+        public void PathsQueuedWhileTheTimerTakesTheQueueWaitForItsNextTick()
+        {
+            var queue = new ConcurrentQueue<string>();
+            using (var dir = new TempDir())
+            using (var app = new App(queue))
+            {
+                string missing = dir.File("missing.sds");
+                // Only the tick called below takes the queue.
+                app.Get<System.Windows.Forms.Timer>("_timerDocumentsToOpen").Stop();
+                // Another thread keeps queuing paths, as the pipe does, while the tick sizes its array and takes them.
+                var sender = new Thread(() => { for (int i = 0; i < 2000000; i++) queue.Enqueue(missing); });
+                sender.Start();
+                SpinWait.SpinUntil(() => queue.Count > 100000);
+                app.Call("_timerDocumentsToOpen_Tick", null, EventArgs.Empty);
+                sender.Join();
+                Assert.Contains("Files not found:\n    - " + missing + ".", Assert.Single(app.Messages));
+                Assert.False(queue.IsEmpty);
+            }
+        }
+
+        [Fact]
         public void AnUnhandledExceptionWritesTheReportIntoTheDocumentsFolderAndSaysWhereItIs()
         {
             // The report ends the process, so a second test runner runs the program up to its crash.

@@ -42,7 +42,8 @@ namespace BriveRa.DIALOG {
 
             _tickStart = Environment.TickCount;
             Opacity = 0F;
-            _busy = true;
+            // A Busy set false before Shown has hidden the form already, so the loop is not entered.
+            _busy = Visible;
 
             //Center over the parent form
             Location = new Point(_parentForm.Location.X + (_parentForm.Width - this.Width) / 2, _parentForm.Location.Y + (_parentForm.Height - this.Height) / 2);

@@ -227,7 +227,8 @@ namespace BriveRa.DIALOG
 
         private void btnClose_Click(object sender, EventArgs e)
         {
-            this._formClosed();
+            // FormClosed raises CloseClick, so the click only closes the form.
+            this.Close();
         }
 
         private void btnFindNext_Click(object sender, EventArgs e)

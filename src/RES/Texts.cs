@@ -30,13 +30,13 @@ namespace BriveRa.RES
 
         /// <summary>
         /// Has no separators, so it can go in a file name. Example: 2024-03-05 14:07:09.123 becomes
-        /// "20240305020709123" because "hh" is the 12-hour hour.
+        /// "20240305140709123" because "HH" is the 24-hour hour.
         /// </summary>
-        public const string FORMAT_FILENAME_DATETIME = "yyyyMMddhhmmssfff";
+        public const string FORMAT_FILENAME_DATETIME = "yyyyMMddHHmmssfff";
         /// <summary>
         /// Uses the same fields as FORMAT_FILENAME_DATETIME but with separators, for display.
         /// </summary>
-        public const string FORMAT_DATETIME = "yyyy/MM/dd - hh:mm:ss:fff"; 
+        public const string FORMAT_DATETIME = "yyyy/MM/dd - HH:mm:ss:fff"; 
         public const string TXT_HEXADECIMAL_NUMBER_PREFIX = "0x";
         public const string TXT_INDENT = "    ";
         public const string TXT_LIST_ELEMENT_PREFIX = "    - ";

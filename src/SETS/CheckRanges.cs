@@ -52,7 +52,9 @@ namespace BriveRa.SETS
             // Correct value to minimal step.
             if (step != 1)
             {
-                return ((int)(Math.Round((double)range / step, 0, MidpointRounding.AwayFromZero) * step));
+                range = (int)(Math.Round((double)range / step, 0, MidpointRounding.AwayFromZero) * step);
+                // A limit that is no multiple of the step can be rounded past; one step back lies inside.
+                return (range > max) ? (range - step) : ((range < min) ? (range + step) : range);
             }
             else
             {

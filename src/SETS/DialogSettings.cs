@@ -147,15 +147,14 @@ namespace BriveRa.SETS
             }
 
             // dialog must fit horizontally into visible boundaries
-            if (value.Size.Value.Width > screen.WorkingArea.Width)
+            if (value.Location.Value.X + value.Size.Value.Width > screen.WorkingArea.X + screen.WorkingArea.Width)
             {
-                // The width is compared with the whole working area, not with the space left to
-                // the right of the location.
+                // The width is compared with the space left to the right of the location.
                 return replaceValue;
             }
 
             // dialog must fit vertically into visible boundaries
-            if (value.Size.Value.Height > screen.WorkingArea.Height)
+            if (value.Location.Value.Y + value.Size.Value.Height > screen.WorkingArea.Y + screen.WorkingArea.Height)
             {
                 return replaceValue;
             }
