@@ -157,6 +157,25 @@ namespace BriveRa.Tests
         }
 
         [Fact]
+        public void ExportWritesRowNotesHoldingBracesAsTyped()
+        {
+            using (var dir = new TempDir())
+            using (var app = Start())
+            {
+                File(app, "smiDashboardConfiguratorFileNewDashboardProjectUDS");
+                Project(app);
+                Row(app, "dgvDashboard", "GaugeConfigurationKey=GC_0001", "PIDCompositeKey=PC_0001", "Notes=speed {0} {km/h}");
+
+                FileName(app, dir.File("p.sds"));
+                File(app, "smiDashboardConfiguratorFileExportDashboardProject");
+                App.Pump(200);
+
+                Assert.Contains("Dashboard Script export Successful.", Assert.Single(app.Messages));
+                Assert.Contains("--[[ speed {0} {km/h} ]]\r\n\t{GaugeID = 1, gConf = GC_0001, pConf = PC_0001}", System.IO.File.ReadAllText(dir.File("p.sds")));
+            }
+        }
+
+        [Fact]
         public void ExportOfAProjectWithoutDashboardRowsSaysThereIsNothingToExport()
         {
             using (var dir = new TempDir())
@@ -169,6 +188,37 @@ namespace BriveRa.Tests
 
                 Assert.Contains("Nothing to export!", Assert.Single(app.Messages));
                 Assert.Empty(Directory.GetFiles(dir.Path));
+            }
+        }
+
+        [Fact]
+        public void OpenedDocumentsNumberNewRowsAfterTheirHighestKeys()
+        {
+            using (var dir = new TempDir())
+            using (var app = Start())
+            {
+                // Keys out of order, some in the short form a hand-written file may hold.
+                System.IO.File.WriteAllText(dir.File("p.udp"), @"{""PIDRequestUDSList"": [{""Key"": ""PR_0102"", ""Source"": ""Constant"", ""Scale"": 1}, {""Key"": ""PR_101"", ""Source"": ""Constant"", ""Scale"": 2}],
+                    ""PIDCompositesList"": [{""Key"": ""PC_0102"", ""PRKey1"": ""PR_101""}, {""Key"": ""PC_101"", ""PRKey1"": ""PR_0102""}],
+                    ""PIDGaugeList"": [{""Key"": ""GC_0102"", ""Desc"": ""Oil""}, {""Key"": ""GC_101"", ""Desc"": ""Fuel""}],
+                    ""PIDDashboardRequestList"": [{""Key"": 2, ""GaugeConfigurationKey"": ""GC_101"", ""PIDCompositeKey"": ""PC_101""}, {""Key"": 1, ""GaugeConfigurationKey"": ""GC_0102"", ""PIDCompositeKey"": ""PC_0102""}]}");
+                System.IO.File.WriteAllText(dir.File("g.glib"), @"{""PIDGaugeList"": [{""Key"": ""GC_0001"", ""Desc"": ""Oil""}, {""Key"": ""GC_0002"", ""Desc"": ""Fuel""}]}");
+
+                FileName(app, dir.File("p.udp"));
+                File(app, "smiDashboardConfiguratorFileOpenDashboardProjectUDS");
+                Row(app, "dgvPIDRequests", "Source=Constant", "Scale/Const.=3");
+                Row(app, "dgvCompositePIDs", "PRKey1=PR_0101");
+                Row(app, "dgvGauges", "Desc=Speed");
+                Row(app, "dgvDashboard", "GaugeConfigurationKey=GC_0101", "PIDCompositeKey=PC_0101");
+                string Keys(string grid) => string.Join(" ", Rows(app, grid).Split('\n').Select(row => row.Split('|')[0]));
+                Assert.Equal(new[] { "PR_0102 PR_0101 PR_0103", "PC_0102 PC_0101 PC_0103", "GC_0102 GC_0101 GC_0103", "2 1 3" },
+                             new[] { Keys("dgvPIDRequests"), Keys("dgvCompositePIDs"), Keys("dgvGauges"), Keys("dgvDashboard") });
+
+                FileName(app, dir.File("g.glib"));
+                File(app, "smiDashboardConfiguratorFileOpenGaugesLibrary");
+                Row(app, "dgvGauges", "Desc=Speed");
+                Assert.Equal("GC_0001 GC_0002 GC_0003", Keys("dgvGauges"));
+                Assert.Empty(app.Messages);
             }
         }
 

@@ -209,8 +209,8 @@ namespace BriveRa.PID
             }
             else {
                 int lastIndex = dgv.Rows.Count - 1;
-                // Assumes the grid has at least one row; an empty grid would index -1 here.
-                if (dgv.Rows[lastIndex].IsNewRow) {
+                // An empty grid, without even the new row, gives no record.
+                if (lastIndex >= 0 && dgv.Rows[lastIndex].IsNewRow) {
                     lastIndex -= 1;
                 }
                 for (int index = 0; index <= lastIndex; index++) {
@@ -324,9 +324,8 @@ namespace BriveRa.PID
             }
 
             if (this.Count > 0) {
-                // Takes the number from the last item, so items are assumed to be in ascending key
-                // order.
-                string lastKey = _keys.Last();
+                // Takes the largest key number, whatever order the items are stored in.
+                string lastKey = this.Max(item => item.Key).ToString();
 
                 if (ushort.TryParse(lastKey, out ushort value)) {
                     _lastKeyNumber = value;
@@ -585,10 +584,10 @@ namespace BriveRa.PID
             set {
                 // A new key number was required by the DataGridViewMain.
                 if (value != null) {
-                    // Matches "GC_" with 1 or 2 characters after it, for example "GC_5" or
-                    // "GC_12", and rebuilds it through GetKey, presumably in the padded form;
+                    // Matches "GC_" with 1 to 3 characters after it, for example "GC_5" or
+                    // "GC_123", and rebuilds it through GetKey, presumably in the padded form;
                     // longer values pass through unchanged.
-                    if ((value.Length > "GC_".Length) && (value.Length < "GC_000".Length) && (value.Substring(0, "GC_".Length) == "GC_")) {
+                    if ((value.Length > "GC_".Length) && (value.Length < "GC_0000".Length) && (value.Substring(0, "GC_".Length) == "GC_")) {
                         string valueWithoutPrefix = value.Substring("GC_".Length);
                         bool bValue00k = ushort.TryParse(valueWithoutPrefix, out ushort v);
                         if (bValue00k) {
@@ -622,7 +621,7 @@ namespace BriveRa.PID
                 // A new key number was required by the DataGridViewMain.
                 if (value != null) {
                     // Same short-form handling as for gauge keys, using the "PC_" prefix.
-                    if ((value.Length > "PC_".Length) && (value.Length < "PC_000".Length) && (value.Substring(0, "PC_".Length) == "PC_")) {
+                    if ((value.Length > "PC_".Length) && (value.Length < "PC_0000".Length) && (value.Substring(0, "PC_".Length) == "PC_")) {
                         string valueWithoutPrefix = value.Substring("PC_".Length);
                         bool bValue00k = ushort.TryParse(valueWithoutPrefix, out ushort v);
                         if (bValue00k) {

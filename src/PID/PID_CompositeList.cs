@@ -136,19 +136,15 @@ namespace BriveRa.PID
                 }
             }  // end of "foreach".
 
-            // If no row has a default-format key, _lastKeyNumber keeps its earlier value and the
-            // new row is not refilled.
-            if (lastNumberPart > 0) {
-                // some records and new row were considered.
-                if (lastRow != null) {
-                    // still have a new row.
-                    lastNumberPart += 1;
-                    // The new row shows the next free number; for example, committed keys up to
-                    // number 7 give the new row number 8 and leave _lastKeyNumber at 8.
-                    SetDefaultDataGridViewRow(lastRow, lastNumberPart, false);
-                }
-                _lastKeyNumber = lastNumberPart;
+            // If no row has a default-format key, the numbering starts again at 1 for the new row.
+            if (lastRow != null) {
+                // still have a new row.
+                lastNumberPart += 1;
+                // The new row shows the next free number; for example, committed keys up to
+                // number 7 give the new row number 8 and leave _lastKeyNumber at 8.
+                SetDefaultDataGridViewRow(lastRow, lastNumberPart, false);
             }
+            _lastKeyNumber = lastNumberPart;
         }
 
         public void ColumnsAddToDataGridView(DataGridView dgv)
@@ -207,8 +203,8 @@ namespace BriveRa.PID
             else {
 
                 int lastIndex = dgv.Rows.Count - 1;
-                // Assumes at least one row; an empty grid would index -1 here.
-                if (dgv.Rows[lastIndex].IsNewRow) {
+                // An empty grid, without even the new row, gives no record.
+                if (lastIndex >= 0 && dgv.Rows[lastIndex].IsNewRow) {
                     lastIndex -= 1;
                 }
                 for (int index = 0; index <= lastIndex; index++) {
@@ -308,8 +304,10 @@ namespace BriveRa.PID
             System.Collections.Generic.List<string> keysList = new System.Collections.Generic.List<string>();
 
             foreach (DataGridViewRow dgvr in dgv.Rows) {
-                // Includes the new row, and throws if any Key cell is null.
-                keysList.Add(dgvr.Cells["Key"].Value.ToString());
+                // Includes the new row when it holds a key; a row without one has no key to list.
+                if (dgvr.Cells["Key"].Value != null) {
+                    keysList.Add(dgvr.Cells["Key"].Value.ToString());
+                }
             }
 
             return keysList;
@@ -338,19 +336,9 @@ namespace BriveRa.PID
             }
 
             if (this.Count > 0) {
-                // Takes the number from the last item, not the largest one, so keys are assumed to
-                // be stored in ascending order.
-                string lastKey = _keys.Last();
-
-                if (lastKey.Length > "PC_".Length) {
-                    // Example: "PC_12" gives 12. A key of just "PC_", or one whose suffix is not a
-                    // number, throws.
-                    if (ushort.TryParse(lastKey.Substring("PC_".Length), out ushort value)) {
-                        _lastKeyNumber = value;
-                    }
-                    else throw new System.ApplicationException($"Invalid key '{_keys.Last()}'!");
-                }
-                else throw new System.ApplicationException($"Invalid key '{_keys.Last()}'!");
+                // Takes the largest number of the keys in the default "PC_" form, whatever order the
+                // items are stored in; other keys are skipped, as in UpdateKeysAndLastKeyNumber.
+                _lastKeyNumber = _keys.Max(key => PID_Composite.IsDefaultKeyFormat(key, out ushort value) ? value : (ushort)0);
             }
         }
 

@@ -372,7 +372,7 @@ namespace BriveRa.PID
                     "-- Dashboard Configurator Script -----------------------------------------------" + "\r\n" + 
                     "\r\n" +
                     "-- {0} - Version: {1}" + "\r\n" + "-- DateTime: {2}",
-                        productName, productVersion, DateTime.Now.ToString("yyyy/MM/dd - hh:mm:ss:fff")));
+                        productName, productVersion, DateTime.Now.ToString("yyyy/MM/dd - HH:mm:ss:fff")));
                 sw.WriteLine();
 
 
@@ -484,15 +484,15 @@ namespace BriveRa.PID
                         // constant value.
                         if (pidRequestJ1939.Source == "Constant")
                         {
-                            outputString = string.Format(
-                                _GetAnyNotesString(pidRequestJ1939.Notes) + "{0} = {1}",
+                            outputString = _GetAnyNotesString(pidRequestJ1939.Notes) + string.Format(
+                                "{0} = {1}",
                                 pidRequestJ1939.Key, _CheckNotNull(pidRequestJ1939.Scale, false, extractTableName, extractRowIndex, "Scale or Constant"));
                             sw.WriteLine(outputString);
                             continue;
                         }
 
-                        outputString = string.Format(
-                            _GetAnyNotesString(pidRequestJ1939.Notes) + "{0} = {{\r\n" +
+                        outputString = _GetAnyNotesString(pidRequestJ1939.Notes) + string.Format(
+                            "{0} = {{\r\n" +
                             "\t\t{1} = {2},\r\n" +
                             "\t\t{3} = {4},\r\n" +
                             "\t\t{5} = {6},\r\n" +
@@ -526,16 +526,16 @@ namespace BriveRa.PID
                         // no addressing fields are checked.
                         if (pidRequestUDS.Source == "Temp" || pidRequestUDS.Source == "Volt" || pidRequestUDS.Source == "EGTE" || pidRequestUDS.Source == "EGTI")
                         {
-                            outputString = string.Format(
-                                _GetAnyNotesString(pidRequestUDS.Notes) + "{0} = {{\t{1} = \"{2}\"\t}}",
+                            outputString = _GetAnyNotesString(pidRequestUDS.Notes) + string.Format(
+                                "{0} = {{\t{1} = \"{2}\"\t}}",
                                 pidRequestUDS.Key, "SensorID", pidRequestUDS.Source);
                             sw.WriteLine(outputString);
                             continue;
                         }
                         if (pidRequestUDS.Source == "Constant")
                         {
-                            outputString = string.Format(
-                                _GetAnyNotesString(pidRequestUDS.Notes) + "{0} = {1}",
+                            outputString = _GetAnyNotesString(pidRequestUDS.Notes) + string.Format(
+                                "{0} = {1}",
                                 pidRequestUDS.Key, _CheckNotNull(pidRequestUDS.Scale, false, extractTableName, extractRowIndex, "Scale or Constant"));
                             sw.WriteLine(outputString);
                             continue;
@@ -556,8 +556,8 @@ namespace BriveRa.PID
                             bigEndianComment = " --[[ Little Endian ]]";
                         }
 
-                        outputString = string.Format(
-                            _GetAnyNotesString(pidRequestUDS.Notes) + "{0} = {{\r\n" +
+                        outputString = _GetAnyNotesString(pidRequestUDS.Notes) + string.Format(
+                            "{0} = {{\r\n" +
                             "\t\t{1} = {2},\r\n" +
                             "\t\t{3} = {4},\r\n" +
                             "\t\t{5} = {6},\r\n" +
@@ -592,8 +592,8 @@ namespace BriveRa.PID
                     extractRowIndex++;
                     // pid.pidBegin seeds the composite from its first field. Each following call
                     // then folds one more field into the same key.
-                    outputString = string.Format(
-                        _GetAnyNotesString(pidComposite.Notes) + "{0} = {1}({2})",
+                    outputString = _GetAnyNotesString(pidComposite.Notes) + string.Format(
+                        "{0} = {1}({2})",
                         pidComposite.Key, "pid.pidBegin", _CheckNotNull(pidComposite.PRKey1, false, extractTableName, extractRowIndex, "First Field"));
                     // Operators other than + - * / give null, which ends the chain. The third
                     // field is only read when the second operator is valid, so a composite has
@@ -623,8 +623,8 @@ namespace BriveRa.PID
                 foreach (PID_Gauge pidGauge in PIDGaugeList)
                 {
                     extractRowIndex++;
-                    outputString = string.Format(
-                        _GetAnyNotesString(pidGauge.Notes) + "{0} = {{\r\n" +
+                    outputString = _GetAnyNotesString(pidGauge.Notes) + string.Format(
+                        "{0} = {{\r\n" +
                         "\t\t{1} = \"{2}\",\r\n" +
                         "\t\t{3} = \"{4}\",\r\n" +
                         "\t\t{5} = {6},\r\n" +
@@ -665,21 +665,20 @@ namespace BriveRa.PID
                 sw.WriteLine();
                 sw.WriteLine("-- Dashboard (binding Composite PIDs to Gauges): -------------------------------" + "\r\n");
                 // Each binding ends with ",\r\n". The last one is trimmed after the loop so the
-                // argument list has no trailing comma. The Length check is always true because the
-                // string starts with "pid.request(".
+                // argument list has no trailing comma; with no binding there is none to trim.
                 outputString = "pid.request(\r\n";
                 extractTableName = "Dashboard (4)";
                 extractRowIndex = -1;
                 foreach (PID_PIDGaugeAssociation pidDashboardRequest in PIDDashboardRequestList)
                 {
                     extractRowIndex++;
-                    outputString += string.Format(
-                        _GetAnyNotesString(pidDashboardRequest.Notes)+ "\t{{{0} = {1}, {2} = {3}, {4} = {5}}},\r\n",
+                    outputString += _GetAnyNotesString(pidDashboardRequest.Notes) + string.Format(
+                        "\t{{{0} = {1}, {2} = {3}, {4} = {5}}},\r\n",
                         "GaugeID", pidDashboardRequest.Key, 
                         "gConf", _CheckNotNull(pidDashboardRequest.GaugeConfigurationKey, false, extractTableName, extractRowIndex, "Gauge Configuration Key"), 
                         "pConf", _CheckNotNull(pidDashboardRequest.PIDCompositeKey, false, extractTableName, extractRowIndex, "Composite PID Key"));
                 }
-                if (outputString.Length > 0)
+                if (PIDDashboardRequestList.Count > 0)
                     outputString = outputString.Substring(0, outputString.Length - (",\r\n".Length));
                 outputString += "\r\n)";
                 sw.WriteLine(outputString);
@@ -687,7 +686,7 @@ namespace BriveRa.PID
                 sw.WriteLine();
                 sw.WriteLine("-- DateTime: {0}" + "\r\n" + 
                     "\r\n" +
-                    "-- End of file -----------------------------------------------------------------", DateTime.Now.ToString("yyyy/MM/dd - hh:mm:ss:fff"));
+                    "-- End of file -----------------------------------------------------------------", DateTime.Now.ToString("yyyy/MM/dd - HH:mm:ss:fff"));
             }
 
             // File.Delete does nothing if ffn does not exist. File.Move would throw if the target
@@ -719,13 +718,19 @@ namespace BriveRa.PID
                 SerializationTools.DeserializeClass(fullFileName, typeof(PID_DashboardConfigurator), out deserializationException);
 
 
+            // Only a project's association list restores the gauge and composite keys while it is
+            // read; a library restores its own.
             if (myDashboardConfigurator.DocumentType == DashboardDocumentTypeEnum.GaugeLibrary)
+            {
                 myDashboardConfigurator._colorList = new PID_ColorList();
+                myDashboardConfigurator._pidGaugeList.UpdateKeys();
+            }
             else
             if (myDashboardConfigurator.DocumentType == DashboardDocumentTypeEnum.PIDsLibrary)
             {
                 myDashboardConfigurator._sensorIDList = new PID_SourceList((bool)myDashboardConfigurator.IsJ1939);
                 myDashboardConfigurator._pidOperationList = new PID_OperationList();
+                myDashboardConfigurator._pidCompositesList.UpdateKeys();
             }
             else
             if (myDashboardConfigurator.DocumentType == DashboardDocumentTypeEnum.DashboardConfigurator)
@@ -742,7 +747,7 @@ namespace BriveRa.PID
 
 
         /// <summary>
-        /// The new and modified flags are reset only after the serialize call returns. The outcome
+        /// The new and modified flags are reset only after the serialize call succeeds. The outcome
         /// is reported through serializationException.
         /// </summary>
         public void Save(
@@ -758,8 +763,11 @@ namespace BriveRa.PID
                 fullFileName, out serializationException);
 
 
-            _isNew = false;
-            _modified = false;
+            if (!serializationException)
+            {
+                _isNew = false;
+                _modified = false;
+            }
 
             #endregion // Body
         }

@@ -104,9 +104,9 @@ namespace BriveRa.PID
         /// <summary>
         /// This is built from the constants below. Because they are compile-time constants, the
         /// declaration order does not matter. With the current values, the pattern is
-        /// "GC_[0-9]{4}".
+        /// "^GC_[0-9]{4}\z", which matches the whole key only.
         /// </summary>
-        public static readonly string DEFAULT_KEY_REGEX = DEFAULT_KEY_PREFIX + "[0-9]{" + DEFAULT_KEY_DIGITS_COUNT.ToString() + "}";
+        public static readonly string DEFAULT_KEY_REGEX = "^" + DEFAULT_KEY_PREFIX + "[0-9]{" + DEFAULT_KEY_DIGITS_COUNT.ToString() + "}\\z";
         public const string DEFAULT_KEY_PREFIX = "GC_";
         public const int DEFAULT_KEY_DIGITS_COUNT = 4;
         /// <summary>
@@ -212,7 +212,7 @@ namespace BriveRa.PID
             set
             {
                 // If the key is the default format, convert it to the current number of digits
-                if ((value != null) && (value.Length > DEFAULT_KEY_PREFIX.Length) && (value.Length < DEFAULT_KEY_LENGHT - 1) &&
+                if ((value != null) && (value.Length > DEFAULT_KEY_PREFIX.Length) && (value.Length < DEFAULT_KEY_LENGHT) &&
                     (value.Substring(0, DEFAULT_KEY_PREFIX.Length) == DEFAULT_KEY_PREFIX))
                 {
                     string numericPart = value.Substring(DEFAULT_KEY_PREFIX.Length);

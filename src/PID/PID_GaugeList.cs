@@ -81,18 +81,14 @@ namespace BriveRa.PID
 				}
 			}
 
-			// If no row has a default-format key, LastKeyNumber keeps its old value and the new
-			// row is left as it is.
-			if (suffixNumberTemp > 0)
+			// If no row has a default-format key, the numbering starts again at 1 for the new row.
+			if (newRow != null)
 			{
-				if (newRow != null)
-				{
-					// Rows with key numbers 3 and 7 give the new row number 8, and LastKeyNumber
-					// becomes 8.
-					this.SetDefaultDataGridViewRow(newRow, ++suffixNumberTemp, false);
-				}
-				this._lastKeyNumber = suffixNumberTemp;
+				// Rows with key numbers 3 and 7 give the new row number 8, and LastKeyNumber
+				// becomes 8.
+				this.SetDefaultDataGridViewRow(newRow, ++suffixNumberTemp, false);
 			}
+			this._lastKeyNumber = suffixNumberTemp;
 		}
 
 
@@ -242,7 +238,11 @@ namespace BriveRa.PID
 			List<string> keys = new();
 			foreach (DataGridViewRow dgvrow in dgv.Rows)
 			{
-				keys.Add(dgvrow.Cells["Key"].Value.ToString());
+				// The uncommitted new row may hold no key yet; it has none to list.
+				if (dgvrow.Cells["Key"].Value != null)
+				{
+					keys.Add(dgvrow.Cells["Key"].Value.ToString());
+				}
 			}
 			return keys;
 		}
@@ -259,8 +259,6 @@ namespace BriveRa.PID
 
 		public void UpdateKeys()
 		{
-			const string BASE_KEY = "GC_";
-
 			this._keys.Clear();
 			this._keys.Add(string.Empty);
 			foreach (var item in this)
@@ -269,17 +267,9 @@ namespace BriveRa.PID
 			}
 			if (this.Count > 0)
 			{
-				// Only the key of the last item is parsed. "GC_12" sets LastKeyNumber to 12, and a
-				// key that doesn't parse throws.
-				string lastKey = this._keys.Last();
-				if (lastKey.Length > BASE_KEY.Length && ushort.TryParse(lastKey.Substring(BASE_KEY.Length), out ushort keyNumber))
-				{
-					this._lastKeyNumber = keyNumber;
-				}
-				else
-				{
-					throw new ApplicationException(@"Invalid key '<KEY>'!".Replace("<KEY>", this._keys.Last()));
-				}
+				// The largest default-format key sets LastKeyNumber, whatever order the items are
+				// in: "GC_0012" sets it to 12. Other keys are skipped.
+				this._lastKeyNumber = this._keys.Max(key => PID_Gauge.IsDefaultKeyFormat(key, out ushort keyNumber) ? keyNumber : (ushort)0);
 			}
 		}
 	}

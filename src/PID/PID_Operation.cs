@@ -146,10 +146,9 @@ namespace BriveRa.PID
 		public const int DEFAULT_KEY_LENGHT = 7;
 
 		/// <summary>
-		/// IsMatch is unanchored, so the prefix and four digits may appear anywhere in the string.
-		/// The parse in IsDefaultKeyFormat rejects anything before or after them.
+		/// The anchors make IsMatch accept only a string that is the prefix and four digits.
 		/// </summary>
-		public static readonly string DEFAULT_KEY_REGEX = DEFAULT_KEY_PREFIX + "[0-9]{" + DEFAULT_KEY_DIGITS_COUNT.ToString() + "}";
+		public static readonly string DEFAULT_KEY_REGEX = "^" + DEFAULT_KEY_PREFIX + "[0-9]{" + DEFAULT_KEY_DIGITS_COUNT.ToString() + "}\\z";
 		private static CheckValueDelegate Key_CheckValue_Delegate = new(Key_CheckValue);
 		public const string KEY_EMPTY = "";
 
@@ -334,8 +333,7 @@ namespace BriveRa.PID
 			bool res = System.Text.RegularExpressions.Regex.IsMatch(key, DEFAULT_KEY_REGEX);
 			if (res)
 			{
-				// Four digits always fit in a ushort, so this fails only when extra characters
-				// follow the digits.
+				// The match leaves exactly four digits, which always fit in a ushort.
 				res = ushort.TryParse(key.Substring(DEFAULT_KEY_PREFIX.Length), out keyNumber);
 			}
 			return res;
@@ -382,9 +380,9 @@ namespace BriveRa.PID
 			{
 				// Add functionality: used to copy record from one table to another...
 				const string PREFIX = "PC_";
-				// Only values of length 4 or 5 that start with the prefix, such as "PC_7" or
-				// "PC_12", are passed through GetKey. Every other value is validated as given.
-				if (value is not null && value.Length > 3 && value.Length < (3 + 1 + 1 + 1) && value.Substring(0, PREFIX.Length) == PREFIX)
+				// Only values of length 4 to 6 that start with the prefix, such as "PC_7" or
+				// "PC_123", are passed through GetKey. Every other value is validated as given.
+				if (value is not null && value.Length > 3 && value.Length < DEFAULT_KEY_LENGHT && value.Substring(0, PREFIX.Length) == PREFIX)
 				{
 					string valueNumber = value.Substring(3);
 					if (ushort.TryParse(valueNumber, out ushort nValueNumber))
@@ -422,7 +420,7 @@ namespace BriveRa.PID
 				// Same short-key handling as Key, but with the request-key prefix.
 				if (value is not null &&
 					value.Length > 3 &&
-					value.Length < (3 + 1 + 1 + 1) &&
+					value.Length < PID_RequestBase.DEFAULT_KEY_LENGHT &&
 					value.Substring(0, PREFIX.Length) == PREFIX)
 				{
 					string valueNumber = value.Substring(3);
@@ -479,7 +477,7 @@ namespace BriveRa.PID
 				const string PREFIX = "PR_";
 				if (value is not null &&
 					value.Length > 3 &&
-					value.Length < (3 + 1 + 1 + 1) &&
+					value.Length < PID_RequestBase.DEFAULT_KEY_LENGHT &&
 					value.Substring(0, PREFIX.Length) == PREFIX)
 				{
 					string valueNumber = value.Substring(3);
@@ -533,7 +531,7 @@ namespace BriveRa.PID
 				const string PREFIX = "PR_";
 				if (value is not null &&
 					value.Length > 3 &&
-					value.Length < (3 + 1 + 1 + 1) &&
+					value.Length < PID_RequestBase.DEFAULT_KEY_LENGHT &&
 					value.Substring(0, PREFIX.Length) == PREFIX)
 				{
 					string valueNumber = value.Substring(3);

@@ -143,10 +143,10 @@ namespace BriveRa.PID
         public const int DEFAULT_KEY_DIGITS_COUNT = 4;
 
         /// <summary>
-        /// Evaluates to "PR_[0-9]{4}". It has no anchors, so IsMatch also succeeds when that
-        /// pattern appears anywhere inside a longer string.
+        /// Evaluates to "^PR_[0-9]{4}\z". Its anchors make IsMatch succeed only when the whole
+        /// string is that pattern.
         /// </summary>
-        public static readonly string DEFAULT_KEY_REGEX = DEFAULT_KEY_PREFIX + @"[0-9]{" + DEFAULT_KEY_DIGITS_COUNT.ToString() + @"}";
+        public static readonly string DEFAULT_KEY_REGEX = @"^" + DEFAULT_KEY_PREFIX + @"[0-9]{" + DEFAULT_KEY_DIGITS_COUNT.ToString() + @"}\z";
 
         public const int DEFAULT_KEY_LENGHT = 7;
 
@@ -217,10 +217,10 @@ namespace BriveRa.PID
             set
             {
                 object valueToSave;
-                // Short keys of 4 or 5 characters with the prefix, such as "PR_7" or "PR_12", are
+                // Short keys of 4 to 6 characters with the prefix, such as "PR_7" or "PR_123", are
                 // passed to GetKey along with the digit count, so they can become the full default
                 // form before the format check runs.
-                if (value != null && value.Length > 3 && value.Length < 6
+                if (value != null && value.Length > 3 && value.Length < DEFAULT_KEY_LENGHT
                     && value.Substring(0, DEFAULT_KEY_PREFIX.Length) == DEFAULT_KEY_PREFIX)
                 {
                     UInt16 keyNumber;
@@ -259,7 +259,7 @@ namespace BriveRa.PID
         /// Accepts a decimal value or one written with "0x". Splitting on "0x" after lowercasing
         /// gives 2 parts for "0x1F" (parsed as hex, 31), 1 part for "31" (parsed as decimal), and
         /// more than 2 parts for something like "0x1x0x2", which is rejected. A value like "1f0x"
-        /// also splits into 2 parts, and only the part after "0x" is parsed.
+        /// also splits into 2 parts, and is rejected for the text before "0x".
         /// </summary>
         protected static string UInt16Hex_CheckValue(object value, object valuesList, out object nativeValue, string name = null)
         {
@@ -284,7 +284,7 @@ namespace BriveRa.PID
                         string[] splittedOups = ((string)value).ToLower().Split(new string[] { "0x" }, StringSplitOptions.None);
                         UInt16 uint16val;
                         bool castOk;
-                        if (splittedOups.Count() == 2)
+                        if (splittedOups.Count() == 2 && splittedOups[0] == string.Empty)
                         {
                             // NumberStyles.HexNumber does not allow a sign or a prefix, and values
                             // above 0xFFFF fail the parse because they overflow UInt16.
@@ -625,9 +625,8 @@ namespace BriveRa.PID
         #region IsDefaultKeyFormat
 
         /// <summary>
-        /// Parsing the part after the prefix can only fail when the regex matched somewhere after
-        /// the start of the string. A key that starts with exactly "PR_" and four digits always
-        /// parses, because 9999 fits in UInt16.
+        /// A key that is exactly "PR_" and four digits always parses, because 9999 fits in
+        /// UInt16.
         /// </summary>
         public static bool IsDefaultKeyFormat(string key, out UInt16 keyNumber)
         {

@@ -104,19 +104,16 @@ namespace BriveRa.PID
                     dgvrNewRow = dgvr;
                 }
             }
-            // When no row has a default-format key, both _lastKeyNumber and the new row are left
-            // as they were.
-            if (lastKeyNumber > 0)
+            // When no row has a default-format key, the numbering starts again at 1 for the new
+            // row.
+            if (dgvrNewRow != null)
             {
-                if (dgvrNewRow != null)
-                {
-                    // Pre-increment: the new row gets the number after the highest one found. For
-                    // example, with PR_0003 and PR_0007 present, it gets 8.
-                    SetDefaultDataGridViewRow(dgvrNewRow, ++lastKeyNumber, false);
-                }
-
-                _lastKeyNumber = lastKeyNumber;
+                // Pre-increment: the new row gets the number after the highest one found. For
+                // example, with PR_0003 and PR_0007 present, it gets 8.
+                SetDefaultDataGridViewRow(dgvrNewRow, ++lastKeyNumber, false);
             }
+
+            _lastKeyNumber = lastKeyNumber;
         }
 
 
@@ -260,9 +257,11 @@ namespace BriveRa.PID
             List<string> list = new List<string>();
             foreach (DataGridViewRow dgvr in dgv.Rows)
             {
-                // Throws NullReferenceException if a key cell is null, as it can be in an
-                // untouched new row.
-                list.Add(dgvr.Cells[PID_RequestBase.COL_NAME_KEY].Value.ToString());
+                // A key cell can be null, as in an untouched new row; such a row has no key to list.
+                if (dgvr.Cells[PID_RequestBase.COL_NAME_KEY].Value != null)
+                {
+                    list.Add(dgvr.Cells[PID_RequestBase.COL_NAME_KEY].Value.ToString());
+                }
             }
 
             return list;
@@ -287,20 +286,11 @@ namespace BriveRa.PID
                 _keys.Add(pidr.Key);
             }
 
-            // Takes the counter from the last item's key, not the largest one, so the items must
-            // be in key order. A key without a number after the prefix throws.
+            // Takes the counter from the largest default-format key, whatever order the items are
+            // in; other keys are skipped, as in UpdateKeysAndLastKeyNumber.
             if (this.Count > 0)
             {
-                var lastItem = _keys.Last();
-                if (lastItem.Length > PID_RequestBase.DEFAULT_KEY_PREFIX.Length 
-                    && UInt16.TryParse(lastItem.Substring(PID_RequestBase.DEFAULT_KEY_PREFIX.Length), out UInt16 lastKeyNumber))
-                {
-                    _lastKeyNumber = lastKeyNumber;
-                }
-                else
-                {
-                    throw new ApplicationException("Invalid key '<KEY>'!".Replace("<KEY>", _keys.Last()));
-                }
+                _lastKeyNumber = _keys.Max(key => PID_RequestBase.IsDefaultKeyFormat(key, out UInt16 lastKeyNumber) ? lastKeyNumber : (UInt16)0);
             }
         }
 

@@ -219,12 +219,12 @@ namespace BriveRa.PID
 
 				// A "0x" prefix selects hex and a bare number is read as decimal. For example,
 				// "0x1F" splits into "" and "1f", giving 31, while "31" also gives 31. More than
-				// one "0x" gives three or more parts and is rejected. "0x" alone leaves an empty
-				// hex part, which fails to parse.
+				// one "0x" gives three or more parts and is rejected, and so is text before the
+				// "0x". "0x" alone leaves an empty hex part, which fails to parse.
 				string[] splits = ((string)value).ToLower().Split(new string[] { "0x" }, StringSplitOptions.None);
 				bool castIsOk;
 				uint natValue;
-				if(splits.Count() == 2)
+				if(splits.Count() == 2 && splits[0] == string.Empty)
 				{
 					castIsOk = uint.TryParse(splits[1], System.Globalization.NumberStyles.HexNumber, null, out natValue);
 				}

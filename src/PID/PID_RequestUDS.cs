@@ -127,9 +127,9 @@ namespace BriveRa.PID
 
                 UInt32 x;
                 Boolean tryParseResult;
-                // Two parts means one "0x" and parses as hex; text left before the "0x" is
-                // discarded, so "5x0x10" still parses as 0x10.
-                if (stringParts.Count() == 2)
+                // Two parts with nothing before the "0x" parse as hex; text before it, as in
+                // "5x0x10", is not in a castable format.
+                if (stringParts.Count() == 2 && stringParts[0] == String.Empty)
                 {
                     // Cast as a 32bit hex value. With 0x
                     tryParseResult = UInt32.TryParse(stringParts[1], System.Globalization.NumberStyles.HexNumber, null,  out x);
@@ -141,7 +141,8 @@ namespace BriveRa.PID
                 }
                 else
                 {
-                    // More than one "0x", as in "0x0x1", gives three or more parts and lands here.
+                    // More than one "0x", as in "0x0x1", gives three or more parts and lands here,
+                    // as does text before the "0x".
                     return "Table: '<TABLENAME>'\r\nRecord: '<RECORDKEY>'\r\nValue in field '<FIELDNAME>' is not in a castable format!";
                 }
 

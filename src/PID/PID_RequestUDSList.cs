@@ -73,10 +73,9 @@ namespace BriveRa.PID
             }
             else
             {
-                // This assumes at least one row exists; an empty grid with no new row gives an
-                // index of -1, which throws.
+                // An empty grid with no new row gives an index of -1 and no record.
                 int stop = dgv.Rows.Count - 1;
-                if (dgv.Rows[stop].IsNewRow)
+                if (stop >= 0 && dgv.Rows[stop].IsNewRow)
                 {
                     stop -= 1;
                 }

@@ -130,7 +130,7 @@ namespace BriveRa.PID
 
                 Byte x;
                 Boolean tryParseResult;
-                if (stringParts.Count() == 2)
+                if (stringParts.Count() == 2 && stringParts[0] == String.Empty)
                 {
                     // Cast as a 8bit hex value. With 0x
                     tryParseResult = Byte.TryParse(stringParts[1], System.Globalization.NumberStyles.HexNumber, null, out x);
