@@ -108,7 +108,7 @@ namespace BriveRa.BASE
                     // Splitting on "0x" sorts the input: "0x1f" gives two parts and is parsed as
                     // hex, while "31" gives one part and is parsed as decimal. Both are 31.
                     string[] split = ((string)value).ToLower().Split(separator, StringSplitOptions.None);
-                    if (split.Count() == 2)
+                    if (split.Count() == 2 && split[0] == string.Empty)
                     {
                         byte b;
                         bool success = byte.TryParse(split[1], System.Globalization.NumberStyles.HexNumber, null, out b);
@@ -134,14 +134,15 @@ namespace BriveRa.BASE
 
                         return ("Table: '<TABLENAME>'\r\nRecord: '<RECORDKEY>'\r\nValue in field '<FIELDNAME>' can not be casted!");
                     }
-                    // Reached when "0x" appears more than once, for example "0x0x1".
+                    // Reached when "0x" appears more than once, for example "0x0x1", or follows
+                    // other text, as in "1x0x1".
                     return ("Table: '<TABLENAME>'\r\nRecord: '<RECORDKEY>'\r\nValue in field '<FIELDNAME>' is not in a castable format!");
                 }
                 else if (name == "ElroLin Name")
                 {
                     string[] separator = new string[] { "0x" };
                     string[] split = ((string)value).ToLower().Split(separator, StringSplitOptions.None);
-                    if (split.Count() == 2)
+                    if (split.Count() == 2 && split[0] == string.Empty)
                     {
                         ulong u;
                         bool success = ulong.TryParse(split[1], System.Globalization.NumberStyles.HexNumber, null, out u);
