@@ -195,8 +195,8 @@ namespace BriveRa.SETS
         {
             deserializationException = false;
 
-            // With deserializationException set, the result may be null and the next line then
-            // throws NullReferenceException.
+            // A deserialization error is rethrown with deserializationException set. A file that
+            // holds only null gives a null result, and the next line then throws.
             BriveRaSettings restored = (BriveRaSettings)SerializationTools.DeserializeClass(fullFileName, typeof(BriveRaSettings), out deserializationException);
             restored.CompilerSettings.ControllerSN = SettingsCrypto.DecryptString(restored.CompilerSettings.ControllerSN);
 
